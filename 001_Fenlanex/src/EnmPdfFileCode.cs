@@ -1,0 +1,12 @@
+namespace FenlaNex
+{
+    /// <summary>
+    /// Which PDF or screen to open.
+    /// </summary>
+    public enum EnmPdfFileCode
+    {
+        PDFViewer,
+        FragmentUserManual,
+        DeInstall,
+    }
+}

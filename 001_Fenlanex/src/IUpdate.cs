@@ -1,0 +1,10 @@
+namespace FenlaNex
+{
+    /// <summary>
+    /// Runs an update on the given connection.
+    /// </summary>
+    public interface IUpdate
+    {
+        int Execute(IDatabaseconnection _Idatabaseconnection);
+    }
+}

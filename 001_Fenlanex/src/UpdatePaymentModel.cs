@@ -1,0 +1,9 @@
+namespace FenlaNex
+{
+    /// <summary>
+    /// The update payment model.
+    /// </summary>
+    public class UpdatePaymentModel
+    {
+    }
+}

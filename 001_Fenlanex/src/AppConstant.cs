@@ -82,6 +82,13 @@ namespace FenlaNex
         public static readonly string API_AUTHENTICATION_PASSWORD = "YOUR_API_PASSWORD";
         public static readonly string API_AUTHENTICATION_USER_NAME = "admin";
         public static readonly string APP_JSON = "application/json";
+
+        /// <summary>
+        /// Token calling types passed to every Post method: GETTOKEN (1) before sign-in gets an
+        /// app-level access token on a 401, SERVICE_TYPE (2) after sign-in refreshes the user's.
+        /// </summary>
+        public static readonly int GETTOKEN = 1;
+        public static readonly int SERVICE_TYPE = 2;
         //Messages
 
         public static readonly string EMAIL_OR_PASSWORD_EMPTY_MESSAGE = "Email or Password can not be empty.";

@@ -13,9 +13,9 @@ namespace FenlaNex
         private readonly ApiHelper _apiHelper;
         private readonly ServiceStatus _serviceStatus = new ServiceStatus();
         /// <summary>
-        /// Never assigned, so every re-send after a token refresh passes 0 as tokenCallingType.
+        /// The tokenCallingType of the last call, passed again on a re-send.
         /// </summary>
-        private readonly int _callTokenType;
+        private int _callTokenType;
         private AppVersionModel _appVersionModel;
 
         /// <summary>
@@ -53,6 +53,7 @@ namespace FenlaNex
         /// <returns>A task that completes when the call has finished.</returns>
         public async Task PostAppVersion(AppVersionModel AppVersionModel, int tokenCallingType)
         {
+            this._callTokenType = tokenCallingType;
             System.Net.Http.HttpResponseMessage responseMessage = null;
             try
             {

@@ -66,6 +66,15 @@ namespace Fenlanex {
         }
         
         /// <summary>
+        ///   Looks up the localized string NullNextCalibration.
+        /// </summary>
+        internal static string NullNextCalibration {
+            get {
+                return ResourceManager.GetString("NullNextCalibration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up the localized string Outside10DayAndCalibrationOrdered.
         /// </summary>
         internal static string Outside10DayAndCalibrationOrdered {

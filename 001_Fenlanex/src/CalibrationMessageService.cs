@@ -19,9 +19,9 @@ namespace Fenlanex
 
         private readonly ApiHelper _apiHelper;
         /// <summary>
-        /// Never assigned, so repeated requests send 0 as the token type.
+        /// The tokenCallingType of the last call, passed again on a re-send.
         /// </summary>
-        private readonly int _callTokenType;
+        private int _callTokenType;
         private readonly ServiceStatus _serviceStatus;
 
         private CalibrationMessageModel _calibrationMessageModel;
@@ -38,6 +38,7 @@ namespace Fenlanex
 
         public async Task PostCalibrationMessage(CalibrationMessageModel calibrationMessageModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
 
             try

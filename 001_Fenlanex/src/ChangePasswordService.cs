@@ -13,9 +13,9 @@ namespace FenlaNex
         private readonly ApiHelper _apiHelper;
         private readonly ServiceStatus _serviceStatus = new ServiceStatus();
         /// <summary>
-        /// Readonly and never set, so re-sends always pass 0 as tokenCallingType.
+        /// The tokenCallingType of the last call, passed again on a re-send.
         /// </summary>
-        private readonly int _callTokenType;
+        private int _callTokenType;
         private ChangePasswordModel _changePasswordModel;
 
         /// <summary>
@@ -52,6 +52,7 @@ namespace FenlaNex
         /// <returns>A task that completes when the call has finished.</returns>
         public async Task PostChangePassword(ChangePasswordModel changePasswordModel, int tokenCallingType)
         {
+            this._callTokenType = tokenCallingType;
             System.Net.Http.HttpResponseMessage responseMessage = null;
             try
             {

@@ -19,9 +19,9 @@ namespace Fenlanex
 
         private readonly ApiHelper _apiHelper;
         /// <summary>
-        /// Never assigned, so repeated searches send 0 as the token type.
+        /// The tokenCallingType of the last call, passed again on a re-send.
         /// </summary>
-        private readonly int _callTokenType;
+        private int _callTokenType;
         private readonly ServiceStatus _serviceStatus;
 
         private ChangeServiceCenterModel _changeServiceCenter;
@@ -41,6 +41,7 @@ namespace Fenlanex
 
         public async Task PostChangeServiceCenter(ChangeServiceCenterModel changeServiceCenter, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
 
             try

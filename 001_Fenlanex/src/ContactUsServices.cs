@@ -14,9 +14,9 @@ namespace FenlaNex
         private readonly ApiHelper _apiHelper;
         private readonly ServiceStatus _serviceStatus = new ServiceStatus();
         /// <summary>
-        /// Never assigned, so a re-send passes 0 as tokenCallingType.
+        /// The tokenCallingType of the last call, passed again on a re-send.
         /// </summary>
-        private readonly int _callTokenType;
+        private int _callTokenType;
         private ContactUsModel _contactUsModel;
 
         /// <summary>
@@ -53,6 +53,7 @@ namespace FenlaNex
         /// <param name="tokenCallingType">Type of the token calling.</param>
         public async Task PostContactUs(ContactUsModel contactUsModel, int tokenCallingType)
         {
+            this._callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {

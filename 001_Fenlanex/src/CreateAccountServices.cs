@@ -16,9 +16,9 @@ namespace FenlaNex
         private readonly ServiceStatus _serviceStatus = new ServiceStatus();
 
         /// <summary>
-        /// Readonly and never assigned, so a re-send always uses 0 as tokenCallingType.
+        /// The tokenCallingType of the last call, passed again on a re-send.
         /// </summary>
-        private readonly int _callTokenType;
+        private int _callTokenType;
 
         private CreateAccountModel _createAccountModel;
 
@@ -56,6 +56,7 @@ namespace FenlaNex
         /// <returns>returns type</returns>
         public async Task<Response<CreateAccountResponseModel>> PostCreateAccount(CreateAccountModel createAccountModel, int tokenCallingType)
         {
+            this._callTokenType = tokenCallingType;
             System.Net.Http.HttpResponseMessage responseMessage = null;
             try
             {

@@ -15,7 +15,7 @@ namespace Fenlanex
         #region "Private Attributes"
         private ServiceEventArgs _serviceEventArg;
         private readonly ApiHelper _apiHelper;
-        private readonly int _callTokenType;
+        private int _callTokenType;
         /// <summary>
         /// Holds the most recent request so the retry after a token refresh can resend the same
         /// model.
@@ -46,6 +46,7 @@ namespace Fenlanex
         #region "Public Service Methods"
         public async Task<Response<CustomerLeaseResponse>> PostCustomerLease(CustomerLeaseModel leaseModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {
@@ -124,8 +125,6 @@ namespace Fenlanex
         }
         private async Task ReServiceCallAsync(CustomerLeaseModel leaseModel)
         {
-            // _callTokenType is never assigned, so the retry always passes 0 as the token calling
-            // type.
             await PostCustomerLease(leaseModel, _callTokenType);
         }
 

@@ -33,6 +33,7 @@ namespace FenlaNex
 
         public async Task PostCustomerLockout(CustomerLockoutModel customerLockoutModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {

@@ -16,7 +16,7 @@ namespace FenlaNex
         private ServiceEventArgs _serviceEventArg;
         private readonly ApiHelper _apiHelper;
         private static readonly string _baseApiURL = string.Concat(Api.BASE_ADDRESS, AppConstant.GET_CUSTOMER_PREFRENCE);
-        private readonly int _callTokenType;
+        private int _callTokenType;
         private NotificationSubscribeModel _notificationSubscribeModel;
 
         public Response<NotificationSubscribeResponseModel> ApiResponse { get; set; }
@@ -34,6 +34,7 @@ namespace FenlaNex
 
         public async Task PostCustomerPrefrence(NotificationSubscribeModel notificationSubscribeModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {

@@ -17,7 +17,7 @@ namespace FenlaNex
         private ServiceEventArgs _serviceEventArg;
         private readonly ApiHelper _apiHelper;
         private static readonly string BaseApiURL = string.Concat(Api.BASE_ADDRESS, AppConstant.SIGN_IN_SERVICES);
-        private readonly int _callTokenType;
+        private int _callTokenType;
         private DashboardModel _signInModel;
         private readonly ServiceStatus _serviceStatus;
         public Response<DashboardResponseModel> ApiResponse { get; set; }
@@ -36,6 +36,7 @@ namespace FenlaNex
 
         public async Task PostDashboard(DashboardModel signInModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {

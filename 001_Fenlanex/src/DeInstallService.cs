@@ -17,7 +17,7 @@ namespace Fenlanex
         private readonly ApiHelper _apiHelper;
         private readonly ServiceStatus _serviceStatus;
         private static readonly string BaseApiURL = Api.BASE_ADDRESS + AppConstant.DEINSTALL;
-        private readonly int _callTokenType;
+        private int _callTokenType;
         /// <summary>
         /// Stored so the retry can resend it.
         /// </summary>
@@ -42,6 +42,7 @@ namespace Fenlanex
         #region "Public Service Methods"
         public async Task PostDeinstall(DeInstallModel deInstallModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {
@@ -92,7 +93,6 @@ namespace Fenlanex
         }
         private async Task ReServiceCallAsync(DeInstallModel deInstallModel)
         {
-            // _callTokenType is never assigned, so 0 is passed.
             await PostDeinstall(deInstallModel, _callTokenType);
         }
 

@@ -17,7 +17,7 @@ namespace Fenlanex
         private readonly ApiHelper _apiHelper;
         private readonly ServiceStatus _serviceStatus;
         private static readonly string BaseApiURL = Api.BASE_ADDRESS + AppConstant.DEVICE_REMOVAL_CONFIRMATION;
-        private readonly int _callTokenType;
+        private int _callTokenType;
         /// <summary>
         /// Kept so the retry after a token refresh can resend the same model.
         /// </summary>
@@ -42,6 +42,7 @@ namespace Fenlanex
         #region "Public Service Methods"
         public async Task PostDeviceRemovalconfirmation(DeviceRemovalConfirmationModel deviceRemoveConfirmationModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {
@@ -94,7 +95,6 @@ namespace Fenlanex
         }
         private async Task ReServiceCallAsync(DeviceRemovalConfirmationModel deviceRemoveConfirmationModel)
         {
-            // _callTokenType is never assigned, so the retry always passes 0.
             await PostDeviceRemovalconfirmation(deviceRemoveConfirmationModel, _callTokenType);
         }
 

@@ -1,4 +1,3 @@
-using GARDERA.DataLayer;
 using System;
 using System.Net;
 using System.Net.Http;
@@ -17,7 +16,7 @@ namespace FenlaNex
         private ServiceEventArgs _serviceEventArg;
         private readonly ApiHelper _apiHelper;
         private static readonly string _baseApiURL = string.Concat(Api.BASE_ADDRESS, AppConstant.EXTEND_LEASE);
-        private readonly int _callTokenType;
+        private int _callTokenType;
         public Response<ExtendLeaseResponseModel> ApiResponse { get; set; }
 
         private readonly ServiceStatus _serviceStatus;
@@ -35,6 +34,7 @@ namespace FenlaNex
 
         public async Task PostExtendLease(ExtendLeaseModel extendLeaseModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {

@@ -16,7 +16,7 @@ namespace FenlaNex
         private ServiceEventArgs _serviceEventArg;
         private readonly ApiHelper _apiHelper;
         private static readonly string _baseApiURL = string.Concat(Api.BASE_ADDRESS, AppConstant.FORGOT_PASSWOD_SERVICES);
-        private readonly int _callTokenType;
+        private int _callTokenType;
         private ForgotPasswordModel _forgotPasswordModel;
 
         public Response<ForgotPasswordResponseModel> ApiResponse { get; set; }
@@ -34,6 +34,7 @@ namespace FenlaNex
 
         public async Task PostForgotPassword(ForgotPasswordModel forgotPasswordModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {

@@ -15,7 +15,7 @@ namespace Fenlanex
         #region "Private Attributes"
         private ServiceEventArgs _serviceEventArg;
         private readonly ApiHelper _apiHelper;
-        private readonly int _callTokenType;
+        private int _callTokenType;
         /// <summary>
         /// Kept so the lookup can be repeated after the token is refreshed.
         /// </summary>
@@ -43,6 +43,7 @@ namespace Fenlanex
         #region "Public Service Methods"
         public async Task GetCustomerID(GetCustomerIDModel getCustomerModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {
@@ -93,7 +94,6 @@ namespace Fenlanex
         }
         private async Task ReServiceCallAsync(GetCustomerIDModel getCustomerModel)
         {
-            // _callTokenType is never assigned, so the retry passes 0.
             await GetCustomerID(getCustomerModel, _callTokenType);
         }
         #endregion

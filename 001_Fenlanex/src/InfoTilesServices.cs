@@ -4,7 +4,6 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using FenlaNex;
 using Fenlanex;
-using GARDERA.DataLayer;
 
 namespace FenlaNex
 {
@@ -45,6 +44,7 @@ namespace FenlaNex
 
         public async Task PostInfoTiles(InfoTileModel infoTileModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {

@@ -42,6 +42,7 @@ namespace Fenlanex
         #region "Public Service Methods"
         public async Task PostInsertServiceCenter(InsertServiceCenterModel insertServiceCenterModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {
@@ -90,7 +91,6 @@ namespace Fenlanex
         }
         private async Task ReServiceCallAsync(InsertServiceCenterModel insertServiceCenterModel)
         {
-            // _callTokenType is never assigned in this class, so the retry passes 0.
             await PostInsertServiceCenter(insertServiceCenterModel, _callTokenType);
         }
         #endregion

@@ -17,7 +17,7 @@ namespace Fenlanex
         private readonly ApiHelper _apiHelper;
         private readonly ServiceStatus _serviceStatus;
         private static readonly string BaseApiURL = Api.BASE_ADDRESS + AppConstant.LAST_SHIPPING_INFO;
-        private readonly int _callTokenType;
+        private int _callTokenType;
         /// <summary>
         /// Kept for the retry after a token refresh.
         /// </summary>
@@ -42,6 +42,7 @@ namespace Fenlanex
         #region "Public Service Methods"
         public async Task PostLastShippinginfo(LastShippinginfoModel lastShippinginfoModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {
@@ -93,7 +94,6 @@ namespace Fenlanex
         }
         private async Task ReServiceCallAsync(LastShippinginfoModel lastShippinginfoModel)
         {
-            // _callTokenType is never assigned, so 0 is passed on the retry.
             await PostLastShippinginfo(lastShippinginfoModel, _callTokenType);
         }
 

@@ -16,7 +16,7 @@ namespace FenlaNex
         private ServiceEventArgs _serviceEventArg;
         private readonly ApiHelper _apiHelper;
         private static readonly string _baseApiURL = string.Concat(Api.BASE_ADDRESS, AppConstant.GET_LOCKOUT_FREE);
-        private readonly int _callTokenType;
+        private int _callTokenType;
         private LockoutFeeModel _lockoutFeeModel;
 
         public Response<LockoutFeeResponseModel> ApiResponse { get; set; }
@@ -34,6 +34,7 @@ namespace FenlaNex
 
         public async Task PostLockoutFee(LockoutFeeModel lockoutFeeModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {

@@ -19,7 +19,7 @@ namespace FenlaNex
         public Response<NotificationStatusResponseModel> ApiResponse { get; set; }
 
         private readonly ApiHelper _apiHelper;
-        private readonly int _callTokenType;
+        private int _callTokenType;
         private List<NotificationStatusModel> _notificationStatusModels;
         private readonly Fenlanex.ServiceStatus _serviceStatus;
         private static readonly string _baseApiURL = Api.BASE_ADDRESS + AppConstant.NOTIFICATION_STATUS;
@@ -36,6 +36,7 @@ namespace FenlaNex
 
         public async Task<Response<NotificationStatusResponseModel>> PostNotificationStatus(List<NotificationStatusModel> notificationStatusModels, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
 
             try
@@ -93,7 +94,6 @@ namespace FenlaNex
 
         private async Task ReServiceCallAsync(List<NotificationStatusModel> notificationStatusModels)
         {
-            // _callTokenType is readonly and never set here, so replays always use 0.
             await PostNotificationStatus(notificationStatusModels, _callTokenType);
         }
     }

@@ -18,7 +18,7 @@ namespace FenlaNex
         public Response<NotificationSubscribeResponseModel> apiResponse { get; set; }
 
         private readonly ApiHelper _apiHelper;
-        private readonly int _callTokenType;
+        private int _callTokenType;
         private NotificationSubscribeModel _notificationSubscribeModel;
         private readonly Fenlanex.ServiceStatus _serviceStatus;
         private static readonly string _baseApiURL = Api.BASE_ADDRESS + AppConstant.NOTIFICATION_SUBSCRIBE;
@@ -35,6 +35,7 @@ namespace FenlaNex
 
         public async Task PostNotificationSubscribe(NotificationSubscribeModel notificationSubscribeModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
 
             try
@@ -92,7 +93,6 @@ namespace FenlaNex
 
         private async Task ReServiceCallAsync(NotificationSubscribeModel notificationSubscribeModel)
         {
-            // This passes the readonly _callTokenType, which stays 0 in this class.
             await PostNotificationSubscribe(notificationSubscribeModel, _callTokenType);
         }
     }

@@ -18,7 +18,7 @@ namespace FenlaNex
         public Response<NotificationTokenResponseModel> ApiResponse { get; set; }
 
         private readonly ApiHelper _apiHelper;
-        private readonly int _callTokenType;
+        private int _callTokenType;
         private NotificationTokenModel _notificationTokenModel;
         private readonly Fenlanex.ServiceStatus _serviceStatus;
         private static readonly string _baseApiURL = Api.BASE_ADDRESS + AppConstant.FCM_PUSH_NOTIFICATION_TOKEN;
@@ -35,6 +35,7 @@ namespace FenlaNex
 
         public async Task<Response<NotificationTokenResponseModel>> PostNotificationToken(NotificationTokenModel notificationTokenModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
 
             try
@@ -92,7 +93,6 @@ namespace FenlaNex
 
         private async Task ReServiceCallAsync(NotificationTokenModel notificationTokenModel)
         {
-            // Replays always pass 0 here, because _callTokenType is readonly and unset.
             await PostNotificationToken(notificationTokenModel, _callTokenType);
         }
     }

@@ -35,6 +35,7 @@ namespace FenlaNex
 
         public async Task<Response<NotificationsResponseModel>> PostNotifications(NotificationsModel notificationsModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
 
             try
@@ -93,8 +94,6 @@ namespace FenlaNex
 
         private async Task ReServiceCallAsync(NotificationsModel notificationsModel)
         {
-            // _callTokenType is not assigned in this class, so a replay passes 0, not the caller's
-            // original type.
             await PostNotifications(notificationsModel, _callTokenType);
         }
     }

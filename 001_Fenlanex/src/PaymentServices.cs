@@ -18,7 +18,7 @@ namespace FenlaNex
         public Response<PaymentResponseModel> ApiResponse { get; set; }
 
         private readonly ApiHelper _apiHelper;
-        private readonly int _callTokenType;
+        private int _callTokenType;
         private PaymentModel _paymentModel;
         private readonly Fenlanex.ServiceStatus _serviceStatus;
         private static readonly string _baseApiURL = Api.BASE_ADDRESS + AppConstant.PAYMENT_SERVICES;
@@ -35,6 +35,7 @@ namespace FenlaNex
 
         public async Task PostPayment(PaymentModel paymentModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
 
             try
@@ -91,7 +92,6 @@ namespace FenlaNex
 
         private async Task ReServiceCallAsync(PaymentModel paymentModel)
         {
-            // The replay uses the readonly _callTokenType, which stays 0 in this class.
             await PostPayment(paymentModel, _callTokenType);
         }
     }

@@ -19,7 +19,7 @@ namespace FenlaNex
 
         private readonly ApiHelper _apiHelper;
         private readonly ProfileDB _profileDB;
-        private readonly int _callTokenType;
+        private int _callTokenType;
         private ProfileModel _profileModel;
         private readonly Fenlanex.ServiceStatus _serviceStatus;
         private static readonly string _baseApiURL = Api.BASE_ADDRESS + AppConstant.CUSTOMER_PROFILE_SERVICES;
@@ -37,6 +37,7 @@ namespace FenlaNex
 
         public async Task PostProfile(ProfileModel profileModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
 
             try
@@ -119,7 +120,6 @@ namespace FenlaNex
 
         private async Task ReServiceCallAsync(ProfileModel profileModel)
         {
-            // Replays pass 0, because _callTokenType is not assigned here.
             await PostProfile(profileModel, _callTokenType);
         }
     }

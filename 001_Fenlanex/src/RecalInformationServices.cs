@@ -35,6 +35,7 @@ namespace FenlaNex
 
         public async Task PostRecalInformation(RecalInformationModel recalInformationModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
 
             try
@@ -93,7 +94,6 @@ namespace FenlaNex
 
         private async Task ReServiceCallAsync(RecalInformationModel recalInformationModel)
         {
-            // _callTokenType is never assigned in this class, so a replay passes 0.
             await PostRecalInformation(recalInformationModel, _callTokenType);
         }
     }

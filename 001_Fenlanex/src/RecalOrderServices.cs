@@ -19,7 +19,7 @@ namespace FenlaNex
 
         private readonly ApiHelper _apiHelper;
         private readonly Fenlanex.ServiceStatus _serviceStatus;
-        private readonly int _callTokenType;
+        private int _callTokenType;
         private RecalOrderModel _recalOrderModel;
         private static readonly string _baseApiURL = Api.BASE_ADDRESS + AppConstant.RECALORDER;
 
@@ -35,6 +35,7 @@ namespace FenlaNex
 
         public async Task PostRecalOrder(RecalOrderModel recalOrderModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
 
             try
@@ -91,7 +92,6 @@ namespace FenlaNex
 
         private async Task ReServiceCallAsync(RecalOrderModel recalOrderModel)
         {
-            // The replay uses readonly _callTokenType, which is always 0 here.
             await PostRecalOrder(recalOrderModel, _callTokenType);
         }
     }

@@ -15,7 +15,7 @@ namespace Fenlanex
         #region "Private Attributes"
         private ServiceEventArgs _serviceEventArg;
         private readonly ApiHelper _apiHelper;
-        private readonly int _callTokenType;
+        private int _callTokenType;
         /// <summary>
         /// Kept so the retry can resend the same report.
         /// </summary>
@@ -43,6 +43,7 @@ namespace Fenlanex
         #region "Public Service Methods"
         public async Task PostReportVehicleMaintenance(ReportVehicleMaintenanceModel reportVehicleMaintenanceModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {
@@ -91,7 +92,6 @@ namespace Fenlanex
         }
         private async Task ReServiceCallAsync(ReportVehicleMaintenanceModel reportVehicleMaintenanceModel)
         {
-            // _callTokenType is never assigned, so 0 is passed.
             await PostReportVehicleMaintenance(reportVehicleMaintenanceModel, _callTokenType);
         }
         #endregion

@@ -35,6 +35,7 @@ namespace FenlaNex
 
         public async Task PostResendEmailValidation(ResendEmailValidationModel resendEmailValidationModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
 
             try
@@ -91,7 +92,6 @@ namespace FenlaNex
 
         private async Task ReServiceCallAsync(ResendEmailValidationModel resendEmailValidationModel)
         {
-            // _callTokenType is not assigned in this class, so replays pass 0.
             await PostResendEmailValidation(resendEmailValidationModel, _callTokenType);
         }
     }

@@ -17,7 +17,7 @@ namespace FenlaNex
         private ServiceEventArgs _serviceEventArg;
         private readonly ApiHelper _apiHelper;
         private static readonly string _baseApiURL = string.Concat(Api.BASE_ADDRESS, AppConstant.CREATE_RESET_LOCKOUT_WORK_ORDER);
-        private readonly int _callTokenType;
+        private int _callTokenType;
         public Response<ResetLockoutWorkorderResponseModel> ApiResponse { get; set; }
         private readonly ServiceStatus _serviceStatus;
         private ResetLockoutWorkorderModel _resetLockoutWorkorderModel;
@@ -36,6 +36,7 @@ namespace FenlaNex
 
         public async Task<Response<ResetLockoutWorkorderResponseModel>> PostResetLockoutWorkorder(ResetLockoutWorkorderModel resetLockoutWorkorderModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {
@@ -87,8 +88,6 @@ namespace FenlaNex
         }
         private async Task ReServiceCallAsync(ResetLockoutWorkorderModel resetLockoutWorkorderModel)
         {
-            // The retry passes the field's default value as the token calling type, not the type
-            // given to the first call.
             await PostResetLockoutWorkorder(resetLockoutWorkorderModel, _callTokenType);
         }
     }

@@ -18,7 +18,7 @@ namespace FenlaNex
         public Response<SertifiLeaseResponseModel> ApiResponse { get; set; }
 
         private readonly ApiHelper _apiHelper;
-        private readonly int _callTokenType;
+        private int _callTokenType;
         private SertifiLeaseModel _sertifiLeaseModel;
         private readonly Fenlanex.ServiceStatus _serviceStatus;
         private static readonly string _baseApiURL = Api.BASE_ADDRESS + AppConstant.SERTIFI_LEASSE_URL;
@@ -35,6 +35,7 @@ namespace FenlaNex
 
         public async Task<Response<SertifiLeaseResponseModel>> PostSertifiLease(SertifiLeaseModel sertifiLeaseModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
 
             try
@@ -92,7 +93,7 @@ namespace FenlaNex
         private async Task ReServiceCallAsync(SertifiLeaseModel sertifiLeaseModel)
         {
             // The replay's return value is discarded. Its outcome reaches callers only through
-            // ServiceEvent and ApiResponse, with the token type 0.
+            // ServiceEvent and ApiResponse.
             await PostSertifiLease(sertifiLeaseModel, _callTokenType);
         }
     }

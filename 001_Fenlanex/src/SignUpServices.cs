@@ -14,7 +14,7 @@ namespace FenlaNex
         ServiceEventArgs _serviceEventArg;
 
         private readonly ApiHelper _apiHelper;
-        private readonly int _callTokenType;
+        private int _callTokenType;
 
         /*
             For regenerate token, store the data to an object.
@@ -39,6 +39,7 @@ namespace FenlaNex
         */
         public async Task PostSignUp(SignUpModel signUpModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {
@@ -85,8 +86,6 @@ namespace FenlaNex
 
         async Task ReServiceCallAsync(SignUpModel signUpModel)
         {
-            // _callTokenType is never assigned, so the retry passes 0, not the caller's original
-            // type.
             await PostSignUp(signUpModel, _callTokenType);
         }
     }

@@ -1,9 +1,5 @@
-using static Fenlanex.Paging.PagingGenericList;
-using Fenlanex.Models;
-using Fenlanex.Models.Attachments;
 using System.Net.Http;
 using Newtonsoft.Json;
-using FenlaNex.Configuration;
 using Plugin.Connectivity;
 
 namespace FenlaNex

@@ -13,7 +13,7 @@ namespace FenlaNex {
 		ServiceEventArgs _serviceEventArg;
 
 		private readonly ApiHelper _apiHelper;
-		private readonly int _callTokenType;
+		private int _callTokenType;
 
 		/*
 		 	For regenerate token, store the data to an object.
@@ -44,6 +44,7 @@ namespace FenlaNex {
 		 To Access service to fetch api and response.
 		 */
 		public async Task PostTransectionHistory (TransactionHistotryModel transactionHistotryModel, int tokenCallingType) {
+			_callTokenType = tokenCallingType;
 			HttpResponseMessage responseMessage = null;
 			try {
 				
@@ -78,7 +79,6 @@ namespace FenlaNex {
 		}
 
 		async Task ReServiceCallAsync (TransactionHistotryModel transactionHistotryModel) {
-			// The retry uses _callTokenType, which stays 0, not the original tokenCallingType.
 			await PostTransectionHistory (transactionHistotryModel, _callTokenType);
 		}
 	}

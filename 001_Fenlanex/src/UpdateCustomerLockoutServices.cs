@@ -14,7 +14,7 @@ namespace FenlaNex
         ServiceEventArgs _serviceEventArg;
 
         private readonly ApiHelper _apiHelper;
-        private readonly int _callTokenType;
+        private int _callTokenType;
 
         /*
             For regenerate token, store the data to an object.
@@ -47,6 +47,7 @@ namespace FenlaNex
         */
         public async Task PostUpdateCustomerLockout(UpdateCustomerLockoutModel updateCustomerLockoutModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {
@@ -93,7 +94,6 @@ namespace FenlaNex
 
         async Task ReServiceCallAsync(UpdateCustomerLockoutModel updateCustomerLockoutModel)
         {
-            // _callTokenType is never set here, so the resend uses 0 as its token calling type.
             await PostUpdateCustomerLockout(updateCustomerLockoutModel, _callTokenType);
         }
     }

@@ -43,6 +43,7 @@ namespace FenlaNex {
 		 To Access service to fetch api and response.
 		 */
 		public async Task PostDUIContact (UpdateDuiContactModel updateDUIContactModel, int tokenCallingType) {
+			_callTokenType = tokenCallingType;
 			HttpResponseMessage responseMessage = null;
 			try {
 				
@@ -75,7 +76,6 @@ namespace FenlaNex {
 		}
 
 		async Task ReServiceCallAsync (UpdateDuiContactModel updateDUIContactModel) {
-			// Uses _callTokenType, which is never assigned, so 0 is passed.
 			await PostDUIContact (updateDUIContactModel, _callTokenType);
 		}
 	}

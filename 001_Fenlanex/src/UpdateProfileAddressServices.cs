@@ -12,7 +12,7 @@ namespace FenlaNex {
 		ServiceEventArgs _serviceEventArg;
 
 		private readonly ApiHelper _apiHelper;
-		private readonly int _callTokenType;
+		private int _callTokenType;
 
 		/*
 		 	For regenerate token, store the data to an object.
@@ -43,6 +43,7 @@ namespace FenlaNex {
 		 To Access service to fetch api and response.
 		 */
 		public async Task PutCustomerAddress (UpdateProfileAddressModel updateProfileAddress, int tokenCallingType) {
+			_callTokenType = tokenCallingType;
 			HttpResponseMessage responseMessage = null;
 			try {
 				
@@ -75,7 +76,6 @@ namespace FenlaNex {
 		}
 
 		async Task ReServiceCallAsync (UpdateProfileAddressModel updateProfileAddress) {
-			// _callTokenType is never assigned, so the repeat passes 0.
 			await PutCustomerAddress (updateProfileAddress, _callTokenType);
 		}
 	}

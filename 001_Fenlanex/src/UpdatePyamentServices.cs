@@ -12,7 +12,7 @@ namespace FenlaNex {
 		ServiceEventArgs _serviceEventArg;
 
 		private readonly ApiHelper _apiHelper;
-		private readonly int _callTokenType;
+		private int _callTokenType;
 
 		/*
 		 	For regenerate token, store the data to an object.
@@ -43,6 +43,7 @@ namespace FenlaNex {
 		 To Access service to fetch api and response.
 		 */
 		public async Task PostUpdatePyament (UpdatePaymentModel updatePaymentModel, int tokenCallingType) {
+			_callTokenType = tokenCallingType;
 			HttpResponseMessage responseMessage = null;
 			try {
 				// Kept for the resend after a renewed token.
@@ -73,7 +74,6 @@ namespace FenlaNex {
 		}
 
 		async Task ReServiceCallAsync (UpdatePaymentModel updatePaymentModel) {
-			// The retry passes _callTokenType, which stays 0.
 			await PostUpdatePyament (updatePaymentModel, _callTokenType);
 		}
 	}

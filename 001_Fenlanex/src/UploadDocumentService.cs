@@ -17,7 +17,7 @@ namespace Fenlanex
         private readonly ApiHelper _apiHelper;
         private readonly ServiceStatus _serviceStatus;
         private static readonly string BaseApiURL = Api.BASE_ADDRESS + AppConstant.UPLOAD_DOCUMENTS;
-        private readonly int _callTokenType;
+        private int _callTokenType;
         /// <summary>
         /// Retained so the retry can resend the same upload.
         /// </summary>
@@ -42,6 +42,7 @@ namespace Fenlanex
         #region "Public Service Methods"
         public async Task PostUploadDocument(UploadDocumentsModel uploadDocumentsModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {
@@ -92,7 +93,6 @@ namespace Fenlanex
         }
         private async Task ReServiceCallAsync(UploadDocumentsModel uploadDocumentsModel)
         {
-            // _callTokenType is never set, so the retry passes 0.
             await PostUploadDocument(uploadDocumentsModel, _callTokenType);
         }
 

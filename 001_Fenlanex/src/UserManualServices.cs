@@ -11,7 +11,7 @@ namespace FenlaNex {
 		ServiceEventArgs _serviceEventArg;
 
 		private readonly ApiHelper _apiHelper;
-		private readonly int _callTokenType;
+		private int _callTokenType;
 
 		/*
 		 	For regenerate token, store the data to an object.
@@ -42,6 +42,7 @@ namespace FenlaNex {
 		 To Access service to fetch api and response.
 		 */
 		public async Task PostUserManual (UserManualModel userManualModel, int tokenCallingType) {
+			_callTokenType = tokenCallingType;
 			HttpResponseMessage responseMessage = null;
 			try {
 				
@@ -74,7 +75,6 @@ namespace FenlaNex {
 		}
 
 		async Task ReServiceCallAsync (UserManualModel userManualModel) {
-			// Passes _callTokenType, which remains 0.
 			await PostUserManual (userManualModel, _callTokenType);
 		}
 	}

@@ -44,15 +44,8 @@ namespace FenlaNex
                 SetValidationEventArg(AppConstant.PLEASE_ENTER_ZIPCODE, 1);
                 return errorMessage;
             }
-            // Postal code must be exactly five characters, so "1234" and "123456" both fail here.
-            if (!(string.IsNullOrEmpty(updateProfileAddressData.PostalCode)) && (updateProfileAddressData.PostalCode.Length != 5))
-            {
-                SetValidationEventArg(AppConstant.PLEASE_ENTER_VALID_ZIP_CODE, 1);
-                return errorMessage;
-            }
-            // Five characters that are all zero, such as "00000", are rejected. Non-digit text
-            // like "12a45" makes Convert.ToInt32 throw instead.
-            if (!string.IsNullOrEmpty(updateProfileAddressData.PostalCode) && Convert.ToInt32(updateProfileAddressData.PostalCode) == 0)
+            // Five characters, not all zeros; "12a45" throws (Validation.IsZipCodeValid).
+            if (!Validation.IsZipCodeValid(updateProfileAddressData.PostalCode))
             {
                 SetValidationEventArg(AppConstant.PLEASE_ENTER_VALID_ZIP_CODE, 1);
                 return errorMessage;

@@ -15,7 +15,7 @@ namespace Fenlanex
         #region "Private Attributes"
         private ServiceEventArgs _serviceEventArg;
         private readonly ApiHelper _apiHelper;
-        private readonly int _callTokenType;
+        private int _callTokenType;
         private VehicleMaintenanceDocumentModel _vehicleMaintenanceDocumentModel;
         /// <summary>
         /// Built from the same constant that ReportVehicleMaintenanceService uses.
@@ -42,6 +42,7 @@ namespace Fenlanex
         #region "Public Service Methods"
         public async Task PostReportVehicleMaintenance(VehicleMaintenanceDocumentModel VehicleMaintenanceDocumentModel, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {
@@ -90,7 +91,6 @@ namespace Fenlanex
         }
         private async Task ReServiceCallAsync(VehicleMaintenanceDocumentModel VehicleMaintenanceDocumentModel)
         {
-            // _callTokenType is never assigned, so the retry passes 0.
             await PostReportVehicleMaintenance(VehicleMaintenanceDocumentModel, _callTokenType);
         }
         #endregion

@@ -1,5 +1,4 @@
 using System;
-using FenlaNex.Contracts;
 using System.Collections.Generic;
 using System.Linq;
 namespace FenlaNex.DBoperation

@@ -1,5 +1,4 @@
 using System;
-using FenlaNex.Contracts;
 namespace FenlaNex.DBoperation
 {
 /// <summary>

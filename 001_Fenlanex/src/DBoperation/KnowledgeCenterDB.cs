@@ -1,4 +1,3 @@
-using FenlaNex.Contracts;
 
 namespace FenlaNex.DBoperation
 {

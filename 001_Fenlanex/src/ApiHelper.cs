@@ -1,0 +1,102 @@
+namespace FenlaNex
+{
+    using System;
+    using System.Net;
+    using System.Net.Http;
+    using System.Net.Http.Headers;
+    using System.Text;
+    using System.Threading.Tasks;
+    using Newtonsoft.Json;
+
+    /// <summary>
+    /// Sends the API's POST requests. A response is returned whatever its status; callers branch
+    /// on it. A request that gets no response at all (no network, timeout) comes back as a 503
+    /// response, so callers still raise their events.
+    /// </summary>
+    public class ApiHelper
+    {
+        //fields
+        private static readonly HttpClient _httpClient = new HttpClient();
+        private readonly DataLayer _dataLayer;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ApiHelper"/> class.
+        /// </summary>
+        public ApiHelper()
+        {
+            _dataLayer = GNDataLayer.GetNew();
+        }
+
+        /// <summary>
+        /// Posts the model as JSON, with the stored access token as Bearer authorization when
+        /// there is one.
+        /// </summary>
+        /// <typeparam name="T">Type of the model</typeparam>
+        /// <param name="url">The absolute URL.</param>
+        /// <param name="model">The model.</param>
+        /// <returns>The response.</returns>
+        public Task<HttpResponseMessage> InvokePostAPI<T>(string url, T model)
+        {
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, url)
+            {
+                Content = new StringContent(JsonConvert.SerializeObject(model), Encoding.UTF8, AppConstant.APP_JSON)
+            };
+            OAuthTokenResponseModel token = _dataLayer.FetchSingle<OAuthTokenResponseModel>(new Fetch(GetSelectQueryString.GetQuery(ConstOAuthToken.TableName)));
+            if (token != null && !string.IsNullOrEmpty(token.Access_token))
+            {
+                request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token.Access_token);
+            }
+            return SendAsync(request);
+        }
+
+        /// <summary>
+        /// Posts an access-token or refresh-token form.
+        /// </summary>
+        /// <param name="url">The token URL.</param>
+        /// <param name="formUrlEncodedContent">The form.</param>
+        /// <returns>The response.</returns>
+        public Task<HttpResponseMessage> GetOAuthAccessToken(string url, FormUrlEncodedContent formUrlEncodedContent)
+        {
+            return SendAsync(new HttpRequestMessage(HttpMethod.Post, url) { Content = formUrlEncodedContent });
+        }
+
+        /// <summary>
+        /// Posts the user's sign-in form.
+        /// </summary>
+        /// <param name="url">The token URL.</param>
+        /// <param name="formUrlEncodedContent">The form.</param>
+        /// <returns>The response.</returns>
+        public Task<HttpResponseMessage> GetOAuthAccessLoginToken(string url, FormUrlEncodedContent formUrlEncodedContent)
+        {
+            return GetOAuthAccessToken(url, formUrlEncodedContent);
+        }
+
+        /// <summary>
+        /// Text for a failed status: MSG_SERVICE_UNAVAILABLE for 500, otherwise
+        /// DEFUAULT_SERVICES_MESSAGE.
+        /// </summary>
+        /// <param name="responseMessage">The response.</param>
+        /// <returns>The message.</returns>
+        public string GetAPIResponseStatusCodeMessage(HttpResponseMessage responseMessage)
+        {
+            if (responseMessage.StatusCode == HttpStatusCode.InternalServerError)
+            {
+                return AppConstant.MSG_SERVICE_UNAVAILABLE;
+            }
+            return AppConstant.DEFUAULT_SERVICES_MESSAGE;
+        }
+
+        private static async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request)
+        {
+            try
+            {
+                return await _httpClient.SendAsync(request);
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.Message);
+                return new HttpResponseMessage(HttpStatusCode.ServiceUnavailable) { RequestMessage = request };
+            }
+        }
+    }
+}

@@ -1,0 +1,96 @@
+namespace FenlaNex
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Net.Http;
+    using System.Threading.Tasks;
+
+    /// <summary>
+    /// Builds the token forms posted to the OAuthToken route and keeps the one latest token in the
+    /// local OAuthToken table. Each send gets a form of its own, since a sent form may be disposed.
+    /// </summary>
+    public class OAuth
+    {
+        //fields
+        private readonly DataLayer _dataLayer;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="OAuth"/> class and creates the OAuthToken
+        /// table if it is missing.
+        /// </summary>
+        public OAuth()
+        {
+            _dataLayer = GNDataLayer.GetNew();
+            _dataLayer.CreateTabel<OAuthTokenResponseModel>(new CreateTabel());
+        }
+
+        /// <summary>
+        /// The app-level token form (calling type 1, before sign-in): a password grant with the
+        /// API credentials.
+        /// </summary>
+        /// <returns>The form.</returns>
+        public FormUrlEncodedContent SetAccessTokenParams()
+        {
+            return SetLoginTokenParams(AppConstant.API_AUTHENTICATION_USER_NAME, AppConstant.API_AUTHENTICATION_PASSWORD);
+        }
+
+        /// <summary>
+        /// The user's sign-in form: a password grant with the user's e-mail and password.
+        /// </summary>
+        /// <param name="userName">The user name.</param>
+        /// <param name="password">The password.</param>
+        /// <returns>The form.</returns>
+        public FormUrlEncodedContent SetLoginTokenParams(string userName, string password)
+        {
+            return new FormUrlEncodedContent(new Dictionary<string, string>
+            {
+                { "grant_type", "password" },
+                { "username", userName },
+                { "password", password }
+            });
+        }
+
+        /// <summary>
+        /// The refresh form (calling type 2, after sign-in), with the stored refresh token.
+        /// </summary>
+        /// <returns>The form.</returns>
+        public FormUrlEncodedContent SetRefreshTokenParams()
+        {
+            OAuthTokenResponseModel token = _dataLayer.FetchSingle<OAuthTokenResponseModel>(new Fetch(GetSelectQueryString.GetQuery(ConstOAuthToken.TableName)));
+            return new FormUrlEncodedContent(new Dictionary<string, string>
+            {
+                { "grant_type", "refresh_token" },
+                { ConstOAuthToken.Refresh_token, token?.Refresh_token ?? string.Empty }
+            });
+        }
+
+        /// <summary>
+        /// A new form with the same fields, to keep for a resend; read it before the form is sent.
+        /// </summary>
+        /// <param name="formUrlEncodedContent">The form.</param>
+        /// <returns>The copy.</returns>
+        public async Task<FormUrlEncodedContent> CopyTokenParams(FormUrlEncodedContent formUrlEncodedContent)
+        {
+            string form = await formUrlEncodedContent.ReadAsStringAsync();
+            return new FormUrlEncodedContent(form.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(field => field.Split('='))
+                .Select(pair => new KeyValuePair<string, string>(Decode(pair[0]), pair.Length > 1 ? Decode(pair[1]) : string.Empty)));
+        }
+
+        /// <summary>
+        /// Replaces the stored token: the table is cleared first so only the latest token stays.
+        /// </summary>
+        /// <param name="oAuthTokenResponseModel">The token.</param>
+        public void SaveTokenDataBase(OAuthTokenResponseModel oAuthTokenResponseModel)
+        {
+            _dataLayer.ClearTable(new ClearTabel(), ConstOAuthToken.TableName);
+            _dataLayer.Save(new Save<OAuthTokenResponseModel>(oAuthTokenResponseModel));
+        }
+
+        private static string Decode(string value)
+        {
+            return Uri.UnescapeDataString(value.Replace('+', ' '));
+        }
+    }
+}

@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using FenlaNex;
+using Plugin.Connectivity;
+using Xunit;
+
+namespace Fenlanex.Tests
+{
+    /// <summary>
+    /// Library paths that need no server: sign-in checks, the e-mail rule and the local database.
+    /// One class, so the tests that set the process-wide network flag and database connection run
+    /// one after another.
+    /// </summary>
+    public class LibraryTests
+    {
+        public static TheoryData<string, string, bool, string, int> SignInRefusals => new TheoryData<string, string, bool, string, int>
+        {
+            { "", "password1", true, AppConstant.EMAIL_EMPTY_MESSAGE, 0 },
+            { "john@example.com", "short", true, AppConstant.VALID_PASSWORD_LENGHT_MESSAGE, 0 },
+            { "john@example.com", "password1", false, AppConstant.SORRY_NOT_CONNECTED_TO_INTERNET, 3 },
+        };
+
+        [Theory]
+        [MemberData(nameof(SignInRefusals))]
+        public void SignInIsRefusedBeforeAnyCall(string userName, string password, bool networkOn, string message, int operation)
+        {
+            List<OperationEventArgs> raised = new List<OperationEventArgs>();
+            SignInViewModel viewModel = new SignInViewModel();
+            viewModel.OpeartaionEvent += (sender, e) => raised.Add(e);
+
+            bool wasOn = CrossConnectivity.NetworkOn;
+            CrossConnectivity.NetworkOn = networkOn;
+            try
+            {
+                viewModel.SingInServiceCall(new LoginModel { UserName = userName, Password = password });
+            }
+            finally
+            {
+                CrossConnectivity.NetworkOn = wasOn;
+            }
+
+            OperationEventArgs e = Assert.Single(raised);
+            Assert.Equal(message, e.Message);
+            Assert.Equal(operation, e.Opeartaion);
+            Assert.Equal(1, e.Result);
+        }
+
+        [Theory]
+        [InlineData("John@Example.com", true)]
+        [InlineData("john@example", false)]
+        public void EmailRuleIgnoresCase(string email, bool valid)
+        {
+            Assert.Equal(valid ? null : AppConstant.VALID_EMAIL_MESSAGE, new SignInViewModel().CheckValidEmail(email));
+        }
+
+        [Theory]
+        [InlineData(false, (int)CodeDataLayer.Fetch)]
+        [InlineData(true, (int)CodeException.Exception)]
+        public void DataLayerReportsFailureInsteadOfThrowing(bool open, int code)
+        {
+            DatabaseConnection connection = DatabaseConnection.Instance;
+            SQLite.SQLiteConnection previous = connection.SQLiteConnection;
+            connection.SQLiteConnection = open ? new SQLite.SQLiteConnection(NewDatabasePath()) : null;
+            List<ResponseCodeEventArgs> reports = new List<ResponseCodeEventArgs>();
+            DataLayer dataLayer = new DataLayer();
+            dataLayer.EventSendResponse += (sender, e) => reports.Add(e);
+            try
+            {
+                Assert.Null(dataLayer.FetchSingle<OAuthTokenResponseModel>(new Fetch(GetSelectQueryString.GetQuery("NoSuchTable"))));
+            }
+            finally
+            {
+                connection.SQLiteConnection = previous;
+            }
+
+            ResponseCodeEventArgs report = Assert.Single(reports);
+            Assert.Equal((int)DbResponse.failed, report.Result);
+            Assert.Equal(code, report.Code);
+            Assert.False(string.IsNullOrEmpty(report.Message));
+        }
+
+        [Fact]
+        public void TokenIsStoredAndReadBackFromTheDatabaseFile()
+        {
+            SharedAppDataConfig.LocalDatabasePath = NewDatabasePath();
+            OAuth oAuth = new OAuth();
+            oAuth.SaveTokenDataBase(new OAuthTokenResponseModel { Access_token = "first", Refresh_token = "r1", Expires_in = 60 });
+            oAuth.SaveTokenDataBase(new OAuthTokenResponseModel { Access_token = "second", Token_type = "bearer", Refresh_token = "r2", Expires_in = 3600 });
+
+            List<ResponseCodeEventArgs> reports = new List<ResponseCodeEventArgs>();
+            DataLayer dataLayer = new DataLayer();
+            dataLayer.EventSendResponse += (sender, e) => reports.Add(e);
+            List<OAuthTokenResponseModel> tokens = dataLayer.Fetch<OAuthTokenResponseModel>(new Fetch(GetSelectQueryString.GetQuery(ConstOAuthToken.TableName)));
+
+            OAuthTokenResponseModel token = Assert.Single(tokens);
+            Assert.Equal(("second", "bearer", "r2", 3600), (token.Access_token, token.Token_type, token.Refresh_token, token.Expires_in));
+            ResponseCodeEventArgs report = Assert.Single(reports);
+            Assert.Equal(((int)DbResponse.success, (int)CodeDataLayer.Fetch), (report.Result, report.Code));
+        }
+
+        private static string NewDatabasePath()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "fenlanex-tests");
+            Directory.CreateDirectory(folder);
+            return Path.Combine(folder, Guid.NewGuid().ToString("N") + ".db3");
+        }
+    }
+}

@@ -486,5 +486,21 @@ namespace FenlaNex
             ConnectedToDevice = 4,
            
         }
+
+        /// <summary>
+        /// Runtime permission groups the app can ask for; the number doubles as the request code.
+        /// </summary>
+        public enum Permission
+        {
+            CALENDAR,
+            CAMERA,
+            CONTACT,
+            LOCATION,
+            MICROPHONE,
+            PHONE,
+            SMS,
+            STORAGE,
+            INTERNET
+        }
     }
 }

@@ -70,7 +70,7 @@ namespace FenlaNex.Droid
         {
             LogEvent.CE_TutorialWelcomeGetStartedLinkTap();
             var intent = new Intent(this, typeof(ActivityTutorial));
-            Intent.PutExtra(Constants.ARG_IS_FROM_MENU, false);
+            intent.PutExtra(Constants.ARG_IS_FROM_MENU, false);
             StartActivity(intent);
             this.Finish();
         }

@@ -6,7 +6,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Firebase.Perf.Metrics;
-using FenlaNex.ViewModels;
 using System;
 using System.Collections.Generic;
 

@@ -198,7 +198,7 @@ namespace FenlaNex.Droid
             string alertMessage = string.Empty;
             try
             {
-                if (e.Result == OperationResult.Success)
+                if (e.Result == (int)OperationResult.success)
                 {
                     ServiceResponseOnCode(e);
                 }
@@ -511,7 +511,7 @@ namespace FenlaNex.Droid
         void Download_OpeartaionEvent(object sender, OperationEventArgs e)
         {
             _waitIndicator.Dismiss();
-            if (e.Result == OperationResult.Success)
+            if (e.Result == (int)OperationResult.success)
             {
                 if (_fileDownload.PdfString.Length > 0)
                     CreatePDF(_fileDownload.PdfString);

@@ -7,11 +7,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Fenlanex;
-using Fenlanex.Constants;
-using FenlaNex.PrefManager;
-using FenlaNex.ViewModel;
-using FenlaNex.Views.DialogView;
-using AnalyticsConstant = Fenlanex.Constants.AnalyticsConst;
 
 namespace FenlaNex.Droid
 {

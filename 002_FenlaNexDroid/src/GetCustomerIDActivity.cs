@@ -9,11 +9,6 @@ using Android.Support.V7.App;
 using Android.Views;
 using Android.Widget;
 using Fenlanex;
-using Fenlanex.Constants;
-using FenlaNex.PrefManager;
-using FenlaNex.ViewModel;
-using FenlaNex.Views.DialogView;
-using AnalyticsConstant = Fenlanex.Constants.AnalyticsConst;
 
 namespace FenlaNex.Droid
 {

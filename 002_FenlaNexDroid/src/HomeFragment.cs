@@ -7,8 +7,7 @@ using Android.Support.V7.App;
 using Android.Views;
 using Android.Widget;
 using Android.Animation;
-using FenlaNex.Droid.CustomControl;
-using FenlaNex.GlobalShared;
+using Android.Content;
 using Firebase.Iid;
 using Android.Gms.Extensions;
 
@@ -220,7 +219,7 @@ namespace FenlaNex.Droid
                 }
                 // The dashboard is reloaded by logging in again with the email, password and
                 // device ID stored in preferences. Missing values are sent as empty strings.
-                var request = new ViewModels.LoginModel()
+                var request = new LoginModel()
                 {
                     UserName = _preferences.GetString(Constants.PrefEmail, ""),
                     Password = _preferences.GetString(Constants.PrefPassword, ""),

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Android.OS;
 using Android.Support.V4.App;
 using Android.Views;
-using FenlaNex.Droid.Utility.CustomSpinner;
+using static FenlaNex.Droid.Utility.CustomSpinner;
 using Android.Support.V7.App;
 using Android.Widget;
 namespace FenlaNex.Droid

@@ -49,7 +49,7 @@ namespace FenlaNex.Droid
         /// The activity is passed along so the screen name can be tied to it. This also needs
         /// SetContext to have run first.
         /// </summary>
-        public static void SetCurrentScreen(AppCompatActivity context, string screenName, string className)
+        public static void SetCurrentScreen(AppCompatActivity context, string screenName, string className = null)
         {
             firebaseAnalytics.SetCurrentScreenName(context, screenName, className);
         }
@@ -901,7 +901,7 @@ namespace FenlaNex.Droid
 
         //Full Version Requirement
 
-        public static void EcommercePurchase(string value, string transactionID, string tax)
+        public static void EcommercePurchase(string value, string transactionID, string tax = "")
         {
             // Every argument here is passed through as given, with the three leading slots left
             // empty and "$" fixed in the fourth. Value, transaction ID and tax are strings, so the

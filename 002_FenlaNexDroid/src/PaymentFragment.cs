@@ -6,7 +6,6 @@ using Android.Runtime;
 using Android.Support.V7.App;
 using Android.Views;
 using Android.Widget;
-using Fenlanex.Droid;
 using Java.Lang;
 
 namespace FenlaNex.Droid

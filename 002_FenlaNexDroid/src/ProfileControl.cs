@@ -67,9 +67,7 @@ namespace FenlaNex.Droid
             // buttonchangepassword_find_service, not to a changepassword_save id.
             ButtonChangepasswordSave = (Button)this.ViewRef.FindViewById(Resource.Id.buttonchangepassword_find_service);
 
-            // This id is looked up again below into LinearLayoutImportantDUI, so both fields point
-            // at the same view.
-            LinearLayoutImportantDUIContacts = (LinearLayout)this.ViewRef.FindViewById(Resource.Id.linear_layout_important_dui_phonebook);
+            LinearLayoutImportantDUIContacts = (LinearLayout)this.ViewRef.FindViewById(Resource.Id.linear_layout_important_dui_phonebook_detail);
             LinearLayoutVehicle = (LinearLayout)this.ViewRef.FindViewById(Resource.Id.linear_layout_vehicle);
             LinearLayoutChangeAddress = (LinearLayout)this.ViewRef.FindViewById(Resource.Id.linear_layout_change_address);
             LinearLayoutDisplayAddress = (LinearLayout)this.ViewRef.FindViewById(Resource.Id.linear_Layout_display_address);

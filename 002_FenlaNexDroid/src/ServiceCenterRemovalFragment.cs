@@ -119,7 +119,7 @@ namespace FenlaNex.Droid
             textViewSecondDate = _view.FindViewById<TextView>(Resource.Id.textViewSecondDate);
             textViewSecondTime = _view.FindViewById<TextView>(Resource.Id.textViewSecondTime);
             textViewAddress = _view.FindViewById<TextView>(Resource.Id.textViewAddress);
-            textViewCity = _view.FindViewById<TextView>(Resource.Id.textViewAddress);
+            textViewCity = _view.FindViewById<TextView>(Resource.Id.textViewCity);
             textViewState = _view.FindViewById<TextView>(Resource.Id.textViewState);
             textViewZipCode = _view.FindViewById<TextView>(Resource.Id.textViewZipCode);
 

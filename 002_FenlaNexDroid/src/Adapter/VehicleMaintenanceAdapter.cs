@@ -4,8 +4,6 @@ using Android.Views;
 using Android.Widget;
 using System;
 using System.Collections.Generic;
-using static FenlaNex.Translations;
-using FenlaNex.Droid.CustomViews;
 using Fenlanex;
 
 namespace FenlaNex.Droid.Adapter
@@ -51,7 +49,7 @@ namespace FenlaNex.Droid.Adapter
         {
             for (int i = 0; i < itemList.Count; i++)
             {
-                if (id.Equals(itemList[i].ReapiarTypeValue))
+                if (id.ToString().Equals(itemList[i].ReapiarTypeValue))
                 {
                     return i;
                 }

@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using FenlaNex;
+using FenlanexApi;
+using Microsoft.AspNetCore.Builder;
+using Xunit;
+
+// The library keeps process-wide state (the database connection, the network flag, the base
+// address), so test classes run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Fenlanex.Tests
+{
+    /// <summary>
+    /// Starts the replacement API once, in-process on a free loopback port, before any test runs,
+    /// and points the library at it. Api.BASE_ADDRESS is read once, when a library service type
+    /// is first touched, so this runs as the module initializer.
+    /// </summary>
+    public static class ApiFixture
+    {
+        //fields
+        private static WebApplication _app;
+
+        /// <summary>
+        /// Where the replacement listens, e.g. http://127.0.0.1:41234.
+        /// </summary>
+        public static string BaseAddress { get; private set; }
+
+        [ModuleInitializer]
+        internal static void Start()
+        {
+            _app = ApiHost.Build(new[] { "--urls", "http://127.0.0.1:0" });
+            _app.StartAsync().GetAwaiter().GetResult();
+            BaseAddress = _app.Urls.First();
+            Environment.SetEnvironmentVariable("FENLANEX_API_BASE_ADDRESS", BaseAddress);
+            UseNewDatabase();
+        }
+
+        /// <summary>
+        /// Points the library's local database at a fresh temp file.
+        /// </summary>
+        public static void UseNewDatabase()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "fenlanex-tests");
+            Directory.CreateDirectory(folder);
+            SharedAppDataConfig.LocalDatabasePath = Path.Combine(folder, Guid.NewGuid().ToString("N") + ".db3");
+        }
+    }
+}

@@ -39,6 +39,16 @@ namespace Fenlanex.Tests
         }
 
         /// <summary>
+        /// Starts the replacement anew on the same address, back at its seeded state.
+        /// </summary>
+        public static void Restart()
+        {
+            _app.StopAsync().GetAwaiter().GetResult();
+            _app = ApiHost.Build(new[] { "--urls", BaseAddress });
+            _app.StartAsync().GetAwaiter().GetResult();
+        }
+
+        /// <summary>
         /// Points the library's local database at a fresh temp file.
         /// </summary>
         public static void UseNewDatabase()

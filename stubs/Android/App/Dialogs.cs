@@ -1,0 +1,517 @@
+// Stand-in for Android.App.Dialog (and DatePickerDialog/TimePickerDialog) and
+// Android.Support.V7.App's AppCompatDialog and AlertDialog with its Builder. A shown dialog is kept
+// in StandIn.Host.Dialogs so the Device can print it and press its buttons.
+using System;
+using System.Collections.Generic;
+using Android.Content;
+using Android.Views;
+using Android.Widget;
+using StandIn;
+
+namespace Android.App
+{
+    /// <summary>
+    /// A window over the activity.
+    /// </summary>
+    public class Dialog : Java.Lang.Object, IDialogInterface
+    {
+        //fields
+        private readonly Window window;
+
+        public Dialog(Context context)
+        {
+            Context = context;
+            window = new Window(context);
+            Owner = context as Activity ?? Host.Top;
+        }
+
+        public Dialog(Context context, int themeResId) : this(context)
+        {
+        }
+
+        //Event
+        public event EventHandler DismissEvent;
+
+        public event EventHandler CancelEvent;
+
+        public Context Context { get; }
+
+        public Window Window => window;
+
+        internal Activity Owner { get; }
+
+        internal Android.Support.V4.App.DialogFragment Fragment { get; set; }
+
+        public bool IsShowing { get; private set; }
+
+        internal bool Cancelable { get; private set; } = true;
+
+        /// <summary>
+        /// Gets the title (for printing).
+        /// </summary>
+        public virtual string Title { get; private set; }
+
+        public void SetTitle(string title) => Title = title;
+
+        public void SetContentView(View view)
+        {
+            window.Content.RemoveAllViews();
+            window.Content.AddView(view);
+        }
+
+        public void SetContentView(int layoutResID)
+        {
+            window.Content.RemoveAllViews();
+            LayoutInflater.From(Context).Inflate(layoutResID, window.Content, true);
+        }
+
+        public void SetCancelable(bool flag) => Cancelable = flag;
+
+        public void SetCanceledOnTouchOutside(bool cancel)
+        {
+        }
+
+        public void RequestWindowFeature(int featureId)
+        {
+        }
+
+        public View FindViewById(int id) => window.DecorView.FindViewById(id);
+
+        public T FindViewById<T>(int id) where T : View => window.DecorView.FindViewById<T>(id);
+
+        internal View Root => window.DecorView;
+
+        public virtual void Show()
+        {
+            if (IsShowing)
+            {
+                return;
+            }
+            IsShowing = true;
+            Host.Dialogs.Add(this);
+            OnShown();
+        }
+
+        internal virtual void OnShown()
+        {
+        }
+
+        public void Hide() => Dismiss();
+
+        public virtual void Dismiss()
+        {
+            if (!IsShowing)
+            {
+                return;
+            }
+            IsShowing = false;
+            Host.Dialogs.Remove(this);
+            DismissEvent?.Invoke(this, EventArgs.Empty);
+            Fragment?.DialogClosed();
+        }
+
+        public void Cancel()
+        {
+            CancelEvent?.Invoke(this, EventArgs.Empty);
+            Dismiss();
+        }
+
+        /// <summary>
+        /// Gets the buttons the Device can press: positive, negative, neutral.
+        /// </summary>
+        internal virtual IEnumerable<(string Which, string Text)> Buttons => Array.Empty<(string, string)>();
+
+        /// <summary>
+        /// Presses a button (the Device's dialog command); false when there is none.
+        /// </summary>
+        internal virtual bool Press(string which) => false;
+    }
+
+    /// <summary>
+    /// A date picker dialog; its positive button reports the date it holds.
+    /// </summary>
+    public class DatePickerDialog : Dialog
+    {
+        //fields
+        private readonly EventHandler<DateSetEventArgs> callback;
+        private readonly IOnDateSetListener listener;
+
+        public DatePickerDialog(Context context, EventHandler<DateSetEventArgs> callBack, int year, int monthOfYear, int dayOfMonth) : base(context)
+        {
+            callback = callBack;
+            DatePicker = new DatePicker(context);
+            DatePicker.UpdateDate(year, monthOfYear, dayOfMonth);
+            SetContentView(DatePicker);
+        }
+
+        public DatePickerDialog(Context context, IOnDateSetListener listener, int year, int month, int dayOfMonth) : this(context, (EventHandler<DateSetEventArgs>)null, year, month, dayOfMonth)
+        {
+            this.listener = listener;
+        }
+
+        public DatePicker DatePicker { get; }
+
+        public void UpdateDate(int year, int month, int dayOfMonth) => DatePicker.UpdateDate(year, month, dayOfMonth);
+
+        internal override IEnumerable<(string Which, string Text)> Buttons => new[] { ("positive", "OK"), ("negative", "Cancel") };
+
+        internal override bool Press(string which)
+        {
+            if (which == "positive")
+            {
+                Dismiss();
+                listener?.OnDateSet(DatePicker, DatePicker.Year, DatePicker.Month, DatePicker.DayOfMonth);
+                callback?.Invoke(this, new DateSetEventArgs(DatePicker, DatePicker.Year, DatePicker.Month, DatePicker.DayOfMonth));
+                return true;
+            }
+            if (which == "negative")
+            {
+                Cancel();
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Told the picked date.
+        /// </summary>
+        public interface IOnDateSetListener : Runtime.IJavaObject
+        {
+            void OnDateSet(DatePicker view, int year, int month, int dayOfMonth);
+        }
+
+        /// <summary>
+        /// The picked date (month 0-11).
+        /// </summary>
+        public class DateSetEventArgs : EventArgs
+        {
+            public DateSetEventArgs(DatePicker view, int year, int monthOfYear, int dayOfMonth)
+            {
+                View = view;
+                Year = year;
+                MonthOfYear = monthOfYear;
+                DayOfMonth = dayOfMonth;
+            }
+
+            public DatePicker View { get; }
+
+            public int Year { get; }
+
+            public int MonthOfYear { get; }
+
+            public int DayOfMonth { get; }
+
+            public DateTime Date => new DateTime(Year, MonthOfYear + 1, DayOfMonth);
+        }
+    }
+
+    /// <summary>
+    /// A time picker dialog; its positive button reports the time it holds.
+    /// </summary>
+    public class TimePickerDialog : Dialog
+    {
+        //fields
+        private readonly EventHandler<TimeSetEventArgs> callback;
+        private readonly IOnTimeSetListener listener;
+        private readonly int hour;
+        private readonly int minute;
+
+        public TimePickerDialog(Context context, EventHandler<TimeSetEventArgs> callBack, int hourOfDay, int minute, bool is24HourView) : base(context)
+        {
+            callback = callBack;
+            hour = hourOfDay;
+            this.minute = minute;
+        }
+
+        public TimePickerDialog(Context context, IOnTimeSetListener listener, int hourOfDay, int minute, bool is24HourView) : this(context, (EventHandler<TimeSetEventArgs>)null, hourOfDay, minute, is24HourView)
+        {
+            this.listener = listener;
+        }
+
+        internal override IEnumerable<(string Which, string Text)> Buttons => new[] { ("positive", "OK " + hour.ToString("00") + ":" + minute.ToString("00")), ("negative", "Cancel") };
+
+        internal override bool Press(string which)
+        {
+            if (which == "positive")
+            {
+                Dismiss();
+                listener?.OnTimeSet(null, hour, minute);
+                callback?.Invoke(this, new TimeSetEventArgs(null, hour, minute));
+                return true;
+            }
+            if (which == "negative")
+            {
+                Cancel();
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Told the picked time.
+        /// </summary>
+        public interface IOnTimeSetListener : Runtime.IJavaObject
+        {
+            void OnTimeSet(TimePicker view, int hourOfDay, int minute);
+        }
+
+        /// <summary>
+        /// The picked time.
+        /// </summary>
+        public class TimeSetEventArgs : EventArgs
+        {
+            public TimeSetEventArgs(TimePicker view, int hourOfDay, int minute)
+            {
+                HourOfDay = hourOfDay;
+                Minute = minute;
+            }
+
+            public int HourOfDay { get; }
+
+            public int Minute { get; }
+        }
+    }
+}
+
+namespace Android.Widget
+{
+    using Android.Util;
+
+    /// <summary>
+    /// Holds a date (month 0-11).
+    /// </summary>
+    public class DatePicker : FrameLayout
+    {
+        public DatePicker(Context context) : base(context)
+        {
+        }
+
+        public DatePicker(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public int Year { get; private set; }
+
+        public int Month { get; private set; }
+
+        public int DayOfMonth { get; private set; }
+
+        public long MinDate { get; set; }
+
+        public long MaxDate { get; set; }
+
+        public DateTime DateTime => new DateTime(Year, Month + 1, DayOfMonth);
+
+        public void UpdateDate(int year, int month, int dayOfMonth)
+        {
+            Year = year;
+            Month = month;
+            DayOfMonth = dayOfMonth;
+        }
+    }
+
+    /// <summary>
+    /// Holds a time.
+    /// </summary>
+    public class TimePicker : FrameLayout
+    {
+        public TimePicker(Context context) : base(context)
+        {
+        }
+
+        public TimePicker(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+    }
+}
+
+namespace Android.Support.V7.App
+{
+    /// <summary>
+    /// The app-compat dialog.
+    /// </summary>
+    public class AppCompatDialog : Android.App.Dialog
+    {
+        public AppCompatDialog(Context context) : base(context)
+        {
+        }
+    }
+
+    /// <summary>
+    /// A dialog with a title, a message or a view, and up to three buttons.
+    /// </summary>
+    public class AlertDialog : AppCompatDialog
+    {
+        //fields
+        private readonly List<(string Which, string Text, EventHandler<DialogClickEventArgs> Handler)> buttons = new List<(string, string, EventHandler<DialogClickEventArgs>)>();
+        private readonly string title;
+
+        internal AlertDialog(Context context, Builder builder) : base(context)
+        {
+            title = builder.title;
+            var layout = new LinearLayout(context) { Orientation = Orientation.Vertical };
+            if (builder.customTitle != null)
+            {
+                (builder.customTitle.Parent as ViewGroup)?.RemoveView(builder.customTitle);
+                layout.AddView(builder.customTitle);
+            }
+            if (builder.message != null)
+            {
+                layout.AddView(new TextView(context) { Id = Android.Resource.Id.Message, Text = builder.message });
+            }
+            if (builder.view != null)
+            {
+                (builder.view.Parent as ViewGroup)?.RemoveView(builder.view);
+                layout.AddView(builder.view);
+            }
+            SetContentView(layout);
+            SetCancelable(builder.cancelable);
+            Add("positive", builder.positive);
+            Add("negative", builder.negative);
+            Add("neutral", builder.neutral);
+        }
+
+        private void Add(string which, (string Text, EventHandler<DialogClickEventArgs> Handler)? button)
+        {
+            if (button != null)
+            {
+                buttons.Add((which, button.Value.Text, button.Value.Handler));
+            }
+        }
+
+        public override string Title => title;
+
+        public void SetMessage(string message)
+        {
+            if (FindViewById<TextView>(Android.Resource.Id.Message) is TextView t)
+            {
+                t.Text = message;
+            }
+        }
+
+        internal override IEnumerable<(string Which, string Text)> Buttons
+        {
+            get
+            {
+                foreach (var b in buttons)
+                {
+                    yield return (b.Which, b.Text);
+                }
+            }
+        }
+
+        internal override bool Press(string which)
+        {
+            foreach (var b in buttons)
+            {
+                if (b.Which == which)
+                {
+                    int code = which == "positive" ? -1 : which == "negative" ? -2 : -3;
+                    b.Handler?.Invoke(this, new DialogClickEventArgs(code));
+                    Dismiss();
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Collects a dialog's settings; each Create/Show uses the current ones.
+        /// </summary>
+        public class Builder : Java.Lang.Object
+        {
+            //fields
+            private readonly Context context;
+            internal string title;
+            internal string message;
+            internal Android.Views.View view;
+            internal Android.Views.View customTitle;
+            internal bool cancelable = true;
+            internal (string, EventHandler<DialogClickEventArgs>)? positive;
+            internal (string, EventHandler<DialogClickEventArgs>)? negative;
+            internal (string, EventHandler<DialogClickEventArgs>)? neutral;
+
+            public Builder(Context context)
+            {
+                this.context = context;
+            }
+
+            public Builder(Context context, int themeResId) : this(context)
+            {
+            }
+
+            public Context Context => context;
+
+            public Builder SetTitle(string value)
+            {
+                title = value;
+                return this;
+            }
+
+            public Builder SetTitle(int resId) => SetTitle(AppResources.GetString(resId));
+
+            public Builder SetCustomTitle(Android.Views.View value)
+            {
+                customTitle = value;
+                return this;
+            }
+
+            public Builder SetMessage(string value)
+            {
+                message = value;
+                return this;
+            }
+
+            public Builder SetMessage(Java.Lang.ICharSequence value) => SetMessage(value?.ToString());
+
+            public Builder SetMessage(int resId) => SetMessage(AppResources.GetString(resId));
+
+            public Builder SetView(Android.Views.View value)
+            {
+                view = value;
+                return this;
+            }
+
+            public Builder SetView(int layoutResId) => SetView(LayoutInflater.From(context).Inflate(layoutResId, null));
+
+            public Builder SetCancelable(bool value)
+            {
+                cancelable = value;
+                return this;
+            }
+
+            public Builder SetIcon(int iconId) => this;
+
+            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler)
+            {
+                positive = (text, handler);
+                return this;
+            }
+
+            public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(AppResources.GetString(textId), handler);
+
+            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler)
+            {
+                negative = (text, handler);
+                return this;
+            }
+
+            public Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNegativeButton(AppResources.GetString(textId), handler);
+
+            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler)
+            {
+                neutral = (text, handler);
+                return this;
+            }
+
+            public AlertDialog Create() => new AlertDialog(context, this);
+
+            public AlertDialog Show()
+            {
+                var dialog = Create();
+                dialog.Show();
+                return dialog;
+            }
+        }
+    }
+}

@@ -1,0 +1,468 @@
+// Stand-in for Android's LayoutInflater and MenuInflater engines: builds view trees from the app's
+// layout XML (tag name to view type, support-library and app custom views by full name, created
+// with their (Context, IAttributeSet) constructor) and menus from menu XML.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
+using Android.Content;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+
+namespace StandIn
+{
+    /// <summary>
+    /// Inflates layout XML.
+    /// </summary>
+    public static class Inflater
+    {
+        //fields
+        private static readonly Dictionary<string, Type> typeCache = new Dictionary<string, Type>();
+        private static readonly string[] widgetNamespaces = { "Android.Widget", "Android.Views", "Android.Webkit" };
+
+        /// <summary>
+        /// Inflates a layout resource.
+        /// </summary>
+        public static View Inflate(Context context, int layoutId, ViewGroup root, bool attachToRoot)
+        {
+            var d = AppResources.Describe(layoutId);
+            if (d != null && d.Value.Kind == "android:Layout")
+            {
+                var text = new TextView(context) { Id = Android.Resource.Id.Text1 };
+                if (root != null && attachToRoot)
+                {
+                    root.AddView(text);
+                    return root;
+                }
+                return text;
+            }
+            var element = XDocument.Parse(AppResources.FileXml(layoutId)).Root;
+            if (element.Name.LocalName == "merge")
+            {
+                if (root == null || !attachToRoot)
+                {
+                    throw new Android.Views.InflateException("<merge /> can be used only with a valid ViewGroup root and attachToRoot=true");
+                }
+                AddChildren(context, element, root);
+                return root;
+            }
+            var view = Build(context, element);
+            if (root != null && attachToRoot)
+            {
+                root.AddView(view);
+                return root;
+            }
+            return view;
+        }
+
+        private static View Build(Context context, XElement element)
+        {
+            var attrs = new XmlAttributes(element);
+            if (element.Name.LocalName == "include")
+            {
+                int layout = AppResources.Lookup("Layout", (attrs.Get(null, "layout") ?? string.Empty).Replace("@layout/", string.Empty));
+                var included = Inflate(context, layout, null, false);
+                string includeId = attrs.Android("id");
+                if (includeId != null)
+                {
+                    included.Id = AppResources.ResolveId(includeId);
+                }
+                if (attrs.Android("visibility") != null)
+                {
+                    included.Visibility = Visibility(attrs.Android("visibility"));
+                }
+                return included;
+            }
+            var type = Resolve(element.Name.LocalName, element.HasElements);
+            View view;
+            var ctor = type.GetConstructor(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(Context), typeof(IAttributeSet) }, null);
+            if (ctor != null)
+            {
+                try
+                {
+                    view = (View)ctor.Invoke(new object[] { context, attrs });
+                }
+                catch (TargetInvocationException ex)
+                {
+                    throw new Android.Views.InflateException("Binary XML file: Error inflating class " + element.Name.LocalName + ": " + ex.InnerException?.Message, ex.InnerException);
+                }
+            }
+            else
+            {
+                view = (View)Activator.CreateInstance(type, context);
+            }
+            view.XmlTag = element.Name.LocalName;
+            Apply(context, view, attrs);
+            if (view is ViewGroup group)
+            {
+                AddChildren(context, element, group);
+                if (view is Android.Support.Design.Widget.NavigationView nav && attrs.App("headerLayout") is string header)
+                {
+                    nav.InflateHeaderView(AppResources.Lookup("Layout", header.Replace("@layout/", string.Empty)));
+                }
+            }
+            return view;
+        }
+
+        private static void AddChildren(Context context, XElement element, ViewGroup group)
+        {
+            foreach (var child in element.Elements())
+            {
+                string tag = child.Name.LocalName;
+                if (tag == "requestFocus" || tag == "tag")
+                {
+                    continue;
+                }
+                if (tag == "merge")
+                {
+                    AddChildren(context, child, group);
+                    continue;
+                }
+                group.AddView(Build(context, child));
+            }
+        }
+
+        private static void Apply(Context context, View view, XmlAttributes attrs)
+        {
+            var lp = new ViewGroup.MarginLayoutParams(Size(attrs.Android("layout_width")), Size(attrs.Android("layout_height")));
+            lp.Gravity = Gravity(attrs.Android("layout_gravity"));
+            view.LayoutParameters = lp;
+            if (attrs.Android("id") is string id)
+            {
+                view.Id = AppResources.ResolveId(id);
+            }
+            if (attrs.Android("visibility") is string visibility)
+            {
+                view.Visibility = Visibility(visibility);
+            }
+            if (attrs.Android("enabled") == "false")
+            {
+                view.Enabled = false;
+            }
+            if (attrs.Android("clickable") == "true")
+            {
+                view.Clickable = true;
+            }
+            if (attrs.Android("tag") is string tag)
+            {
+                view.Tag = AppResources.ResolveText(tag);
+            }
+            if (attrs.Android("contentDescription") is string description)
+            {
+                view.ContentDescription = AppResources.ResolveText(description);
+            }
+            if (view is TextView text)
+            {
+                if (attrs.Android("text") is string value)
+                {
+                    text.Text = AppResources.ResolveText(value);
+                }
+                if (attrs.Android("hint") is string hint)
+                {
+                    text.Hint = AppResources.ResolveText(hint);
+                }
+                if (attrs.Android("inputType") is string inputType && inputType.Contains("assword"))
+                {
+                    text.InputType = Android.Text.InputTypes.TextVariationPassword;
+                }
+            }
+            if (view is CompoundButton compound && attrs.Android("checked") == "true")
+            {
+                compound.Checked = true;
+            }
+            if (view is ImageView image && attrs.Android("src") is string src)
+            {
+                image.SetImageResource(AppResources.Lookup("Drawable", src.Substring(src.IndexOf('/') + 1)));
+            }
+            if (view is Android.Support.Design.Widget.TextInputLayout input && attrs.Android("hint") is string inputHint)
+            {
+                input.Hint = AppResources.ResolveText(inputHint);
+            }
+            if (view is Android.Widget.Spinner spinner && attrs.Android("entries") is string entries)
+            {
+                var adapter = new ArrayAdapter(context, Android.Resource.Layout.SimpleSpinnerItem, AppResources.GetArray(AppResources.Lookup("Array", entries.Replace("@array/", string.Empty))));
+                spinner.Adapter = adapter;
+            }
+            string menu = attrs.App("menu");
+            if (menu != null)
+            {
+                int menuId = AppResources.Lookup("Menu", menu.Replace("@menu/", string.Empty));
+                (view as Android.Support.Design.Widget.NavigationView)?.InflateMenu(menuId);
+                (view as Android.Support.Design.Widget.BottomNavigationView)?.InflateMenu(menuId);
+            }
+        }
+
+        private static int Size(string value)
+        {
+            switch (value)
+            {
+                case "match_parent":
+                case "fill_parent":
+                    return ViewGroup.LayoutParams.MatchParent;
+                case null:
+                case "wrap_content":
+                    return ViewGroup.LayoutParams.WrapContent;
+                default:
+                    return int.TryParse(new string(value.TakeWhile(char.IsDigit).ToArray()), out int n) ? n : 0;
+            }
+        }
+
+        private static int Gravity(string value)
+        {
+            if (value == null)
+            {
+                return 0;
+            }
+            if (value.Contains("start") || value.Contains("left"))
+            {
+                return (int)GravityFlags.Start;
+            }
+            if (value.Contains("end") || value.Contains("right"))
+            {
+                return (int)GravityFlags.End;
+            }
+            return 0;
+        }
+
+        internal static ViewStates Visibility(string value)
+        {
+            return value == "gone" ? ViewStates.Gone : value == "invisible" ? ViewStates.Invisible : ViewStates.Visible;
+        }
+
+        /// <summary>
+        /// Finds the view type of an XML tag: app types by full name, support-library names by their
+        /// .NET namespace, plain names in Android.Widget/Views/Webkit. Unknown tags become a
+        /// FrameLayout (with children) or a View.
+        /// </summary>
+        private static Type Resolve(string tag, bool hasChildren)
+        {
+            if (tag == "view")
+            {
+                return typeof(View);
+            }
+            if (typeCache.TryGetValue(tag, out var cached))
+            {
+                return cached;
+            }
+            Type type = null;
+            var standIn = typeof(View).Assembly;
+            if (tag.Contains('.'))
+            {
+                type = AppResources.App?.GetTypes().FirstOrDefault(t => string.Equals(t.FullName, tag, StringComparison.OrdinalIgnoreCase) && typeof(View).IsAssignableFrom(t));
+                if (type == null)
+                {
+                    var parts = tag.Split('.');
+                    string name = string.Join(".", parts.Select(p => char.ToUpperInvariant(p[0]) + p.Substring(1)));
+                    type = standIn.GetType(name);
+                }
+            }
+            else
+            {
+                type = widgetNamespaces.Select(ns => standIn.GetType(ns + "." + tag)).FirstOrDefault(t => t != null);
+            }
+            if (type == null || !typeof(View).IsAssignableFrom(type))
+            {
+                Console.Error.WriteLine("[inflater] unknown view tag <" + tag + ">; using a " + (hasChildren ? "FrameLayout" : "View"));
+                type = hasChildren ? typeof(FrameLayout) : typeof(View);
+            }
+            typeCache[tag] = type;
+            return type;
+        }
+
+        internal static void ClearCache() => typeCache.Clear();
+    }
+
+    /// <summary>
+    /// The attributes of one XML element, as a view's constructor sees them.
+    /// </summary>
+    public class XmlAttributes : Java.Lang.Object, IAttributeSet
+    {
+        public static readonly XNamespace AndroidNs = "http://schemas.android.com/apk/res/android";
+        private readonly List<XAttribute> attributes;
+        private readonly XElement element;
+
+        public XmlAttributes(XElement element)
+        {
+            this.element = element;
+            attributes = element.Attributes().Where(a => !a.IsNamespaceDeclaration).ToList();
+        }
+
+        public int AttributeCount => attributes.Count;
+
+        public string GetAttributeName(int index) => attributes[index].Name.LocalName;
+
+        public string GetAttributeValue(int index) => attributes[index].Value;
+
+        public string GetAttributeValue(string namespaceUri, string attribute) => Get(namespaceUri, attribute);
+
+        public bool GetAttributeBooleanValue(string namespaceUri, string attribute, bool defaultValue) => bool.TryParse(Get(namespaceUri, attribute), out bool b) ? b : defaultValue;
+
+        public int GetAttributeIntValue(string namespaceUri, string attribute, int defaultValue) => int.TryParse(Get(namespaceUri, attribute), out int i) ? i : defaultValue;
+
+        public int GetAttributeResourceValue(string namespaceUri, string attribute, int defaultValue)
+        {
+            var v = Get(namespaceUri, attribute);
+            if (v == null || !v.StartsWith("@"))
+            {
+                return defaultValue;
+            }
+            var parts = v.TrimStart('@', '+').Split('/');
+            string kind = parts[0] == "anim" ? "Animation" : char.ToUpperInvariant(parts[0][0]) + parts[0].Substring(1);
+            int id = AppResources.Lookup(kind, parts[1]);
+            return id == 0 ? defaultValue : id;
+        }
+
+        internal string Get(string namespaceUri, string name)
+        {
+            var a = string.IsNullOrEmpty(namespaceUri) ? attributes.FirstOrDefault(x => x.Name.LocalName == name && x.Name.Namespace == XNamespace.None) : attributes.FirstOrDefault(x => x.Name.LocalName == name && x.Name.NamespaceName == namespaceUri);
+            return a?.Value;
+        }
+
+        internal string Android(string name) => Get(AndroidNs.NamespaceName, name);
+
+        internal string App(string name) => attributes.FirstOrDefault(x => x.Name.LocalName == name && x.Name.Namespace != AndroidNs && x.Name.Namespace != XNamespace.None)?.Value;
+    }
+
+    /// <summary>
+    /// A menu and its items, filled from menu XML.
+    /// </summary>
+    public class Menu : Java.Lang.Object, IMenu
+    {
+        internal List<MenuItem> Items { get; } = new List<MenuItem>();
+
+        /// <summary>
+        /// Adds the items of a menu resource.
+        /// </summary>
+        public static void Fill(Menu menu, int menuRes)
+        {
+            Add(menu, XDocument.Parse(AppResources.FileXml(menuRes)).Root, 0);
+        }
+
+        private static void Add(Menu menu, XElement element, int group)
+        {
+            foreach (var e in element.Elements())
+            {
+                var attrs = new XmlAttributes(e);
+                if (e.Name.LocalName == "group")
+                {
+                    Add(menu, e, AppResources.ResolveId(attrs.Android("id")));
+                }
+                else if (e.Name.LocalName == "item")
+                {
+                    var item = new MenuItem(AppResources.ResolveId(attrs.Android("id")), group, AppResources.ResolveText(attrs.Android("title")));
+                    item.SetVisible(attrs.Android("visible") != "false");
+                    item.SetChecked(attrs.Android("checked") == "true");
+                    item.SetEnabled(attrs.Android("enabled") != "false");
+                    menu.Items.Add(item);
+                    var sub = e.Element("menu");
+                    if (sub != null)
+                    {
+                        item.Sub = new Menu();
+                        Add(item.Sub, sub, 0);
+                    }
+                }
+            }
+        }
+
+        internal IEnumerable<MenuItem> All => Items.SelectMany(i => new[] { i }.Concat(i.Sub?.All ?? Enumerable.Empty<MenuItem>()));
+
+        /// <summary>
+        /// Checks one item and unchecks the rest (SetCheckedItem, a bottom-bar pick).
+        /// </summary>
+        internal void CheckOnly(int id)
+        {
+            foreach (var i in All)
+            {
+                i.SetChecked(i.ItemId == id);
+            }
+        }
+
+        public IMenuItem FindItem(int id) => All.FirstOrDefault(i => i.ItemId == id);
+
+        public IMenuItem GetItem(int index) => Items[index];
+
+        public int Size() => Items.Count;
+
+        public IMenuItem Add(int groupId, int itemId, int order, string title)
+        {
+            var item = new MenuItem(itemId, groupId, title);
+            Items.Add(item);
+            return item;
+        }
+
+        public void RemoveItem(int id) => Items.RemoveAll(i => i.ItemId == id);
+
+        public void Clear() => Items.Clear();
+    }
+
+    /// <summary>
+    /// A menu item.
+    /// </summary>
+    public class MenuItem : Java.Lang.Object, IMenuItem
+    {
+        internal MenuItem(int id, int group, string title)
+        {
+            ItemId = id;
+            GroupId = group;
+            Title = title;
+        }
+
+        internal Menu Sub { get; set; }
+
+        public int ItemId { get; }
+
+        public int GroupId { get; }
+
+        public string Title { get; private set; }
+
+        public Java.Lang.ICharSequence TitleFormatted => new Chars(Title);
+
+        public bool IsVisible { get; private set; } = true;
+
+        public bool IsChecked { get; private set; }
+
+        public bool IsEnabled { get; private set; } = true;
+
+        public bool IsCheckable { get; private set; }
+
+        public IMenu SubMenu => Sub;
+
+        public IMenuItem SetVisible(bool visible)
+        {
+            IsVisible = visible;
+            return this;
+        }
+
+        public IMenuItem SetChecked(bool isChecked)
+        {
+            IsChecked = isChecked;
+            return this;
+        }
+
+        public IMenuItem SetEnabled(bool enabled)
+        {
+            IsEnabled = enabled;
+            return this;
+        }
+
+        public IMenuItem SetCheckable(bool checkable)
+        {
+            IsCheckable = checkable;
+            return this;
+        }
+
+        public IMenuItem SetTitle(string title)
+        {
+            Title = title;
+            return this;
+        }
+
+        public IMenuItem SetTitle(int title) => SetTitle(AppResources.GetString(title));
+
+        public IMenuItem SetIcon(int iconRes) => this;
+
+        public IMenuItem SetIcon(Android.Graphics.Drawables.Drawable icon) => this;
+    }
+}

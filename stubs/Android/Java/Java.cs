@@ -1,0 +1,403 @@
+// Stand-in for the Java runtime bindings of Mono.Android: Java.Lang (Object, Throwable, Exception,
+// ICharSequence, Class), Java.IO (File, streams) and Android.Runtime (IJavaObject, JniHandleOwnership,
+// GeneratedEnumAttribute). Plain .NET objects; no JNI.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Android.Runtime
+{
+    /// <summary>
+    /// Marks an object that stands for a Java object.
+    /// </summary>
+    public interface IJavaObject : IDisposable
+    {
+        IntPtr Handle { get; }
+    }
+
+    /// <summary>
+    /// How a wrapper owns its Java handle (ignored here).
+    /// </summary>
+    public enum JniHandleOwnership
+    {
+        DoNotTransfer = 0,
+        TransferLocalRef = 1,
+        TransferGlobalRef = 2,
+    }
+
+    /// <summary>
+    /// Marks a parameter whose int values map to an enum.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class GeneratedEnumAttribute : Attribute
+    {
+    }
+
+    /// <summary>
+    /// Names the Java member a .NET member binds to (ignored here).
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class RegisterAttribute : Attribute
+    {
+        public RegisterAttribute(string name)
+        {
+        }
+
+        public RegisterAttribute(string name, string signature, string connector)
+        {
+        }
+    }
+}
+
+namespace Java.Lang
+{
+    using Android.Runtime;
+
+    /// <summary>
+    /// The base of every Java-side object.
+    /// </summary>
+    public class Object : IJavaObject
+    {
+        public Object()
+        {
+        }
+
+        public Object(IntPtr handle, JniHandleOwnership transfer)
+        {
+        }
+
+        public IntPtr Handle => IntPtr.Zero;
+
+        public void Dispose()
+        {
+            Dispose(true);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+        }
+
+        public static implicit operator Object(string value)
+        {
+            return value == null ? null : new StandIn.Chars(value);
+        }
+
+        public static explicit operator string(Object value)
+        {
+            return value?.ToString();
+        }
+    }
+
+    /// <summary>
+    /// Java's throwable; a .NET exception here.
+    /// </summary>
+    public class Throwable : System.Exception
+    {
+        public Throwable()
+        {
+        }
+
+        public Throwable(string message) : base(message)
+        {
+        }
+    }
+
+    /// <summary>
+    /// java.lang.Exception.
+    /// </summary>
+    public class Exception : Throwable
+    {
+        public Exception()
+        {
+        }
+
+        public Exception(string message) : base(message)
+        {
+        }
+    }
+
+    /// <summary>
+    /// java.lang.RuntimeException.
+    /// </summary>
+    public class RuntimeException : Exception
+    {
+        public RuntimeException(string message) : base(message)
+        {
+        }
+    }
+
+    /// <summary>
+    /// java.lang.IllegalArgumentException.
+    /// </summary>
+    public class IllegalArgumentException : RuntimeException
+    {
+        public IllegalArgumentException(string message) : base(message)
+        {
+        }
+    }
+
+    /// <summary>
+    /// java.lang.IllegalStateException.
+    /// </summary>
+    public class IllegalStateException : RuntimeException
+    {
+        public IllegalStateException(string message) : base(message)
+        {
+        }
+    }
+
+    /// <summary>
+    /// java.lang.IndexOutOfBoundsException.
+    /// </summary>
+    public class IndexOutOfBoundsException : RuntimeException
+    {
+        public IndexOutOfBoundsException(string message) : base(message)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Text as Java sees it.
+    /// </summary>
+    public interface ICharSequence : IEnumerable<char>, IJavaObject
+    {
+        char CharAt(int index);
+
+        int Length();
+
+        ICharSequence SubSequenceFormatted(int start, int end);
+
+        string ToString();
+    }
+
+    /// <summary>
+    /// A Java class object; only its name is used.
+    /// </summary>
+    public sealed class Class : Object
+    {
+        private Class(string name)
+        {
+            Name = name;
+            SimpleName = name.Substring(name.LastIndexOf('.') + 1);
+        }
+
+        public string Name { get; }
+
+        public string SimpleName { get; }
+
+        public static Class FromType(Type type)
+        {
+            return new Class(type.FullName);
+        }
+    }
+}
+
+namespace Java.IO
+{
+    /// <summary>
+    /// java.io.File over a path of this machine.
+    /// </summary>
+    public class File : Java.Lang.Object
+    {
+        public File(string path)
+        {
+            Path = path;
+        }
+
+        public File(string parent, string child)
+        {
+            Path = System.IO.Path.Combine(parent, child);
+        }
+
+        public File(File parent, string child) : this(parent.Path, child)
+        {
+        }
+
+        public string Path { get; }
+
+        public string AbsolutePath => System.IO.Path.GetFullPath(Path);
+
+        public string Name => System.IO.Path.GetFileName(Path);
+
+        public bool Exists()
+        {
+            return System.IO.File.Exists(Path) || System.IO.Directory.Exists(Path);
+        }
+
+        public bool Mkdirs()
+        {
+            System.IO.Directory.CreateDirectory(Path);
+            return true;
+        }
+
+        public bool Delete()
+        {
+            if (System.IO.File.Exists(Path))
+            {
+                System.IO.File.Delete(Path);
+                return true;
+            }
+            return false;
+        }
+
+        public long Length()
+        {
+            return System.IO.File.Exists(Path) ? new System.IO.FileInfo(Path).Length : 0;
+        }
+
+        public override string ToString()
+        {
+            return Path;
+        }
+    }
+
+    /// <summary>
+    /// java.io.OutputStream.
+    /// </summary>
+    public abstract class OutputStream : Java.Lang.Object
+    {
+        public abstract void Write(byte[] buffer);
+
+        public virtual void Flush()
+        {
+        }
+
+        public virtual void Close()
+        {
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            Close();
+        }
+    }
+
+    /// <summary>
+    /// java.io.FileOutputStream writing a real file.
+    /// </summary>
+    public class FileOutputStream : OutputStream
+    {
+        private System.IO.FileStream stream;
+
+        public FileOutputStream(File file)
+        {
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file.AbsolutePath));
+            stream = new System.IO.FileStream(file.Path, System.IO.FileMode.Create);
+        }
+
+        public override void Write(byte[] buffer)
+        {
+            stream.Write(buffer, 0, buffer.Length);
+        }
+
+        public override void Flush()
+        {
+            stream?.Flush();
+        }
+
+        public override void Close()
+        {
+            stream?.Dispose();
+            stream = null;
+        }
+    }
+
+    /// <summary>
+    /// java.io.IOException.
+    /// </summary>
+    public class IOException : Java.Lang.Exception
+    {
+        public IOException(string message) : base(message)
+        {
+        }
+    }
+}
+
+namespace StandIn
+{
+    using Android.Text;
+    using Java.Lang;
+
+    /// <summary>
+    /// Plain text behind ICharSequence, ISpanned and IEditable. An editable bound to a text view
+    /// writes its changes back through the view (so watchers run).
+    /// </summary>
+    public class Chars : Java.Lang.Object, ICharSequence, ISpanned, IEditable
+    {
+        private string text;
+        private readonly Android.Widget.TextView owner;
+
+        public Chars(string text)
+        {
+            this.text = text ?? string.Empty;
+        }
+
+        internal Chars(Android.Widget.TextView owner)
+        {
+            this.owner = owner;
+        }
+
+        private string Value
+        {
+            get => owner != null ? owner.Text : text;
+            set
+            {
+                if (owner != null)
+                {
+                    owner.Text = value;
+                }
+                else
+                {
+                    text = value;
+                }
+            }
+        }
+
+        public char CharAt(int index) => Value[index];
+
+        public int Length() => Value.Length;
+
+        public ICharSequence SubSequenceFormatted(int start, int end) => new Chars(Value.Substring(start, end - start));
+
+        public override string ToString() => Value;
+
+        public IEnumerator<char> GetEnumerator() => Value.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        public IEditable Delete(int start, int end)
+        {
+            Value = Value.Remove(start, end - start);
+            return this;
+        }
+
+        public IEditable Insert(int where, ICharSequence text)
+        {
+            Value = Value.Insert(where, text.ToString());
+            return this;
+        }
+
+        public IEditable Insert(int where, string text)
+        {
+            Value = Value.Insert(where, text);
+            return this;
+        }
+
+        public IEditable Append(string text)
+        {
+            Value = Value + text;
+            return this;
+        }
+
+        public IEditable Replace(int start, int end, string text)
+        {
+            Value = Value.Remove(start, end - start).Insert(start, text);
+            return this;
+        }
+
+        public void Clear()
+        {
+            Value = string.Empty;
+        }
+    }
+}

@@ -1,0 +1,874 @@
+// Stand-in for the rest of the platform the app touches: Android.Manifest and Android.Resource
+// (framework ids), Android.Provider.Settings, Android.Webkit (WebView records and follows URLs),
+// Android.Media/Opengl (imported only), Firebase (messaging, instance id, analytics, performance),
+// Crashlytics, Play services (availability, tasks) and Plugin.FilePicker (returns the file the
+// Device was told to pick).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading.Tasks;
+using Android.Content;
+using Android.Util;
+using StandIn;
+
+namespace Android
+{
+    /// <summary>
+    /// Manifest constants.
+    /// </summary>
+    public sealed class Manifest
+    {
+        /// <summary>
+        /// Permission names.
+        /// </summary>
+        public static class Permission
+        {
+            public const string AccessCoarseLocation = "android.permission.ACCESS_COARSE_LOCATION";
+            public const string AccessFineLocation = "android.permission.ACCESS_FINE_LOCATION";
+            public const string AccessNetworkState = "android.permission.ACCESS_NETWORK_STATE";
+            public const string CallPhone = "android.permission.CALL_PHONE";
+            public const string Camera = "android.permission.CAMERA";
+            public const string Internet = "android.permission.INTERNET";
+            public const string LocationHardware = "android.permission.LOCATION_HARDWARE";
+            public const string ReadCalendar = "android.permission.READ_CALENDAR";
+            public const string ReadContacts = "android.permission.READ_CONTACTS";
+            public const string ReadExternalStorage = "android.permission.READ_EXTERNAL_STORAGE";
+            public const string ReadSms = "android.permission.READ_SMS";
+            public const string ReceiveSms = "android.permission.RECEIVE_SMS";
+            public const string RecordAudio = "android.permission.RECORD_AUDIO";
+            public const string SendSms = "android.permission.SEND_SMS";
+            public const string UseFingerprint = "android.permission.USE_FINGERPRINT";
+            public const string WriteCalendar = "android.permission.WRITE_CALENDAR";
+            public const string WriteContacts = "android.permission.WRITE_CONTACTS";
+            public const string WriteExternalStorage = "android.permission.WRITE_EXTERNAL_STORAGE";
+            public const string WriteSms = "android.permission.WRITE_SMS";
+        }
+    }
+
+    /// <summary>
+    /// The framework's own resource ids.
+    /// </summary>
+    public sealed class Resource
+    {
+        /// <summary>
+        /// Framework view ids.
+        /// </summary>
+        public static class Id
+        {
+            public const int Content = 16908290;
+            public const int Home = 16908332;
+            public const int List = 16908298;
+            public const int Message = 16908299;
+            public const int Text1 = 16908308;
+            public const int Text2 = 16908309;
+        }
+
+        /// <summary>
+        /// Framework layouts (rows of one text).
+        /// </summary>
+        public static class Layout
+        {
+            public const int SimpleListItem1 = 17367043;
+            public const int SimpleSpinnerDropDownItem = 17367049;
+            public const int SimpleSpinnerItem = 17367048;
+            public const int SimpleDropDownItem1Line = 17367050;
+        }
+
+        /// <summary>
+        /// Framework colours.
+        /// </summary>
+        public static class Color
+        {
+            public const int White = 17170443;
+            public const int Black = 17170444;
+            public const int Transparent = 17170445;
+        }
+
+        /// <summary>
+        /// Framework styles.
+        /// </summary>
+        public static class Style
+        {
+            public const int ThemeHoloLightDialog = 16973936;
+            public const int ThemeDeviceDefaultLightDialog = 16974130;
+        }
+    }
+}
+
+namespace Android.OS
+{
+    /// <summary>
+    /// A window token.
+    /// </summary>
+    public interface IBinder : Runtime.IJavaObject
+    {
+    }
+
+    /// <summary>
+    /// A binder.
+    /// </summary>
+    public class Binder : Java.Lang.Object, IBinder
+    {
+    }
+}
+
+namespace Android.Views
+{
+    /// <summary>
+    /// A layout could not be inflated.
+    /// </summary>
+    public class InflateException : Java.Lang.RuntimeException
+    {
+        public InflateException(string message) : base(message)
+        {
+        }
+
+        public InflateException(string message, System.Exception inner) : base(message + (inner == null ? string.Empty : " --> " + inner))
+        {
+        }
+    }
+}
+
+namespace Android.Provider
+{
+    /// <summary>
+    /// System settings.
+    /// </summary>
+    public sealed class Settings
+    {
+        public const string ActionApplicationDetailsSettings = "android.settings.APPLICATION_DETAILS_SETTINGS";
+        public const string ActionSettings = "android.settings.SETTINGS";
+
+        /// <summary>
+        /// Secure settings; the device id is fixed.
+        /// </summary>
+        public sealed class Secure
+        {
+            public const string AndroidId = "android_id";
+
+            public static string GetString(ContentResolver resolver, string name) => name == AndroidId ? "5fa1e2d3c4b5a697" : null;
+        }
+    }
+}
+
+namespace Android.Media
+{
+    /// <summary>
+    /// Audio (imported by the app; unused).
+    /// </summary>
+    public class AudioManager : Java.Lang.Object
+    {
+    }
+}
+
+namespace Android.Opengl
+{
+    /// <summary>
+    /// OpenGL (imported by the app; unused).
+    /// </summary>
+    public class GLES20 : Java.Lang.Object
+    {
+    }
+}
+
+namespace Android.Webkit
+{
+    using Android.Graphics;
+    using Android.Views;
+
+    /// <summary>
+    /// A web page view: LoadUrl records the address; the Device's web command navigates it.
+    /// </summary>
+    public class WebView : ViewGroup
+    {
+        //fields
+        private readonly List<string> history = new List<string>();
+        private WebViewClient client;
+        private WebChromeClient chrome;
+
+        public WebView(Context context) : base(context)
+        {
+        }
+
+        public WebView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public WebSettings Settings { get; } = new WebSettings();
+
+        public string Url { get; private set; }
+
+        public string OriginalUrl => history.Count > 0 ? history[0] : null;
+
+        public string Title { get; private set; }
+
+        public int Progress { get; private set; }
+
+        /// <summary>
+        /// Gets the HTML last loaded with LoadData, if any.
+        /// </summary>
+        public string Data { get; private set; }
+
+        public WebViewClient WebViewClient => client;
+
+        public void SetWebViewClient(WebViewClient value) => client = value;
+
+        public void SetWebChromeClient(WebChromeClient value) => chrome = value;
+
+        public void SetDownloadListener(IDownloadListener listener)
+        {
+        }
+
+        public void AddJavascriptInterface(Java.Lang.Object obj, string interfaceName)
+        {
+        }
+
+        public void LoadUrl(string url) => Load(url);
+
+        public void LoadUrl(string url, IDictionary<string, string> additionalHttpHeaders) => Load(url);
+
+        public void PostUrl(string url, byte[] postData) => Load(url);
+
+        public void LoadData(string data, string mimeType, string encoding)
+        {
+            Data = data;
+            Load("data:" + mimeType);
+        }
+
+        public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
+        {
+            Data = data;
+            Load(baseUrl ?? "about:blank");
+        }
+
+        private void Load(string url)
+        {
+            history.Add(url);
+            Url = url;
+            Progress = 0;
+            MainLoop.Post(() => Finish(url));
+        }
+
+        private void Finish(string url)
+        {
+            client?.OnPageStarted(this, url, null);
+            Progress = 100;
+            chrome?.OnProgressChanged(this, 100);
+            client?.OnPageFinished(this, url);
+        }
+
+        /// <summary>
+        /// What following a link does: the client may take over; otherwise the page loads.
+        /// </summary>
+        public void Navigate(string url)
+        {
+            if (client != null && (client.ShouldOverrideUrlLoading(this, new WebResourceRequest(url)) || client.ShouldOverrideUrlLoading(this, url)))
+            {
+                return;
+            }
+            Load(url);
+        }
+
+        public bool CanGoBack() => history.Count > 1;
+
+        public void GoBack()
+        {
+            if (CanGoBack())
+            {
+                history.RemoveAt(history.Count - 1);
+                Url = history[history.Count - 1];
+                MainLoop.Post(() => Finish(Url));
+            }
+        }
+
+        public void Reload() => MainLoop.Post(() => Finish(Url));
+
+        public void StopLoading()
+        {
+        }
+
+        public void ClearCache(bool includeDiskFiles)
+        {
+        }
+
+        public void ClearHistory() => history.RemoveRange(0, Math.Max(0, history.Count - 1));
+
+        public void Destroy()
+        {
+        }
+
+        public void EvaluateJavascript(string script, IValueCallback resultCallback)
+        {
+        }
+
+        public static void SetWebContentsDebuggingEnabled(bool enabled)
+        {
+        }
+    }
+
+    /// <summary>
+    /// A request the client is asked about.
+    /// </summary>
+    public interface IWebResourceRequest : Runtime.IJavaObject
+    {
+        Android.Net.Uri Url { get; }
+
+        bool IsForMainFrame { get; }
+
+        string Method { get; }
+    }
+
+    internal class WebResourceRequest : Java.Lang.Object, IWebResourceRequest
+    {
+        public WebResourceRequest(string url)
+        {
+            Url = Android.Net.Uri.Parse(url);
+        }
+
+        public Android.Net.Uri Url { get; }
+
+        public bool IsForMainFrame => true;
+
+        public string Method => "GET";
+    }
+
+    /// <summary>
+    /// A JavaScript result callback.
+    /// </summary>
+    public interface IValueCallback : Runtime.IJavaObject
+    {
+        void OnReceiveValue(Java.Lang.Object value);
+    }
+
+    /// <summary>
+    /// Told about downloads (never called).
+    /// </summary>
+    public interface IDownloadListener : Runtime.IJavaObject
+    {
+        void OnDownloadStart(string url, string userAgent, string contentDisposition, string mimetype, long contentLength);
+    }
+
+    /// <summary>
+    /// Web view settings (kept, not used).
+    /// </summary>
+    public class WebSettings : Java.Lang.Object
+    {
+        public bool JavaScriptEnabled { get; set; }
+
+        public bool DomStorageEnabled { get; set; }
+
+        public bool BuiltInZoomControls { get; set; }
+
+        public bool DisplayZoomControls { get; set; }
+
+        public bool LoadWithOverviewMode { get; set; }
+
+        public bool UseWideViewPort { get; set; }
+
+        public bool AllowFileAccess { get; set; }
+
+        public bool AllowContentAccess { get; set; }
+
+        public bool JavaScriptCanOpenWindowsAutomatically { get; set; }
+
+        public bool LoadsImagesAutomatically { get; set; }
+
+        public string UserAgentString { get; set; } = "StandIn";
+
+        public CacheModes CacheMode { get; set; }
+
+        public MixedContentHandling MixedContentMode { get; set; }
+
+        public void SetSupportZoom(bool support)
+        {
+        }
+
+        public void SetAppCacheEnabled(bool flag)
+        {
+        }
+
+        /// <summary>
+        /// Mixed-content modes.
+        /// </summary>
+        public enum MixedContentHandling
+        {
+            AlwaysAllow = 0,
+            NeverAllow = 1,
+            CompatibilityMode = 2,
+        }
+    }
+
+    /// <summary>
+    /// Cache modes.
+    /// </summary>
+    public enum CacheModes
+    {
+        Default = -1,
+        NoCache = 2,
+    }
+
+    /// <summary>
+    /// The app's hooks into page loading.
+    /// </summary>
+    public class WebViewClient : Java.Lang.Object
+    {
+        public virtual bool ShouldOverrideUrlLoading(WebView view, string url) => false;
+
+        public virtual bool ShouldOverrideUrlLoading(WebView view, IWebResourceRequest request) => false;
+
+        public virtual void OnPageStarted(WebView view, string url, Bitmap favicon)
+        {
+        }
+
+        public virtual void OnPageFinished(WebView view, string url)
+        {
+        }
+
+        public virtual void OnReceivedError(WebView view, IWebResourceRequest request, WebResourceError error)
+        {
+        }
+    }
+
+    /// <summary>
+    /// A load error.
+    /// </summary>
+    public class WebResourceError : Java.Lang.Object
+    {
+        public string Description { get; set; }
+    }
+
+    /// <summary>
+    /// The app's hooks into browser chrome.
+    /// </summary>
+    public class WebChromeClient : Java.Lang.Object
+    {
+        public virtual void OnProgressChanged(WebView view, int newProgress)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Cookies (kept nowhere).
+    /// </summary>
+    public class CookieManager : Java.Lang.Object
+    {
+        public static CookieManager Instance { get; } = new CookieManager();
+
+        public void SetAcceptCookie(bool accept)
+        {
+        }
+
+        public void RemoveAllCookie()
+        {
+        }
+    }
+}
+
+namespace Android.Gms.Common
+{
+    /// <summary>
+    /// Play services result codes.
+    /// </summary>
+    public class ConnectionResult : Java.Lang.Object
+    {
+        public const int Success = 0;
+        public const int ServiceMissing = 1;
+    }
+
+    /// <summary>
+    /// Play services are always available here.
+    /// </summary>
+    public class GoogleApiAvailability : Java.Lang.Object
+    {
+        public static GoogleApiAvailability Instance { get; } = new GoogleApiAvailability();
+
+        public int IsGooglePlayServicesAvailable(Context context) => ConnectionResult.Success;
+
+        public bool IsUserResolvableError(int errorCode) => false;
+
+        public string GetErrorString(int errorCode) => "SUCCESS";
+    }
+}
+
+namespace Android.Gms.Tasks
+{
+    /// <summary>
+    /// A Play services task (complete when made).
+    /// </summary>
+    public class Task : Java.Lang.Object
+    {
+        internal Task(Java.Lang.Object result)
+        {
+            Result = result;
+        }
+
+        public Java.Lang.Object Result { get; }
+
+        public bool IsSuccessful => true;
+
+        public bool IsComplete => true;
+    }
+}
+
+namespace Android.Gms.Extensions
+{
+    using System.Threading.Tasks;
+
+    /// <summary>
+    /// Awaits Play services tasks.
+    /// </summary>
+    public static class TasksExtensions
+    {
+        public static Task<TResult> AsAsync<TResult>(this Android.Gms.Tasks.Task task) where TResult : class, Runtime.IJavaObject
+        {
+            return Task.FromResult(task.Result as TResult);
+        }
+
+        public static Task AsAsync(this Android.Gms.Tasks.Task task) => Task.CompletedTask;
+    }
+}
+
+namespace Firebase
+{
+    /// <summary>
+    /// The Firebase app (nothing to set up).
+    /// </summary>
+    public class FirebaseApp : Java.Lang.Object
+    {
+        public static FirebaseApp Instance { get; } = new FirebaseApp();
+
+        public static FirebaseApp InitializeApp(Context context) => Instance;
+    }
+}
+
+namespace Firebase.Iid
+{
+    using Android.Gms.Tasks;
+
+    /// <summary>
+    /// An instance id and its push token.
+    /// </summary>
+    public interface IInstanceIdResult : Android.Runtime.IJavaObject
+    {
+        string Id { get; }
+
+        string Token { get; }
+    }
+
+    /// <summary>
+    /// Gives the push token, made once per install and kept beside the preferences.
+    /// </summary>
+    public class FirebaseInstanceId : Java.Lang.Object
+    {
+        public static FirebaseInstanceId Instance { get; } = new FirebaseInstanceId();
+
+        public string Id => Token.Substring(0, 11);
+
+        public string Token
+        {
+            get
+            {
+                var store = SharedPreferences.Open("com.google.firebase.iid");
+                string token = store.GetString("token", null);
+                if (token == null)
+                {
+                    token = Guid.NewGuid().ToString("N").Substring(0, 11) + ":APA91b" + Guid.NewGuid().ToString("N") + Guid.NewGuid().ToString("N");
+                    store.Edit().PutString("token", token).Apply();
+                }
+                return token;
+            }
+        }
+
+        public Task GetInstanceId() => new Task(new Result(Id, Token));
+
+        public void DeleteInstanceId()
+        {
+            SharedPreferences.Open("com.google.firebase.iid").Edit().Clear().Apply();
+        }
+
+        private class Result : Java.Lang.Object, IInstanceIdResult
+        {
+            public Result(string id, string token)
+            {
+                Id = id;
+                Token = token;
+            }
+
+            public string Id { get; }
+
+            public string Token { get; }
+        }
+    }
+}
+
+namespace Firebase.Messaging
+{
+    /// <summary>
+    /// A push message: data keys, and maybe a notification part.
+    /// </summary>
+    public class RemoteMessage : Java.Lang.Object
+    {
+        //fields
+        private readonly Notification notification;
+
+        /// <summary>
+        /// Makes a message as the Device delivers it (body null for a data-only message).
+        /// </summary>
+        public RemoteMessage(IDictionary<string, string> data, string title, string body, string from = "/topics/all")
+        {
+            Data = data;
+            From = from;
+            MessageId = Guid.NewGuid().ToString("N");
+            notification = body == null && title == null ? null : new Notification(title, body);
+        }
+
+        public IDictionary<string, string> Data { get; }
+
+        public string From { get; }
+
+        public string MessageId { get; }
+
+        public Notification GetNotification() => notification;
+
+        /// <summary>
+        /// The notification part.
+        /// </summary>
+        public class Notification : Java.Lang.Object
+        {
+            internal Notification(string title, string body)
+            {
+                Title = title;
+                Body = body;
+            }
+
+            public string Title { get; }
+
+            public string Body { get; }
+        }
+    }
+
+    /// <summary>
+    /// Receives push messages and new tokens; the Device constructs the app's subclass.
+    /// </summary>
+    public class FirebaseMessagingService : Android.App.Service
+    {
+        public virtual void OnMessageReceived(RemoteMessage message)
+        {
+        }
+
+        public virtual void OnNewToken(string p0)
+        {
+        }
+
+        public virtual void OnDeletedMessages()
+        {
+        }
+    }
+
+    /// <summary>
+    /// Topic subscriptions (recorded in a store).
+    /// </summary>
+    public class FirebaseMessaging : Java.Lang.Object
+    {
+        public static FirebaseMessaging Instance { get; } = new FirebaseMessaging();
+
+        public bool AutoInitEnabled { get; set; } = true;
+
+        public Android.Gms.Tasks.Task SubscribeToTopic(string topic)
+        {
+            SharedPreferences.Open("com.google.firebase.messaging").Edit().PutBoolean(topic, true).Apply();
+            return new Android.Gms.Tasks.Task(null);
+        }
+
+        public Android.Gms.Tasks.Task UnsubscribeFromTopic(string topic)
+        {
+            SharedPreferences.Open("com.google.firebase.messaging").Edit().Remove(topic).Apply();
+            return new Android.Gms.Tasks.Task(null);
+        }
+    }
+}
+
+namespace Firebase.Analytics
+{
+    using Android.OS;
+
+    /// <summary>
+    /// Analytics: events are only logged.
+    /// </summary>
+    public sealed class FirebaseAnalytics : Java.Lang.Object
+    {
+        private static readonly FirebaseAnalytics instance = new FirebaseAnalytics();
+
+        public static FirebaseAnalytics GetInstance(Context context) => instance;
+
+        public void LogEvent(string name, Bundle parameters) => Log.Debug("FA", "event " + name + " " + parameters);
+
+        public void SetCurrentScreen(Android.App.Activity activity, string screenName, string screenClassOverride) => Log.Debug("FA", "screen " + screenName);
+
+        public void SetUserId(string id)
+        {
+        }
+
+        public void SetUserProperty(string name, string value)
+        {
+        }
+
+        public void SetAnalyticsCollectionEnabled(bool enabled)
+        {
+        }
+
+        /// <summary>
+        /// Standard event names.
+        /// </summary>
+        public static class Event
+        {
+            public const string Login = "login";
+            public const string SignUp = "sign_up";
+            public const string SelectContent = "select_content";
+            public const string EcommercePurchase = "ecommerce_purchase";
+            public const string Purchase = "purchase";
+            public const string ViewItem = "view_item";
+        }
+
+        /// <summary>
+        /// Standard parameter names.
+        /// </summary>
+        public static class Param
+        {
+            public const string ItemId = "item_id";
+            public const string ItemName = "item_name";
+            public const string ItemCategory = "item_category";
+            public const string ContentType = "content_type";
+            public const string Currency = "currency";
+            public const string Value = "value";
+            public const string Method = "method";
+            public const string TransactionId = "transaction_id";
+            public const string Tax = "tax";
+        }
+    }
+}
+
+namespace Firebase.Perf
+{
+    /// <summary>
+    /// Performance monitoring (a flag only).
+    /// </summary>
+    public class FirebasePerformance : Java.Lang.Object
+    {
+        public static FirebasePerformance Instance { get; } = new FirebasePerformance();
+
+        public bool PerformanceCollectionEnabled { get; set; }
+    }
+}
+
+namespace Firebase.Perf.Metrics
+{
+    /// <summary>
+    /// Traces a method (ignored).
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class AddTraceAttribute : Attribute
+    {
+        public string Name { get; set; }
+
+        public bool Enabled { get; set; }
+    }
+}
+
+namespace Crashlytics
+{
+    /// <summary>
+    /// Crash reports: values and exceptions are only logged.
+    /// </summary>
+    public class Crashlytics : Java.Lang.Object
+    {
+        public static void SetInt(string key, int value) => Log.Debug("Crashlytics", key + "=" + value);
+
+        public static void SetString(string key, string value) => Log.Debug("Crashlytics", key + "=" + value);
+
+        public static void SetUserIdentifier(string identifier) => Log.Debug("Crashlytics", "user " + identifier);
+
+        public static void LogException(Java.Lang.Throwable throwable) => Log.Error("Crashlytics", throwable.ToString());
+    }
+}
+
+namespace Plugin.FilePicker.Abstractions
+{
+    /// <summary>
+    /// A picked file.
+    /// </summary>
+    public class FileData : IDisposable
+    {
+        public FileData(string filePath, string fileName, Func<Stream> streamGetter)
+        {
+            FilePath = filePath;
+            FileName = fileName;
+            getter = streamGetter;
+        }
+
+        private readonly Func<Stream> getter;
+
+        public string FileName { get; set; }
+
+        public string FilePath { get; set; }
+
+        public byte[] DataArray
+        {
+            get
+            {
+                using (var s = getter())
+                using (var m = new MemoryStream())
+                {
+                    s.CopyTo(m);
+                    return m.ToArray();
+                }
+            }
+        }
+
+        public Stream GetStream() => getter();
+
+        public void Dispose()
+        {
+        }
+    }
+
+    /// <summary>
+    /// Picks files.
+    /// </summary>
+    public interface IFilePicker
+    {
+        Task<FileData> PickFile(string[] allowedTypes = null);
+    }
+}
+
+namespace Plugin.FilePicker
+{
+    using Plugin.FilePicker.Abstractions;
+
+    /// <summary>
+    /// The file picker: returns the file the Device was told to pick (then nothing, as if cancelled).
+    /// </summary>
+    public static class CrossFilePicker
+    {
+        public static IFilePicker Current { get; } = new DevicePicker();
+
+        /// <summary>
+        /// Gets or sets the path the next pick returns.
+        /// </summary>
+        public static string NextPath { get; set; }
+
+        private class DevicePicker : IFilePicker
+        {
+            public Task<FileData> PickFile(string[] allowedTypes = null)
+            {
+                string path = NextPath;
+                NextPath = null;
+                if (path == null)
+                {
+                    return Task.FromResult<FileData>(null);
+                }
+                return Task.FromResult(new FileData(path, System.IO.Path.GetFileName(path), () => File.OpenRead(path)));
+            }
+        }
+    }
+}

@@ -1,0 +1,843 @@
+// Stand-in for Android.Widget's adapter views (AdapterView, Spinner, ListView, BaseAdapter,
+// ArrayAdapter) and Android.Support.V7.Widget.RecyclerView: they ask their adapters for rows so
+// the Device can show and tap them. Selection events are posted, as Android reports them on layout.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.Content;
+using Android.Database;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+using StandIn;
+
+namespace Android.Database
+{
+    /// <summary>
+    /// Told when an adapter's data changes.
+    /// </summary>
+    public class DataSetObserver : Java.Lang.Object
+    {
+        private readonly Action changed;
+
+        public DataSetObserver()
+        {
+        }
+
+        internal DataSetObserver(Action changed)
+        {
+            this.changed = changed;
+        }
+
+        public virtual void OnChanged() => changed?.Invoke();
+
+        public virtual void OnInvalidated() => changed?.Invoke();
+    }
+}
+
+namespace Android.Widget
+{
+    /// <summary>
+    /// Rows for an adapter view.
+    /// </summary>
+    public interface IAdapter : IJavaObject
+    {
+        int Count { get; }
+
+        Java.Lang.Object GetItem(int position);
+
+        long GetItemId(int position);
+
+        View GetView(int position, View convertView, ViewGroup parent);
+
+        void RegisterDataSetObserver(DataSetObserver observer);
+
+        void UnregisterDataSetObserver(DataSetObserver observer);
+    }
+
+    /// <summary>
+    /// Rows for a list.
+    /// </summary>
+    public interface IListAdapter : IAdapter
+    {
+    }
+
+    /// <summary>
+    /// Rows for a spinner, with their drop-down views.
+    /// </summary>
+    public interface ISpinnerAdapter : IAdapter
+    {
+        View GetDropDownView(int position, View convertView, ViewGroup parent);
+    }
+
+    /// <summary>
+    /// The usual adapter base.
+    /// </summary>
+    public abstract class BaseAdapter : Java.Lang.Object, IListAdapter, ISpinnerAdapter
+    {
+        //fields
+        private readonly List<DataSetObserver> observers = new List<DataSetObserver>();
+
+        protected BaseAdapter()
+        {
+        }
+
+        protected BaseAdapter(IntPtr javaReference, JniHandleOwnership transfer)
+        {
+        }
+
+        public abstract int Count { get; }
+
+        public abstract Java.Lang.Object GetItem(int position);
+
+        public abstract long GetItemId(int position);
+
+        public abstract View GetView(int position, View convertView, ViewGroup parent);
+
+        public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
+
+        public virtual bool IsEmpty => Count == 0;
+
+        public virtual bool HasStableIds => false;
+
+        public void NotifyDataSetChanged()
+        {
+            foreach (var o in observers.ToList())
+            {
+                o.OnChanged();
+            }
+        }
+
+        public void NotifyDataSetInvalidated() => NotifyDataSetChanged();
+
+        public void RegisterDataSetObserver(DataSetObserver observer) => observers.Add(observer);
+
+        public void UnregisterDataSetObserver(DataSetObserver observer) => observers.Remove(observer);
+    }
+
+    /// <summary>
+    /// An adapter over typed items.
+    /// </summary>
+    public abstract class BaseAdapter<T> : BaseAdapter
+    {
+        protected BaseAdapter()
+        {
+        }
+
+        public abstract T this[int position] { get; }
+
+        public override Java.Lang.Object GetItem(int position) => this[position] as Java.Lang.Object;
+    }
+
+    /// <summary>
+    /// An adapter over a list of objects shown by their ToString in a one-text row.
+    /// </summary>
+    public class ArrayAdapter : BaseAdapter
+    {
+        //fields
+        private readonly Context context;
+        private readonly int resource;
+        private int dropDownResource;
+        private readonly List<object> items;
+
+        public ArrayAdapter(Context context, int resource, System.Collections.IList objects)
+        {
+            this.context = context;
+            this.resource = resource;
+            dropDownResource = resource;
+            items = objects.Cast<object>().ToList();
+        }
+
+        public ArrayAdapter(Context context, int resource, int textViewResourceId, System.Collections.IList objects) : this(context, resource, objects)
+        {
+        }
+
+        public Context Context => context;
+
+        public override int Count => items.Count;
+
+        internal object Raw(int position) => items[position];
+
+        public override Java.Lang.Object GetItem(int position) => items[position] as Java.Lang.Object ?? (Java.Lang.Object)items[position]?.ToString();
+
+        public override long GetItemId(int position) => position;
+
+        public void SetDropDownViewResource(int resource) => dropDownResource = resource;
+
+        public void Add(object item)
+        {
+            items.Add(item);
+            NotifyDataSetChanged();
+        }
+
+        public void Clear()
+        {
+            items.Clear();
+            NotifyDataSetChanged();
+        }
+
+        public override View GetView(int position, View convertView, ViewGroup parent) => Row(resource, position, parent);
+
+        public override View GetDropDownView(int position, View convertView, ViewGroup parent) => Row(dropDownResource, position, parent);
+
+        private View Row(int layout, int position, ViewGroup parent)
+        {
+            var view = LayoutInflater.From(context).Inflate(layout, parent, false);
+            var text = view as TextView ?? view.FindViewById<TextView>(Android.Resource.Id.Text1);
+            if (text != null)
+            {
+                text.Text = items[position]?.ToString();
+            }
+            return view;
+        }
+
+        public static ArrayAdapter CreateFromResource(Context context, int textArrayResId, int textViewResId)
+        {
+            return new ArrayAdapter(context, textViewResId, context.Resources.GetStringArray(textArrayResId));
+        }
+    }
+
+    /// <summary>
+    /// An ArrayAdapter of T.
+    /// </summary>
+    public class ArrayAdapter<T> : ArrayAdapter
+    {
+        public ArrayAdapter(Context context, int resource, IList<T> objects) : base(context, resource, objects.ToList())
+        {
+        }
+
+        public ArrayAdapter(Context context, int resource, T[] objects) : base(context, resource, objects)
+        {
+        }
+
+        public ArrayAdapter(Context context, int resource, int textViewResourceId, IList<T> objects) : base(context, resource, objects.ToList())
+        {
+        }
+
+        public new T GetItem(int position) => (T)Raw(position);
+    }
+
+    /// <summary>
+    /// A view whose children come from an adapter.
+    /// </summary>
+    public abstract class AdapterView : ViewGroup
+    {
+        //fields
+        private int selected = -1;
+        private int reported = -1;
+        private bool checkPosted;
+        internal IAdapter RawAdapter;
+        private DataSetObserver observer;
+
+        protected AdapterView(Context context) : base(context)
+        {
+        }
+
+        protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        protected AdapterView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        //Event
+        public event EventHandler<ItemSelectedEventArgs> ItemSelected;
+
+        public event EventHandler<NothingSelectedEventArgs> NothingSelected;
+
+        public event EventHandler<ItemClickEventArgs> ItemClick;
+
+        public IOnItemSelectedListener OnItemSelectedListener { get; set; }
+
+        public IOnItemClickListener OnItemClickListener { get; set; }
+
+        public int SelectedItemPosition => selected;
+
+        public Java.Lang.Object SelectedItem => selected >= 0 && RawAdapter != null && selected < RawAdapter.Count ? RawAdapter.GetItem(selected) : null;
+
+        public int Count => RawAdapter?.Count ?? 0;
+
+        public View SelectedView => selected >= 0 && selected < Count ? RawAdapter.GetView(selected, null, this) : null;
+
+        public Java.Lang.Object GetItemAtPosition(int position) => RawAdapter?.GetItem(position);
+
+        public void SetOnItemSelectedListener(IOnItemSelectedListener listener) => OnItemSelectedListener = listener;
+
+        internal void AttachAdapter(IAdapter adapter)
+        {
+            if (RawAdapter != null && observer != null)
+            {
+                RawAdapter.UnregisterDataSetObserver(observer);
+            }
+            RawAdapter = adapter;
+            observer = new DataSetObserver(DataChanged);
+            adapter?.RegisterDataSetObserver(observer);
+            selected = -1;
+            reported = -1;
+            DataChanged();
+        }
+
+        internal virtual void DataChanged()
+        {
+            int count = Count;
+            if (this is AbsSpinner)
+            {
+                if (count == 0)
+                {
+                    selected = -1;
+                }
+                else if (selected < 0 || selected >= count)
+                {
+                    selected = 0;
+                }
+                PostCheck();
+            }
+        }
+
+        internal void Select(int position)
+        {
+            selected = position;
+            PostCheck();
+        }
+
+        private void PostCheck()
+        {
+            if (checkPosted)
+            {
+                return;
+            }
+            checkPosted = true;
+            MainLoop.Post(() =>
+            {
+                checkPosted = false;
+                if (selected == reported)
+                {
+                    return;
+                }
+                reported = selected;
+                if (selected < 0)
+                {
+                    OnItemSelectedListener?.OnNothingSelected(this);
+                    NothingSelected?.Invoke(this, new NothingSelectedEventArgs(this));
+                    return;
+                }
+                var view = RawAdapter?.GetView(selected, null, this);
+                OnItemSelectedListener?.OnItemSelected(this, view, selected, selected);
+                ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, view, selected, selected));
+            });
+        }
+
+        /// <summary>
+        /// A row tap (the Device's select on a list).
+        /// </summary>
+        public bool PerformItemClick(View view, int position, long id)
+        {
+            OnItemClickListener?.OnItemClick(this, view, position, id);
+            ItemClick?.Invoke(this, new ItemClickEventArgs(this, view, position, id));
+            return ItemClick != null || OnItemClickListener != null;
+        }
+
+        /// <summary>
+        /// Handles selections.
+        /// </summary>
+        public interface IOnItemSelectedListener : IJavaObject
+        {
+            void OnItemSelected(AdapterView parent, View view, int position, long id);
+
+            void OnNothingSelected(AdapterView parent);
+        }
+
+        /// <summary>
+        /// Handles row taps.
+        /// </summary>
+        public interface IOnItemClickListener : IJavaObject
+        {
+            void OnItemClick(AdapterView parent, View view, int position, long id);
+        }
+
+        /// <summary>
+        /// A selection.
+        /// </summary>
+        public class ItemSelectedEventArgs : EventArgs
+        {
+            public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id)
+            {
+                Parent = parent;
+                View = view;
+                Position = position;
+                Id = id;
+            }
+
+            public AdapterView Parent { get; }
+
+            public View View { get; }
+
+            public int Position { get; }
+
+            public long Id { get; }
+        }
+
+        /// <summary>
+        /// Nothing is selected.
+        /// </summary>
+        public class NothingSelectedEventArgs : EventArgs
+        {
+            public NothingSelectedEventArgs(AdapterView parent)
+            {
+                Parent = parent;
+            }
+
+            public AdapterView Parent { get; }
+        }
+
+        /// <summary>
+        /// A row tap.
+        /// </summary>
+        public class ItemClickEventArgs : EventArgs
+        {
+            public ItemClickEventArgs(AdapterView parent, View view, int position, long id)
+            {
+                Parent = parent;
+                View = view;
+                Position = position;
+                Id = id;
+            }
+
+            public AdapterView Parent { get; }
+
+            public View View { get; }
+
+            public int Position { get; }
+
+            public long Id { get; }
+        }
+    }
+
+    /// <summary>
+    /// An adapter view with a typed adapter.
+    /// </summary>
+    public abstract class AdapterView<T> : AdapterView where T : class, IAdapter
+    {
+        protected AdapterView(Context context) : base(context)
+        {
+        }
+
+        protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        protected AdapterView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public virtual T Adapter
+        {
+            get => RawAdapter as T;
+            set => AttachAdapter(value);
+        }
+    }
+
+    /// <summary>
+    /// A spinner base: one selected item.
+    /// </summary>
+    public abstract class AbsSpinner : AdapterView<ISpinnerAdapter>
+    {
+        protected AbsSpinner(Context context) : base(context)
+        {
+        }
+
+        protected AbsSpinner(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        protected AbsSpinner(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public virtual void SetSelection(int position) => Select(position);
+
+        public virtual void SetSelection(int position, bool animate) => Select(position);
+    }
+
+    /// <summary>
+    /// A drop-down list; the Device's select picks an item.
+    /// </summary>
+    public class Spinner : AbsSpinner
+    {
+        public Spinner(Context context) : base(context)
+        {
+        }
+
+        public Spinner(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public Spinner(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs)
+        {
+        }
+
+        protected Spinner(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public string Prompt { get; set; }
+
+        public int DropDownWidth { get; set; }
+
+        public void SetPopupBackgroundResource(int resId)
+        {
+        }
+    }
+
+    /// <summary>
+    /// A list base.
+    /// </summary>
+    public abstract class AbsListView : AdapterView<IListAdapter>
+    {
+        protected AbsListView(Context context) : base(context)
+        {
+        }
+
+        protected AbsListView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        internal override void DataChanged()
+        {
+            RemoveAllViews();
+            for (int i = 0; i < Count; i++)
+            {
+                AddView(RawAdapter.GetView(i, null, this));
+            }
+        }
+    }
+
+    /// <summary>
+    /// A vertical list; rows are built from the adapter.
+    /// </summary>
+    public class ListView : AbsListView
+    {
+        public ListView(Context context) : base(context)
+        {
+        }
+
+        public ListView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public int DividerHeight { get; set; }
+    }
+
+    /// <summary>
+    /// A grid; rows are built from the adapter.
+    /// </summary>
+    public class GridView : AbsListView
+    {
+        public GridView(Context context) : base(context)
+        {
+        }
+
+        public GridView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public int NumColumns { get; set; }
+    }
+}
+
+namespace Android.Support.V7.Widget
+{
+    using Android.Graphics;
+
+    /// <summary>
+    /// A list of rows made by its adapter. Each layout binds every row (no recycling).
+    /// </summary>
+    public class RecyclerView : ViewGroup
+    {
+        //fields
+        private Adapter adapter;
+        private bool layoutPosted;
+        private readonly List<ItemDecoration> decorations = new List<ItemDecoration>();
+        private readonly List<ViewHolder> holders = new List<ViewHolder>();
+
+        public RecyclerView(Context context) : base(context)
+        {
+        }
+
+        public RecyclerView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public RecyclerView(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs)
+        {
+        }
+
+        public bool HasFixedSize { get; set; }
+
+        public bool NestedScrollingEnabled { get; set; }
+
+        public Adapter GetAdapter() => adapter;
+
+        public void SetAdapter(Adapter value)
+        {
+            adapter?.Observers.Remove(this);
+            adapter = value;
+            value?.Observers.Add(this);
+            RequestRows();
+        }
+
+        public LayoutManager GetLayoutManager() => CurrentLayoutManager;
+
+        internal LayoutManager CurrentLayoutManager { get; private set; }
+
+        public void SetLayoutManager(LayoutManager layout) => CurrentLayoutManager = layout;
+
+        public void SetItemAnimator(ItemAnimator animator)
+        {
+        }
+
+        public void AddItemDecoration(ItemDecoration decor) => decorations.Add(decor);
+
+        public void RemoveItemDecoration(ItemDecoration decor) => decorations.Remove(decor);
+
+        public int ItemDecorationCount => decorations.Count;
+
+        public int GetChildLayoutPosition(View child) => holders.FirstOrDefault(h => h.ItemView == child)?.LayoutPosition ?? -1;
+
+        public int GetChildAdapterPosition(View child) => GetChildLayoutPosition(child);
+
+        public ViewHolder FindViewHolderForAdapterPosition(int position) => holders.FirstOrDefault(h => h.LayoutPosition == position);
+
+        public void ScrollToPosition(int position)
+        {
+        }
+
+        public void SmoothScrollToPosition(int position)
+        {
+        }
+
+        /// <summary>
+        /// Rebuilds the rows on the next turn of the main loop (as a layout pass would).
+        /// </summary>
+        internal void RequestRows()
+        {
+            if (layoutPosted)
+            {
+                return;
+            }
+            layoutPosted = true;
+            MainLoop.Post(() =>
+            {
+                layoutPosted = false;
+                LayoutRows();
+            });
+        }
+
+        /// <summary>
+        /// Asks the adapter for every row now.
+        /// </summary>
+        public void LayoutRows()
+        {
+            RemoveAllViews();
+            holders.Clear();
+            if (adapter == null)
+            {
+                return;
+            }
+            int count = adapter.ItemCount;
+            for (int i = 0; i < count; i++)
+            {
+                var holder = adapter.OnCreateViewHolder(this, adapter.GetItemViewType(i));
+                holder.LayoutPosition = i;
+                holder.ItemViewType = adapter.GetItemViewType(i);
+                adapter.OnBindViewHolder(holder, i);
+                holders.Add(holder);
+                if (holder.ItemView.Parent is ViewGroup old)
+                {
+                    old.RemoveView(holder.ItemView);
+                }
+                if (!(holder.ItemView.LayoutParameters is MarginLayoutParams))
+                {
+                    holder.ItemView.LayoutParameters = new MarginLayoutParams(holder.ItemView.LayoutParameters);
+                }
+                AddView(holder.ItemView);
+            }
+            foreach (var d in decorations)
+            {
+                foreach (var h in holders)
+                {
+                    d.GetItemOffsets(new Rect(), h.ItemView, this, new State());
+                }
+                d.OnDraw(new Canvas(), this, new State());
+                d.OnDrawOver(new Canvas(), this, new State());
+            }
+        }
+
+        /// <summary>
+        /// Makes the rows.
+        /// </summary>
+        public abstract class Adapter : Java.Lang.Object
+        {
+            internal readonly List<RecyclerView> Observers = new List<RecyclerView>();
+
+            protected Adapter()
+            {
+            }
+
+            protected Adapter(IntPtr javaReference, JniHandleOwnership transfer)
+            {
+            }
+
+            public abstract int ItemCount { get; }
+
+            public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
+
+            public abstract void OnBindViewHolder(ViewHolder holder, int position);
+
+            public virtual int GetItemViewType(int position) => 0;
+
+            public virtual long GetItemId(int position) => -1;
+
+            public bool HasStableIds { get; set; }
+
+            public void NotifyDataSetChanged() => Observers.ForEach(r => r.RequestRows());
+
+            public void NotifyItemChanged(int position) => NotifyDataSetChanged();
+
+            public void NotifyItemInserted(int position) => NotifyDataSetChanged();
+
+            public void NotifyItemRemoved(int position) => NotifyDataSetChanged();
+
+            public void NotifyItemRangeChanged(int positionStart, int itemCount) => NotifyDataSetChanged();
+
+            public void NotifyItemRangeInserted(int positionStart, int itemCount) => NotifyDataSetChanged();
+
+            public void NotifyItemRangeRemoved(int positionStart, int itemCount) => NotifyDataSetChanged();
+        }
+
+        /// <summary>
+        /// One row's view.
+        /// </summary>
+        public abstract class ViewHolder : Java.Lang.Object
+        {
+            protected ViewHolder(View itemView)
+            {
+                ItemView = itemView ?? throw new Java.Lang.IllegalArgumentException("itemView may not be null");
+            }
+
+            public View ItemView { get; }
+
+            public int LayoutPosition { get; internal set; } = -1;
+
+            public int AdapterPosition => LayoutPosition;
+
+            public int Position => LayoutPosition;
+
+            public int ItemViewType { get; internal set; }
+        }
+
+        /// <summary>
+        /// Spacing and drawing around rows.
+        /// </summary>
+        public abstract class ItemDecoration : Java.Lang.Object
+        {
+            public virtual void GetItemOffsets(Rect outRect, View view, RecyclerView parent, State state)
+            {
+                outRect.Set(0, 0, 0, 0);
+            }
+
+            public virtual void OnDraw(Canvas c, RecyclerView parent, State state)
+            {
+            }
+
+            public virtual void OnDrawOver(Canvas c, RecyclerView parent, State state)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Layout state.
+        /// </summary>
+        public class State : Java.Lang.Object
+        {
+            public int ItemCount { get; }
+        }
+
+        /// <summary>
+        /// Places rows.
+        /// </summary>
+        public abstract class LayoutManager : Java.Lang.Object
+        {
+        }
+
+        /// <summary>
+        /// Animates rows.
+        /// </summary>
+        public abstract class ItemAnimator : Java.Lang.Object
+        {
+        }
+
+        /// <summary>
+        /// Told about scrolling (never called).
+        /// </summary>
+        public abstract class OnScrollListener : Java.Lang.Object
+        {
+            public virtual void OnScrolled(RecyclerView recyclerView, int dx, int dy)
+            {
+            }
+
+            public virtual void OnScrollStateChanged(RecyclerView recyclerView, int newState)
+            {
+            }
+        }
+
+        public void AddOnScrollListener(OnScrollListener listener)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Rows in a line.
+    /// </summary>
+    public class LinearLayoutManager : RecyclerView.LayoutManager
+    {
+        public const int Horizontal = 0;
+        public const int Vertical = 1;
+
+        public LinearLayoutManager(Context context)
+        {
+        }
+
+        public LinearLayoutManager(Context context, int orientation, bool reverseLayout)
+        {
+            Orientation = orientation;
+        }
+
+        public int Orientation { get; set; } = Vertical;
+    }
+
+    /// <summary>
+    /// Rows in a grid.
+    /// </summary>
+    public class GridLayoutManager : LinearLayoutManager
+    {
+        public GridLayoutManager(Context context, int spanCount) : base(context)
+        {
+        }
+    }
+
+    /// <summary>
+    /// An item animator base.
+    /// </summary>
+    public abstract class SimpleItemAnimator : RecyclerView.ItemAnimator
+    {
+    }
+
+    /// <summary>
+    /// The default item animator (does nothing here).
+    /// </summary>
+    public class DefaultItemAnimator : SimpleItemAnimator
+    {
+    }
+}

@@ -1,0 +1,754 @@
+// Stand-in for the support-library widgets: Android.Support.V4.Widget (DrawerLayout,
+// SwipeRefreshLayout, NestedScrollView), Android.Support.V7.Widget (Toolbar, CardView, AppCompat
+// widgets), Android.Support.Design.Widget (NavigationView, BottomNavigationView,
+// FloatingActionButton, Snackbar, TextInputLayout, ...) and Android.Support.V4.View.
+using System;
+using System.Linq;
+using Android.Content;
+using Android.Graphics;
+using Android.Graphics.Drawables;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+using StandIn;
+
+namespace Android.Support.V4.View
+{
+    /// <summary>
+    /// Gravity constants that follow layout direction.
+    /// </summary>
+    public static class GravityCompat
+    {
+        public const int Start = 0x800003;
+        public const int End = 0x800005;
+    }
+}
+
+namespace Android.Support.V4.Widget
+{
+    using View = Android.Views.View;
+
+    /// <summary>
+    /// A layout with side drawers (children with layout_gravity start/end) that open and close.
+    /// </summary>
+    public class DrawerLayout : ViewGroup
+    {
+        //fields
+        private readonly System.Collections.Generic.List<IDrawerListener> listeners = new System.Collections.Generic.List<IDrawerListener>();
+
+        public DrawerLayout(Context context) : base(context)
+        {
+        }
+
+        public DrawerLayout(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        //Event
+        public event EventHandler<DrawerOpenedEventArgs> DrawerOpened;
+
+        public event EventHandler<DrawerClosedEventArgs> DrawerClosed;
+
+        internal View OpenDrawerView { get; private set; }
+
+        internal bool IsDrawer(View child) => child.LayoutParameters != null && child.LayoutParameters.Gravity != 0;
+
+        private View Drawer(int gravity) => Children.FirstOrDefault(c => IsDrawer(c) && (Side(c.LayoutParameters.Gravity) == Side(gravity))) ?? Children.FirstOrDefault(IsDrawer);
+
+        private static int Side(int gravity) => (gravity & 0x7) == 5 ? 5 : 3;
+
+        internal override System.Collections.Generic.IEnumerable<View> ShownChildren => Children.Where(c => !IsDrawer(c) || c == OpenDrawerView);
+
+        public void AddDrawerListener(IDrawerListener listener) => listeners.Add(listener);
+
+        public void RemoveDrawerListener(IDrawerListener listener) => listeners.Remove(listener);
+
+        public void SetDrawerListener(IDrawerListener listener) => listeners.Add(listener);
+
+        public void SetDrawerLockMode(int lockMode)
+        {
+        }
+
+        public bool IsDrawerOpen(int gravity) => OpenDrawerView != null && OpenDrawerView == Drawer(gravity);
+
+        public bool IsDrawerOpen(View drawer) => OpenDrawerView == drawer;
+
+        public void OpenDrawer(int gravity) => OpenDrawer(Drawer(gravity));
+
+        public void OpenDrawer(View drawer)
+        {
+            if (drawer == null || OpenDrawerView == drawer)
+            {
+                return;
+            }
+            OpenDrawerView = drawer;
+            foreach (var l in listeners.ToList())
+            {
+                l.OnDrawerOpened(drawer);
+            }
+            DrawerOpened?.Invoke(this, new DrawerOpenedEventArgs(drawer));
+        }
+
+        public void CloseDrawer(int gravity)
+        {
+            if (IsDrawerOpen(gravity))
+            {
+                CloseDrawers();
+            }
+        }
+
+        public void CloseDrawer(View drawer)
+        {
+            if (OpenDrawerView == drawer)
+            {
+                CloseDrawers();
+            }
+        }
+
+        public void CloseDrawers()
+        {
+            var drawer = OpenDrawerView;
+            if (drawer == null)
+            {
+                return;
+            }
+            OpenDrawerView = null;
+            foreach (var l in listeners.ToList())
+            {
+                l.OnDrawerClosed(drawer);
+            }
+            DrawerClosed?.Invoke(this, new DrawerClosedEventArgs(drawer));
+        }
+
+        /// <summary>
+        /// Told when drawers move.
+        /// </summary>
+        public interface IDrawerListener : IJavaObject
+        {
+            void OnDrawerClosed(View drawerView);
+
+            void OnDrawerOpened(View drawerView);
+
+            void OnDrawerSlide(View drawerView, float slideOffset);
+
+            void OnDrawerStateChanged(int newState);
+        }
+
+        /// <summary>
+        /// A drawer opened.
+        /// </summary>
+        public class DrawerOpenedEventArgs : EventArgs
+        {
+            public DrawerOpenedEventArgs(View drawerView)
+            {
+                DrawerView = drawerView;
+            }
+
+            public View DrawerView { get; }
+        }
+
+        /// <summary>
+        /// A drawer closed.
+        /// </summary>
+        public class DrawerClosedEventArgs : EventArgs
+        {
+            public DrawerClosedEventArgs(View drawerView)
+            {
+                DrawerView = drawerView;
+            }
+
+            public View DrawerView { get; }
+        }
+    }
+
+    /// <summary>
+    /// Pull to refresh: the Device's pull sets Refreshing and raises Refresh.
+    /// </summary>
+    public class SwipeRefreshLayout : ViewGroup
+    {
+        public SwipeRefreshLayout(Context context) : base(context)
+        {
+        }
+
+        public SwipeRefreshLayout(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        //Event
+        public event EventHandler Refresh;
+
+        public bool Refreshing { get; set; }
+
+        public void SetColorSchemeResources(params int[] colorResIds)
+        {
+        }
+
+        public void SetColorSchemeColors(params int[] colors)
+        {
+        }
+
+        /// <summary>
+        /// What a user's pull does.
+        /// </summary>
+        public void Pull()
+        {
+            Refreshing = true;
+            Refresh?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    /// <summary>
+    /// A scroll view that nests.
+    /// </summary>
+    public class NestedScrollView : FrameLayout
+    {
+        public NestedScrollView(Context context) : base(context)
+        {
+        }
+
+        public NestedScrollView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public bool FullScroll(FocusSearchDirection direction) => true;
+
+        public void ScrollTo(int x, int y)
+        {
+        }
+
+        public void SmoothScrollTo(int x, int y)
+        {
+        }
+    }
+}
+
+namespace Android.Support.V7.Widget
+{
+    using View = Android.Views.View;
+
+    /// <summary>
+    /// The app bar.
+    /// </summary>
+    public class Toolbar : ViewGroup
+    {
+        public Toolbar(Context context) : base(context)
+        {
+        }
+
+        public Toolbar(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        //Event
+        public event EventHandler<NavigationClickEventArgs> NavigationClick;
+
+        public string Title { get; set; }
+
+        public IMenu Menu { get; } = new StandIn.Menu();
+
+        public void SetTitle(int resId) => Title = Context.GetString(resId);
+
+        public void SetTitleTextColor(Color color)
+        {
+        }
+
+        public void SetNavigationIcon(int resId)
+        {
+        }
+
+        public void SetNavigationIcon(Drawable icon)
+        {
+        }
+
+        public void InflateMenu(int resId) => StandIn.Menu.Fill((StandIn.Menu)Menu, resId);
+
+        public void SetContentInsetsAbsolute(int left, int right)
+        {
+        }
+
+        /// <summary>
+        /// What the Device's tap on the navigation icon does.
+        /// </summary>
+        public void PerformNavigationClick() => NavigationClick?.Invoke(this, new NavigationClickEventArgs());
+
+        /// <summary>
+        /// A tap on the navigation icon.
+        /// </summary>
+        public class NavigationClickEventArgs : EventArgs
+        {
+        }
+    }
+
+    /// <summary>
+    /// A card.
+    /// </summary>
+    public class CardView : FrameLayout
+    {
+        public CardView(Context context) : base(context)
+        {
+        }
+
+        public CardView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public float Radius { get; set; }
+
+        public float CardElevation { get; set; }
+
+        public void SetCardBackgroundColor(Color color) => SetBackgroundColor(color);
+    }
+
+    /// <summary>
+    /// AppCompat check box.
+    /// </summary>
+    public class AppCompatCheckBox : CheckBox
+    {
+        public AppCompatCheckBox(Context context) : base(context)
+        {
+        }
+
+        public AppCompatCheckBox(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+    }
+
+    /// <summary>
+    /// AppCompat radio button.
+    /// </summary>
+    public class AppCompatRadioButton : RadioButton
+    {
+        public AppCompatRadioButton(Context context) : base(context)
+        {
+        }
+
+        public AppCompatRadioButton(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+    }
+
+    /// <summary>
+    /// AppCompat button.
+    /// </summary>
+    public class AppCompatButton : Button
+    {
+        public AppCompatButton(Context context) : base(context)
+        {
+        }
+
+        public AppCompatButton(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+    }
+
+    /// <summary>
+    /// AppCompat text view.
+    /// </summary>
+    public class AppCompatTextView : TextView
+    {
+        public AppCompatTextView(Context context) : base(context)
+        {
+        }
+
+        public AppCompatTextView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+    }
+
+    /// <summary>
+    /// AppCompat edit text.
+    /// </summary>
+    public class AppCompatEditText : EditText
+    {
+        public AppCompatEditText(Context context) : base(context)
+        {
+        }
+
+        public AppCompatEditText(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+    }
+
+    /// <summary>
+    /// AppCompat image view.
+    /// </summary>
+    public class AppCompatImageView : ImageView
+    {
+        public AppCompatImageView(Context context) : base(context)
+        {
+        }
+
+        public AppCompatImageView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+    }
+
+    /// <summary>
+    /// AppCompat spinner.
+    /// </summary>
+    public class AppCompatSpinner : Spinner
+    {
+        public AppCompatSpinner(Context context) : base(context)
+        {
+        }
+
+        public AppCompatSpinner(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+    }
+
+    /// <summary>
+    /// AppCompat switch.
+    /// </summary>
+    public class SwitchCompat : CompoundButton
+    {
+        public SwitchCompat(Context context) : base(context)
+        {
+        }
+
+        public SwitchCompat(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+    }
+}
+
+namespace Android.Support.Design.BottomNavigation
+{
+    /// <summary>
+    /// Label modes of a bottom navigation.
+    /// </summary>
+    public enum LabelVisibilityMode
+    {
+        LabelVisibilityAuto = -1,
+        LabelVisibilitySelected = 0,
+        LabelVisibilityLabeled = 1,
+        LabelVisibilityUnlabeled = 2,
+    }
+}
+
+namespace Android.Support.Design.Widget
+{
+    using View = Android.Views.View;
+
+    /// <summary>
+    /// A drawer's menu with an optional header; a user's pick raises NavigationItemSelected.
+    /// </summary>
+    public class NavigationView : FrameLayout
+    {
+        //fields
+        private readonly System.Collections.Generic.List<View> headers = new System.Collections.Generic.List<View>();
+
+        public NavigationView(Context context) : base(context)
+        {
+        }
+
+        public NavigationView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        //Event
+        public event EventHandler<NavigationItemSelectedEventArgs> NavigationItemSelected;
+
+        public IMenu Menu { get; } = new StandIn.Menu();
+
+        public int HeaderCount => headers.Count;
+
+        public ColorStateListHolder ItemIconTintList { get; set; }
+
+        public View GetHeaderView(int index) => index < headers.Count ? headers[index] : null;
+
+        public View InflateHeaderView(int res)
+        {
+            var header = LayoutInflater.From(Context).Inflate(res, this, false);
+            AddHeaderView(header);
+            return header;
+        }
+
+        public void AddHeaderView(View view)
+        {
+            headers.Add(view);
+            AddView(view, headers.Count - 1);
+        }
+
+        public void InflateMenu(int resId) => StandIn.Menu.Fill((StandIn.Menu)Menu, resId);
+
+        public void SetCheckedItem(int id)
+        {
+            ((StandIn.Menu)Menu).CheckOnly(id);
+        }
+
+        public void SetNavigationItemSelectedListener(IOnNavigationItemSelectedListener listener) => Listener = listener;
+
+        internal IOnNavigationItemSelectedListener Listener { get; private set; }
+
+        /// <summary>
+        /// What a user's pick does.
+        /// </summary>
+        public bool Pick(IMenuItem item)
+        {
+            var args = new NavigationItemSelectedEventArgs(true, item);
+            bool handled = Listener?.OnNavigationItemSelected(item) ?? false;
+            NavigationItemSelected?.Invoke(this, args);
+            return handled || NavigationItemSelected != null;
+        }
+
+        /// <summary>
+        /// Colour list placeholder.
+        /// </summary>
+        public class ColorStateListHolder : Java.Lang.Object
+        {
+        }
+
+        /// <summary>
+        /// Handles picks.
+        /// </summary>
+        public interface IOnNavigationItemSelectedListener : IJavaObject
+        {
+            bool OnNavigationItemSelected(IMenuItem menuItem);
+        }
+
+        /// <summary>
+        /// A picked item.
+        /// </summary>
+        public class NavigationItemSelectedEventArgs : EventArgs
+        {
+            public NavigationItemSelectedEventArgs(bool handled, IMenuItem menuItem)
+            {
+                Handled = handled;
+                MenuItem = menuItem;
+            }
+
+            public bool Handled { get; set; }
+
+            public IMenuItem MenuItem { get; }
+        }
+    }
+
+    /// <summary>
+    /// A bar of menu items; a user's pick checks it and raises NavigationItemSelected.
+    /// </summary>
+    public class BottomNavigationView : FrameLayout
+    {
+        public BottomNavigationView(Context context) : base(context)
+        {
+        }
+
+        public BottomNavigationView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        //Event
+        public event EventHandler<NavigationItemSelectedEventArgs> NavigationItemSelected;
+
+        public IMenu Menu { get; } = new StandIn.Menu();
+
+        public Android.Support.Design.BottomNavigation.LabelVisibilityMode LabelVisibilityMode { get; set; }
+
+        public bool ItemHorizontalTranslationEnabled { get; set; }
+
+        public int SelectedItemId
+        {
+            get => ((StandIn.Menu)Menu).Items.FirstOrDefault(i => i.IsChecked)?.ItemId ?? 0;
+            set
+            {
+                var item = Menu.FindItem(value);
+                if (item != null)
+                {
+                    Pick(item);
+                }
+            }
+        }
+
+        public void InflateMenu(int resId) => StandIn.Menu.Fill((StandIn.Menu)Menu, resId);
+
+        /// <summary>
+        /// What a user's pick does.
+        /// </summary>
+        public bool Pick(IMenuItem item)
+        {
+            var args = new NavigationItemSelectedEventArgs(true, item);
+            NavigationItemSelected?.Invoke(this, args);
+            if (args.Handled)
+            {
+                ((StandIn.Menu)Menu).CheckOnly(item.ItemId);
+            }
+            return args.Handled;
+        }
+
+        /// <summary>
+        /// A picked item.
+        /// </summary>
+        public class NavigationItemSelectedEventArgs : EventArgs
+        {
+            public NavigationItemSelectedEventArgs(bool handled, IMenuItem item)
+            {
+                Handled = handled;
+                Item = item;
+            }
+
+            public bool Handled { get; set; }
+
+            public IMenuItem Item { get; }
+        }
+    }
+
+    /// <summary>
+    /// A round action button.
+    /// </summary>
+    public class FloatingActionButton : ImageButton
+    {
+        public FloatingActionButton(Context context) : base(context)
+        {
+        }
+
+        public FloatingActionButton(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public void Show() => Visibility = ViewStates.Visible;
+
+        public void Hide() => Visibility = ViewStates.Gone;
+    }
+
+    /// <summary>
+    /// A labelled text field wrapper.
+    /// </summary>
+    public class TextInputLayout : LinearLayout
+    {
+        public TextInputLayout(Context context) : base(context)
+        {
+        }
+
+        public TextInputLayout(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public string Hint { get; set; }
+
+        public string Error { get; set; }
+
+        public bool ErrorEnabled { get; set; }
+
+        public bool PasswordVisibilityToggleEnabled { get; set; }
+    }
+
+    /// <summary>
+    /// A text field inside a TextInputLayout.
+    /// </summary>
+    public class TextInputEditText : EditText
+    {
+        public TextInputEditText(Context context) : base(context)
+        {
+        }
+
+        public TextInputEditText(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+    }
+
+    /// <summary>
+    /// The design library's root layout.
+    /// </summary>
+    public class CoordinatorLayout : FrameLayout
+    {
+        public CoordinatorLayout(Context context) : base(context)
+        {
+        }
+
+        public CoordinatorLayout(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+    }
+
+    /// <summary>
+    /// The app bar layout.
+    /// </summary>
+    public class AppBarLayout : LinearLayout
+    {
+        public AppBarLayout(Context context) : base(context)
+        {
+        }
+
+        public AppBarLayout(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+    }
+
+    /// <summary>
+    /// A bar that slides in from the bottom.
+    /// </summary>
+    public abstract class BaseTransientBottomBar : Java.Lang.Object
+    {
+        public const int LengthIndefinite = -2;
+        public const int LengthShort = -1;
+        public const int LengthLong = 0;
+    }
+
+    /// <summary>
+    /// A message bar with an optional action; Show records it for the Device.
+    /// </summary>
+    public class Snackbar : BaseTransientBottomBar
+    {
+        //fields
+        private Action<View> action;
+
+        private Snackbar(View parent, string text, int duration)
+        {
+            var layout = new LinearLayout(parent.Context);
+            layout.AddView(new TextView(parent.Context) { Id = AppResources.Lookup("Id", "snackbar_text"), Text = text });
+            layout.AddView(new Button(parent.Context) { Id = AppResources.Lookup("Id", "snackbar_action"), Visibility = ViewStates.Gone });
+            View = layout;
+            Duration = duration;
+        }
+
+        public View View { get; }
+
+        public int Duration { get; set; }
+
+        /// <summary>
+        /// Gets the action button's text, or null.
+        /// </summary>
+        public string ActionText { get; private set; }
+
+        public string Text => ((ViewGroup)View).GetChildAt(0) is TextView t ? t.Text : null;
+
+        public static Snackbar Make(View view, string text, int duration) => new Snackbar(view, text, duration);
+
+        public static Snackbar Make(View view, Java.Lang.ICharSequence text, int duration) => new Snackbar(view, text?.ToString(), duration);
+
+        public static Snackbar Make(View view, int resId, int duration) => new Snackbar(view, view.Context.GetString(resId), duration);
+
+        public Snackbar SetAction(string text, Action<View> listener)
+        {
+            ActionText = text;
+            action = listener;
+            return this;
+        }
+
+        public Snackbar SetActionTextColor(Color color) => this;
+
+        public void Show()
+        {
+            Host.Snackbar = this;
+            Host.Events.Add("snackbar: " + Text + (ActionText != null ? " [" + ActionText + "]" : string.Empty));
+        }
+
+        public void Dismiss()
+        {
+            if (Host.Snackbar == this)
+            {
+                Host.Snackbar = null;
+            }
+        }
+
+        /// <summary>
+        /// What a tap on the action does.
+        /// </summary>
+        public void PressAction()
+        {
+            Dismiss();
+            action?.Invoke(View);
+        }
+    }
+}

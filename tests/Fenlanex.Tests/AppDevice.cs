@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+using StandIn;
+
+namespace Fenlanex.Tests
+{
+    /// <summary>
+    /// Starts the app on the stand-in device, on a new install (a fresh data folder), against the
+    /// replacement API back at its seeded state.
+    /// </summary>
+    public static class AppDevice
+    {
+        /// <summary>
+        /// The seeded users' password.
+        /// </summary>
+        public const string Password = "Secret123!";
+
+        /// <summary>
+        /// Starts the app; it shows its first screen.
+        /// </summary>
+        public static Device Start()
+        {
+            ApiFixture.Restart();
+            string folder = Path.Combine(Path.GetTempPath(), "fenlanex-tests", "device-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return Device.Start(typeof(FenlaNex.Droid.SplashActivity).Assembly, folder);
+        }
+
+        /// <summary>
+        /// Starts the app and signs the user in from the login screen; skips the welcome screen.
+        /// </summary>
+        public static Device SignIn(string email, string password = Password)
+        {
+            Device device = Start();
+            device.Execute("type editTextemail " + email);
+            device.Execute("type editTextpassword " + password);
+            device.Execute("tap buttonLogin");
+            if (device.CurrentActivity?.GetType().Name == "ActivityGetStarted")
+            {
+                device.Execute("tap textview_skip");
+            }
+            return device;
+        }
+    }
+}

@@ -44,8 +44,8 @@ namespace FenlaNex
                 SetValidationEventArg(AppConstant.PLEASE_ENTER_ZIPCODE, 1);
                 return errorMessage;
             }
-            // Five characters, not all zeros; "12a45" throws (Validation.IsZipCodeValid).
-            if (!Validation.IsZipCodeValid(updateProfileAddressData.PostalCode))
+            // Digits only, five of them, not all zeros.
+            if (!int.TryParse(updateProfileAddressData.PostalCode, out _) || !Validation.IsZipCodeValid(updateProfileAddressData.PostalCode))
             {
                 SetValidationEventArg(AppConstant.PLEASE_ENTER_VALID_ZIP_CODE, 1);
                 return errorMessage;

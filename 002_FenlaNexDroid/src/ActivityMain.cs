@@ -104,8 +104,11 @@ namespace FenlaNex.Droid
             this.HideDeviceRemovalOption(false);
 
             this.IsChatDisplay(false);
-            this.PaymentTitleHide();
-            this.ReplaceToDashboard();
+            if (this._currentFragment == null)
+            {
+                this.PaymentTitleHide();
+                this.ReplaceToDashboard();
+            }
         }
 
         /// <summary>
@@ -585,6 +588,10 @@ namespace FenlaNex.Droid
                         case Resource.Id.nav_item_learn:
                             this.LogEventForHamburgerMenu(AnalyticsConst.HamburgerMenuName.Learn);
                             this.ReplaceToLearn();
+                            break;
+                        case Resource.Id.nav_item_contact_us:
+                            this.LogEventForHamburgerMenu(AnalyticsConst.HamburgerMenuName.ContactUs);
+                            this.ReplaceToContactUs();
                             break;
                         case Resource.Id.app_tutorial:
                             this.LogEventForHamburgerMenu(AnalyticsConst.HamburgerMenuName.AppTutorial);

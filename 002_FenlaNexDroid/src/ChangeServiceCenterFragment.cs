@@ -457,7 +457,7 @@ namespace FenlaNex.Droid
                 // the confirmation built from the selected name. Other results show nothing.
                 if (e.Result == 1)
                 {
-                    alertMessage = e.Message;
+                    AppAlertDialog.ShowAlert((Android.Support.V7.App.AppCompatActivity)Activity, e.Message);
                 }
                 else if (e.Result == 0)
                 {
@@ -467,9 +467,7 @@ namespace FenlaNex.Droid
 
                 if (!string.IsNullOrEmpty(alertMessage))
                 {
-                    // AlertMessageOk ignores the text it is given when it is not empty and always
-                    // builds the success wording, so a result-1 message is shown as the success
-                    // text.
+                    // AlertMessageOk builds the success wording itself, so only success comes here.
                     AlertMessageOk(alertMessage);
                 }
             }

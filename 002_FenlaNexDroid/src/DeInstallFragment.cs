@@ -786,13 +786,13 @@ namespace FenlaNex.Droid
                         Snackbar.Make(_view, "Storage permission is required to upload the document.", Snackbar.LengthIndefinite)
                                 .SetAction("Ok", obj =>
                                 {
-                                    ActivityCompat.RequestPermissions(Activity, requiredPermissions, REQUEST_STORAGE);
+                                    RequestPermissions(requiredPermissions, REQUEST_STORAGE);
                                 }).Show();
                     }
                     else
                     {
                         // Finally request the permission directly since rationale is not needed.
-                        ActivityCompat.RequestPermissions(Activity, new[] { Android.Manifest.Permission.ReadExternalStorage }, REQUEST_STORAGE);
+                        RequestPermissions(new[] { Android.Manifest.Permission.ReadExternalStorage }, REQUEST_STORAGE);
                     }
                 }
                 else

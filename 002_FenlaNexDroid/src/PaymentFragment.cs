@@ -677,7 +677,7 @@ namespace FenlaNex.Droid
       try
       {
         _progress.Dismiss();
-        if (!string.IsNullOrEmpty(e.Message))
+        if (!string.IsNullOrEmpty(e.Message) && e.Result == (int)ServiceResult.Failed)
         {
           message = e.Message;
         }

@@ -14,7 +14,7 @@ namespace FenlaNex.Droid
     /// Report vehicle maintenance: the repair center's name and phone, the repair dates and type,
     /// and a description, checked by ValidationReportVehicalMaintenance and sent to
     /// /ReportVehicleMaintenance. The phone is shaped as "(555) 123-4567" while typing, the form the
-    /// check expects.
+    /// check expects. The link below the form opens the state's instruction document.
     /// </summary>
     public class ReportVehicleMaintenanceFragment : Android.Support.V4.App.Fragment
     {
@@ -28,6 +28,7 @@ namespace FenlaNex.Droid
         ValidationReportVehicalMaintenance _validationReportVehicalMaintenance;
         ReportVehicleMaintenanceService _reportVehicleMaintenanceService;
         ReportVehicleMaintenanceModel _reportVehicleMaintenanceModel;
+        VehicleMaintenanceDocumentServices _vehicleMaintenanceDocumentServices;
         bool _backspacingFlag = false;
         bool _editedFlag = false;
         int _cursorComplement;
@@ -69,6 +70,8 @@ namespace FenlaNex.Droid
             _validationReportVehicalMaintenance.validationEvent += ValidationReportVehicalMaintenance_validationEvent;
             _reportVehicleMaintenanceService = new ReportVehicleMaintenanceService();
             _reportVehicleMaintenanceService.ServiceEvent += ReportVehicleMaintenanceService_ServiceEvent;
+            _vehicleMaintenanceDocumentServices = new VehicleMaintenanceDocumentServices();
+            _vehicleMaintenanceDocumentServices.ServiceEvent += VehicleMaintenanceDocumentServices_ServiceEvent;
         }
 
         void UIClickEvent()
@@ -76,6 +79,7 @@ namespace FenlaNex.Droid
             _control.buttonSubmit.Click += ButtonSubmit_Click;
             _control.textViewStartDate.Click += TextViewStartDate_Click;
             _control.textViewEndDate.Click += TextViewEndDate_Click;
+            _control.textViewLinkText.Click += TextViewLinkText_Click;
             _control.editTextPhoneNumber.AfterTextChanged += EditTextPhoneNumber_AfterTextChanged;
             _control.editTextPhoneNumber.BeforeTextChanged += EditTextPhoneNumber_BeforeTextChanged;
         }
@@ -266,6 +270,62 @@ namespace FenlaNex.Droid
                         ResetForm();
                     }
                     AppAlertDialog.ShowAlert((Android.Support.V7.App.AppCompatActivity)Activity, e.Message);
+                }
+                catch (Exception ex)
+                {
+                    LogWrapper.Info(ex.Message);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Asks for the maintenance instructions of the account's regulatory state.
+        /// </summary>
+        async void TextViewLinkText_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (Plugin.Connectivity.CrossConnectivity.Current.IsConnected)
+                {
+                    Account account = new AccountDB().Account;
+                    _progress.Show();
+                    await _vehicleMaintenanceDocumentServices.PostReportVehicleMaintenance(new VehicleMaintenanceDocumentModel() { StateCode = account?.RegulatoryState }, AppConstant.SERVICE_TYPE);
+                }
+                else
+                {
+                    ToastWrapper.ShowToast(Activity, AppConstant.SORRY_NOT_CONNECTED_TO_INTERNET);
+                }
+            }
+            catch (Exception ex)
+            {
+                LogWrapper.Info(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// The document is saved and opened as a lease is: PDFViewer's statics carry it to
+        /// ActivityMain, whose permission callback writes and opens it for code 0. The link's text
+        /// is its title and file name.
+        /// </summary>
+        void VehicleMaintenanceDocumentServices_ServiceEvent(object sender, ServiceEventArgs e)
+        {
+            Activity.RunOnUiThread(() =>
+            {
+                try
+                {
+                    _progress.Dismiss();
+                    var response = _vehicleMaintenanceDocumentServices.ApiResponse;
+                    if (e.Result == 0 && response != null && response.DATA != null && !string.IsNullOrEmpty(response.DATA.Document))
+                    {
+                        PDFViewer.base64string = response.DATA.Document;
+                        PDFViewer.TitleText = _control.textViewLinkText.Text;
+                        ActivityMain.PDFFileCode = (int)EnmPdfFileCode.PDFViewer;
+                        ((ActivityMain)Activity).RequestPermission(Activity);
+                    }
+                    else
+                    {
+                        AppAlertDialog.ShowAlert((Android.Support.V7.App.AppCompatActivity)Activity, e.Message);
+                    }
                 }
                 catch (Exception ex)
                 {

@@ -431,6 +431,7 @@ namespace FenlaNex.Droid
 
         private void TextViewFirstDate_Click(object sender, EventArgs e)
         {
+            SetDataPickerForFirstDate();
         }
 
         void SetDataPickerForFirstDate()

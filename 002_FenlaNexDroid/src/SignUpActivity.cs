@@ -229,6 +229,8 @@ namespace FenlaNex.Droid
                     _signUpModel.Last4SSN = !string.IsNullOrEmpty(_control.EditTextSSN.Text) ? _control.EditTextSSN.Text : "0000";
                     _signUpModel.PostalCode = _control.EditTextBillingZipCode.Text;
                     _signUpModel.DOB = _control.EditTextDob.Text;
+                    // The last four SSN and zip are checked instead when they are used without a customer ID.
+                    _signUpModel.isCustFocused = _signUpModel.CustomerID != -1 || string.IsNullOrEmpty(_control.EditTextSSN.Text);
                     _viewModelSignUp.SingUpServiceCall(_signUpModel);
                 }
                 else

@@ -250,11 +250,18 @@ namespace FenlanexApi
                 {
                     return ApiHost.Fail("A legacy device is reset at your service center.");
                 }
-                if (account.ResetLockoutStatus != (int)AppConstant.ResetLockoutStatus.InLockout)
+                // The first request sends the reset to the device (in progress); the next one,
+                // the app's Refresh, finds it done.
+                if (account.ResetLockoutStatus == (int)AppConstant.ResetLockoutStatus.InLockout)
+                {
+                    call.Store.Post(customer, "Lockout reset fee", customer.LockoutCost, "Charge");
+                    account.ResetLockoutStatus = (int)AppConstant.ResetLockoutStatus.Pending;
+                    return ApiHost.Ok(new CustomerResetLockoutResponseModel { GetLockoutDetailsResponse = LockoutDetails(customer, call.User) }, "Your lockout reset is in progress.");
+                }
+                if (account.ResetLockoutStatus != (int)AppConstant.ResetLockoutStatus.Pending)
                 {
                     return ApiHost.Fail("Your account is not in lockout.");
                 }
-                call.Store.Post(customer, "Lockout reset fee", customer.LockoutCost, "Charge");
                 account.ResetLockoutStatus = (int)AppConstant.ResetLockoutStatus.ResetSuccess;
                 account.IsResetLockout = false;
                 customer.Notifications.Add(new Notification { NotificationQueueID = call.Store.NextId(), Title = "Lockout reset", Description = "Your lockout reset was successful.", CreateDate = DateTime.Now, StatusCode = Notice.Sent });

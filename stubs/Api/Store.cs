@@ -187,6 +187,8 @@ namespace FenlanexApi
                 Credit = amount < 0 ? -amount : 0
             };
             customer.Statements.Add(statement);
+            // A payment beyond the balance (the removal fees) is kept as a credit for the removal.
+            customer.DepositCredit += Math.Max(0, -(customer.Account.AccountBalance + amount));
             customer.Account.AccountBalance = Math.Max(0, customer.Account.AccountBalance + amount);
             customer.Account.TotalDue = Math.Max(0, customer.Account.TotalDue + amount);
             return statement;

@@ -1,10 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 using FenlaNex;
 using FenlanexApi;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
 using Xunit;
 
 // The library keeps process-wide state (the database connection, the network flag, the base
@@ -28,10 +31,16 @@ namespace Fenlanex.Tests
         /// </summary>
         public static string BaseAddress { get; private set; }
 
+        /// <summary>
+        /// The paths of the calls the replacement has had since it last started, in order.
+        /// </summary>
+        public static List<string> Requests { get; } = new List<string>();
+
         [ModuleInitializer]
         internal static void Start()
         {
             _app = ApiHost.Build(new[] { "--urls", "http://127.0.0.1:0" });
+            _app.Use(Record);
             _app.StartAsync().GetAwaiter().GetResult();
             BaseAddress = _app.Urls.First();
             Environment.SetEnvironmentVariable("FENLANEX_API_BASE_ADDRESS", BaseAddress);
@@ -44,8 +53,24 @@ namespace Fenlanex.Tests
         public static void Restart()
         {
             _app.StopAsync().GetAwaiter().GetResult();
+            // Disposing releases the host's file watchers; each holds one of the user's few inotify instances.
+            _app.DisposeAsync().AsTask().GetAwaiter().GetResult();
             _app = ApiHost.Build(new[] { "--urls", BaseAddress });
+            _app.Use(Record);
+            lock (Requests)
+            {
+                Requests.Clear();
+            }
             _app.StartAsync().GetAwaiter().GetResult();
+        }
+
+        private static Task Record(HttpContext http, Func<Task> next)
+        {
+            lock (Requests)
+            {
+                Requests.Add(http.Request.Path);
+            }
+            return next();
         }
 
         /// <summary>

@@ -1,5 +1,5 @@
 // Stand-in for the phone and its user: starts the app's launcher activity, takes the device commands
-// (tap, type, select, menu, dialog, back, push, web, pick, airplane, screen), runs pending work
+// (tap, type, select, menu, dialog, back, push, notification, web, pick, airplane, screen), runs pending work
 // until idle after each, and prints the screen. Usable from the console program and from tests.
 using System;
 using System.Collections.Generic;
@@ -145,6 +145,8 @@ namespace StandIn
                     return Back();
                 case "push":
                     return Push(rest);
+                case "notification":
+                    return OpenNotification(int.Parse(Need(args, 1)[0]));
                 case "web":
                     return Web(rest);
                 case "pick":
@@ -440,6 +442,19 @@ namespace StandIn
             var service = (Firebase.Messaging.FirebaseMessagingService)Activator.CreateInstance(type, true);
             service.OnCreate();
             service.OnMessageReceived(new Firebase.Messaging.RemoteMessage(data, title, body));
+            return null;
+        }
+
+        /// <summary>
+        /// The user taps the Nth posted notification: its content intent starts its activity.
+        /// </summary>
+        private string OpenNotification(int index)
+        {
+            if (index < 0 || index >= Host.Notifications.Count)
+            {
+                return "no notification " + index;
+            }
+            Host.StartActivity(Application.Context, Host.Notifications[index].ContentIntent.Intent);
             return null;
         }
 

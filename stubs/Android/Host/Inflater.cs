@@ -333,6 +333,11 @@ namespace StandIn
         internal List<MenuItem> Items { get; } = new List<MenuItem>();
 
         /// <summary>
+        /// Gets or sets whether checking an item unchecks the others (a bottom bar's menu).
+        /// </summary>
+        internal bool Exclusive { get; set; }
+
+        /// <summary>
         /// Adds the items of a menu resource.
         /// </summary>
         public static void Fill(Menu menu, int menuRes)
@@ -352,6 +357,7 @@ namespace StandIn
                 else if (e.Name.LocalName == "item")
                 {
                     var item = new MenuItem(AppResources.ResolveId(attrs.Android("id")), group, AppResources.ResolveText(attrs.Android("title")));
+                    item.Owner = menu;
                     item.SetVisible(attrs.Android("visible") != "false");
                     item.SetChecked(attrs.Android("checked") == "true");
                     item.SetEnabled(attrs.Android("enabled") != "false");
@@ -411,6 +417,8 @@ namespace StandIn
 
         internal Menu Sub { get; set; }
 
+        internal Menu Owner { get; set; }
+
         public int ItemId { get; }
 
         public int GroupId { get; }
@@ -437,6 +445,10 @@ namespace StandIn
 
         public IMenuItem SetChecked(bool isChecked)
         {
+            if (isChecked && Owner != null && Owner.Exclusive)
+            {
+                Owner.Items.ForEach(i => i.IsChecked = false);
+            }
             IsChecked = isChecked;
             return this;
         }

@@ -3,6 +3,7 @@
 // SynchronizationContext installed while pumping) all post here.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Threading;
 
 namespace StandIn
@@ -19,6 +20,8 @@ namespace StandIn
         private static readonly AutoResetEvent signal = new AutoResetEvent(false);
         private static long order;
         private static int operations;
+        private static int requests;
+        private static int leastBusy = int.MaxValue;
         private static readonly Context context = new Context();
 
         /// <summary>
@@ -115,6 +118,7 @@ namespace StandIn
         public static void RunUntilIdle()
         {
             int delayedRun = 0;
+            int busyWaits = 0;
             var asyncDeadline = DateTime.UtcNow + AsyncTimeout;
             while (true)
             {
@@ -128,15 +132,16 @@ namespace StandIn
                 }
                 if (work != null)
                 {
+                    busyWaits = 0;
                     Run(work);
                     continue;
                 }
-                if (Volatile.Read(ref operations) > 0 && DateTime.UtcNow < asyncDeadline)
+                if ((Volatile.Read(ref operations) > 0 || Volatile.Read(ref requests) > 0) && DateTime.UtcNow < asyncDeadline)
                 {
                     signal.WaitOne(TimeSpan.FromMilliseconds(50));
                     continue;
                 }
-                if (signal.WaitOne(IdleWait))
+                if (signal.WaitOne(IdleWait) || (ThreadPoolBusy() && busyWaits++ < 50))
                 {
                     continue;
                 }
@@ -159,6 +164,28 @@ namespace StandIn
             }
         }
 
+        /// <summary>
+        /// HTTP requests in flight count as outstanding work too: the app starts some calls without
+        /// awaiting them, and the pump must not go idle before their replies post back.
+        /// </summary>
+        static MainLoop()
+        {
+            DiagnosticListener.AllListeners.Subscribe(new HttpRequests());
+        }
+
+        /// <summary>
+        /// Whether other threads still have work queued or running (beyond the fewest ever seen busy,
+        /// such as the test runner's own): a reply being read or handled off the main thread is about
+        /// to post back.
+        /// </summary>
+        private static bool ThreadPoolBusy()
+        {
+            ThreadPool.GetMaxThreads(out int max, out _);
+            ThreadPool.GetAvailableThreads(out int available, out _);
+            leastBusy = Math.Min(leastBusy, max - available);
+            return ThreadPool.PendingWorkItemCount > 0 || max - available > leastBusy;
+        }
+
         private static void Run(Action work)
         {
             try
@@ -169,6 +196,41 @@ namespace StandIn
             {
                 Errors.Add(ex);
                 Console.Error.WriteLine("[main] uncaught: " + ex);
+            }
+        }
+
+        /// <summary>
+        /// Counts requests between HttpClient's request and response events.
+        /// </summary>
+        private class HttpRequests : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+        {
+            public void OnNext(DiagnosticListener listener)
+            {
+                if (listener.Name == "HttpHandlerDiagnosticListener")
+                {
+                    listener.Subscribe(this, name => name == "System.Net.Http.Request" || name == "System.Net.Http.Response");
+                }
+            }
+
+            public void OnNext(KeyValuePair<string, object> value)
+            {
+                if (value.Key == "System.Net.Http.Request")
+                {
+                    Interlocked.Increment(ref requests);
+                }
+                else if (value.Key == "System.Net.Http.Response")
+                {
+                    Interlocked.Decrement(ref requests);
+                    signal.Set();
+                }
+            }
+
+            public void OnCompleted()
+            {
+            }
+
+            public void OnError(Exception error)
+            {
             }
         }
 

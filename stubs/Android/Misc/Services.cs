@@ -182,6 +182,7 @@ namespace Android.Webkit
     public class WebView : ViewGroup
     {
         //fields
+        private static readonly System.Net.Http.HttpClient Http = new System.Net.Http.HttpClient();
         private readonly List<string> history = new List<string>();
         private WebViewClient client;
         private WebChromeClient chrome;
@@ -246,6 +247,12 @@ namespace Android.Webkit
             history.Add(url);
             Url = url;
             Progress = 0;
+            // A loopback page (the replacement API's hosted pages) is fetched as a phone would; the
+            // fetch is what completes a hosted payment, card update or signing.
+            if (Uri.TryCreate(url, UriKind.Absolute, out Uri uri) && uri.Scheme == Uri.UriSchemeHttp && uri.IsLoopback)
+            {
+                Http.GetAsync(uri).ContinueWith(t => t.Exception, TaskScheduler.Default).Wait();
+            }
             MainLoop.Post(() => Finish(url));
         }
 

@@ -541,7 +541,7 @@ namespace Android.Support.Design.Widget
         //Event
         public event EventHandler<NavigationItemSelectedEventArgs> NavigationItemSelected;
 
-        public IMenu Menu { get; } = new StandIn.Menu();
+        public IMenu Menu { get; } = new StandIn.Menu { Exclusive = true };
 
         public Android.Support.Design.BottomNavigation.LabelVisibilityMode LabelVisibilityMode { get; set; }
 

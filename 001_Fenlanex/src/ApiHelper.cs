@@ -90,6 +90,9 @@ namespace FenlaNex
         {
             try
             {
+                // The reply always comes after the caller has returned, as over a network, even
+                // when a server on this machine answers at once.
+                await Task.Yield();
                 return await _httpClient.SendAsync(request);
             }
             catch (Exception ex)

@@ -23,7 +23,7 @@ namespace Fenlanex.Tests
         [InlineData("pat.pending@example.com", false)]
         public void DrawerFollowsTheAccountAndTheBottomBarOpensItsScreens(string email, bool active)
         {
-            Device device = SignIn(email);
+            Device device = AppDevice.SignIn(email);
             if (!active)
             {
                 device.Execute("tap buttonDialogAction");
@@ -42,10 +42,9 @@ namespace Fenlanex.Tests
         [Fact]
         public void NotificationListShowsDaysAndARowOpensItsLink()
         {
-            Device device = SignIn(Jane);
+            Device device = AppDevice.SignIn(Jane);
             Assert.Equal("1", device.Text("textViewCount"));
             device.Execute("tap imageViewNotification");
-            Until(device, () => device.Find("rvNotification") != null);
             string screen = device.Execute("screen");
             Assert.Contains("rvNotification RecyclerView 4 rows", screen);
             Assert.Contains("[1] Welcome | Welcome! Read more at https://example.com/info", screen);
@@ -59,10 +58,9 @@ namespace Fenlanex.Tests
         [Fact]
         public void EmptyNotificationListShowsItsOwnView()
         {
-            Device device = SignIn("pat.pending@example.com");
+            Device device = AppDevice.SignIn("pat.pending@example.com");
             device.Execute("tap buttonDialogAction");
             device.Execute("tap imageViewNotification");
-            Until(device, () => ApiFixture.Requests.Contains(AppConstant.NOTIFICATION_LIST));
             Assert.NotNull(device.Find("llNoNotification"));
             Assert.Null(device.Find("rvNotification"));
             Assert.Contains("[HomeFragment", device.Execute("tap btnReturnHome"));
@@ -71,11 +69,10 @@ namespace Fenlanex.Tests
         [Fact]
         public void PushPostsTheNotificationRaisesTheBadgeAndTheTokenWentOnce()
         {
-            Device device = SignIn(Jane);
+            Device device = AppDevice.SignIn(Jane);
             device.Execute("menu menu_profile");
             device.Execute("menu menu_dashboard");
             string screen = device.Execute("push NotificationTemplateId=1 NotificationId=9002 body=Your payment is due");
-            Until(device, () => ApiFixture.Requests.Contains(AppConstant.NOTIFICATION_STATUS));
             Assert.Contains("notification 100: Fenlanex - Your payment is due", screen);
             Assert.Equal("2", device.Text("textViewCount"));
             Assert.Single(ApiFixture.Requests, AppConstant.FCM_PUSH_NOTIFICATION_TOKEN);
@@ -87,7 +84,7 @@ namespace Fenlanex.Tests
         [InlineData(true)]
         public void OpeningANotificationLandsOnTheScreenOfItsTemplate(bool appClosed)
         {
-            Device device = SignIn(Jane);
+            Device device = AppDevice.SignIn(Jane);
             device.Execute("push NotificationTemplateId=11 NotificationId=9002");
             if (appClosed)
             {
@@ -97,7 +94,6 @@ namespace Fenlanex.Tests
             }
             int statusCalls = ApiFixture.Requests.Count(r => r == AppConstant.NOTIFICATION_STATUS);
             string screen = device.Execute("notification 0");
-            Until(device, () => ApiFixture.Requests.Count(r => r == AppConstant.NOTIFICATION_STATUS) > statusCalls);
             Assert.Contains("[PaymentHolderFragment", screen);
             Assert.Contains("textViewPaymentTitle TextView \"Payment\"", screen);
             Assert.DoesNotContain("app error", screen);
@@ -106,29 +102,26 @@ namespace Fenlanex.Tests
         [Fact]
         public void SettingsSwitchUnsubscribesAndShowsTheVersion()
         {
-            Device device = SignIn(Jane);
+            Device device = AppDevice.SignIn(Jane);
             device.Execute("menu nav_item_settings");
             Assert.Equal("1.0", device.Text("tvAppVersion"));
             Assert.True(((Android.Widget.Switch)device.Find("swtNotification")).Checked);
             device.Execute("tap swtNotification");
-            Until(device, () => ApiFixture.Requests.Contains(AppConstant.NOTIFICATION_SUBSCRIBE));
             device.Execute("menu nav_item_learn");
             Preferences().Edit().PutBoolean(Constants.PrefIsNotificationSubscribed, true).Apply();
             device.Execute("menu nav_item_settings");
-            Until(device, () => ApiFixture.Requests.Count(r => r == AppConstant.GET_CUSTOMER_PREFRENCE) == 2);
             Assert.Contains("swtNotification Switch [ ]", device.Execute("screen"));
         }
 
         [Fact]
         public void ChangePasswordInSettingsSignsOutAndTheNewPasswordSignsIn()
         {
-            Device device = SignIn(Jane);
+            Device device = AppDevice.SignIn(Jane);
             device.Execute("menu nav_item_settings");
             device.Execute("tap llChangepassword");
             device.Execute("type etChangeNewPassword Secret125!");
             device.Execute("type etChangeCPassword Secret125!");
             device.Execute("tap btnChangepasswordSave");
-            Until(device, () => device.CurrentDialog != null);
             Assert.Contains("\"Password has been changed successfully.\"", device.Execute("screen"));
             Assert.Contains("== LoginActivity", device.Execute("dialog positive"));
             device.Execute("type editTextemail " + Jane);
@@ -139,13 +132,12 @@ namespace Fenlanex.Tests
         [Fact]
         public void ContactUsFromTheDrawerSendsTheMessage()
         {
-            Device device = SignIn(Jane);
+            Device device = AppDevice.SignIn(Jane);
             device.Execute("menu nav_item_contact_us");
             Assert.Equal(Jane, device.Text("etEmailContactUs"));
             device.Execute("select spinnerSubject 2");
             device.Execute("type etMessage Please call me about my bill.");
             device.Execute("tap btnFeedbackSubmit");
-            Until(device, () => device.CurrentDialog != null);
             string screen = device.Execute("screen");
             Assert.Contains("\"Thank you for contacting us. We will get back to you shortly.\"", screen);
             Assert.Contains("selected 0: \"Select Subject\"", screen);
@@ -165,7 +157,7 @@ namespace Fenlanex.Tests
         [InlineData("nav_item_settings", "airplane on|tap swtNotification", "Not connected to internet")]
         public void ChecksStopTheFormWithTheirMessage(string menu, string steps, string message)
         {
-            Device device = SignIn(Jane);
+            Device device = AppDevice.SignIn(Jane);
             device.Execute("menu " + menu);
             string screen = string.Empty;
             foreach (string step in steps.Split('|'))
@@ -183,7 +175,7 @@ namespace Fenlanex.Tests
         [Fact]
         public void LearnOpensTheKnowledgePageAndBackWalksItsPages()
         {
-            Device device = SignIn(Jane);
+            Device device = AppDevice.SignIn(Jane);
             Assert.Contains("webView WebView url: " + ApiFixture.BaseAddress + "/Pages/Learn", device.Execute("menu nav_item_learn"));
             device.Execute("web " + ApiFixture.BaseAddress + "/Pages/Other");
             Assert.Contains("url: " + ApiFixture.BaseAddress + "/Pages/Learn", device.Execute("back"));
@@ -193,9 +185,8 @@ namespace Fenlanex.Tests
         [Fact]
         public void UserManualIsSavedInDownloadsAndShown()
         {
-            Device device = SignIn(Jane);
+            Device device = AppDevice.SignIn(Jane);
             device.Execute("menu nav_item_user_manual");
-            Until(device, () => device.Find("textViewFilePath") != null);
             Assert.Equal("Texas_UserManual.pdf", device.Text("textViewFileName"));
             Assert.StartsWith("%PDF", File.ReadAllText(device.Text("textViewFilePath")));
         }
@@ -203,7 +194,7 @@ namespace Fenlanex.Tests
         [Fact]
         public void PrivacyPolicyOpensAndItsLinksShowTheirPages()
         {
-            Device device = SignIn(Jane);
+            Device device = AppDevice.SignIn(Jane);
             Assert.Contains("url: " + ApiFixture.BaseAddress + "/Pages/PrivacyPolicy", device.Execute("menu nav_item_privacy_policy"));
             Assert.Contains("url: " + ApiFixture.BaseAddress + "/Pages/TermsOfUse", device.Execute("tap textViewTermsOfUse"));
             Assert.Contains("url: " + ApiFixture.BaseAddress + "/Pages/PrivacyPolicy", device.Execute("back"));
@@ -212,7 +203,7 @@ namespace Fenlanex.Tests
         [Fact]
         public void LogOutAsksThenReturnsToLoginAndTheNextStartDoesNotSkipIt()
         {
-            Device device = SignIn(Jane);
+            Device device = AppDevice.SignIn(Jane);
             Assert.Contains("\"Are you sure you want to Log out?\"", device.Execute("menu nav_item_logout"));
             Assert.Contains("[HomeFragment]", device.Execute("dialog negative"));
             device.Execute("menu nav_item_logout");
@@ -226,10 +217,9 @@ namespace Fenlanex.Tests
         [Fact]
         public void ExpiredSessionThatCannotBeRenewedReturnsToLogin()
         {
-            Device device = SignIn(Jane);
+            Device device = AppDevice.SignIn(Jane);
             ApiFixture.Restart();
             device.Execute("menu nav_item_settings");
-            Until(device, () => device.CurrentActivity is LoginActivity);
             Assert.IsType<LoginActivity>(device.CurrentActivity);
             Assert.True(Preferences().GetBoolean(Constants.PrefIsLogout, false));
         }
@@ -237,46 +227,15 @@ namespace Fenlanex.Tests
         [Fact]
         public void BackOnHomeAsksBeforeExitAndTheSessionIsKept()
         {
-            Device device = SignIn(Jane);
+            Device device = AppDevice.SignIn(Jane);
             Assert.Contains("\"Are you sure you want to exit?\"", device.Execute("back"));
             Assert.Contains("[HomeFragment]", device.Execute("dialog negative"));
             device.Execute("back");
             Assert.Contains("(app closed)", device.Execute("dialog positive"));
             device = Device.Start(typeof(SplashActivity).Assembly, Host.DataFolder);
-            Until(device, () => device.CurrentActivity is ActivityMain);
             Assert.IsType<ActivityMain>(device.CurrentActivity);
         }
 
-        /// <summary>
-        /// Signs in and waits until the dashboard has loaded (its progress dialog has closed). The
-        /// dashboard's chain of calls now and then stops after /InfoTile and its progress stays
-        /// open (reported to the dashboard's owner); then the sign-in is made once more.
-        /// </summary>
-        private static Device SignIn(string email)
-        {
-            for (int attempt = 0; ; attempt++)
-            {
-                Device device = AppDevice.SignIn(email);
-                Until(device, () => device.Find("tvloadermsg") == null);
-                if (attempt == 1 || device.Find("tvloadermsg") == null)
-                {
-                    return device;
-                }
-            }
-        }
-
         private static Android.Content.ISharedPreferences Preferences() => PreferenceManager.GetDefaultSharedPreferences(Android.App.Application.Context);
-
-        /// <summary>
-        /// Prints the screen again until the condition holds (a reply the app does not wait for), at most 10 s.
-        /// </summary>
-        private static void Until(Device device, Func<bool> done)
-        {
-            for (int i = 0; i < 100 && !done(); i++)
-            {
-                Thread.Sleep(100);
-                device.Execute("screen");
-            }
-        }
     }
 }

@@ -16,34 +16,13 @@ namespace Fenlanex.Tests
     public class ProfileTests
     {
         /// <summary>
-        /// Signs the user in and waits while a wait indicator is up: on a loaded machine a reply
-        /// can come back after the device has gone idle.
-        /// </summary>
-        static StandIn.Device SignIn(string email = "jane.doe@example.com")
-        {
-            return Settle(AppDevice.SignIn(email));
-        }
-
-        /// <summary>
-        /// Lets a late reply close the wait indicator.
-        /// </summary>
-        static StandIn.Device Settle(StandIn.Device device)
-        {
-            for (int i = 0; i < 40 && device.Execute("screen").Contains("tvloadermsg"); i++)
-            {
-                System.Threading.Thread.Sleep(100);
-            }
-            return device;
-        }
-
-        /// <summary>
         /// Signs the user in and opens the profile from the drawer.
         /// </summary>
         static StandIn.Device OpenProfile()
         {
-            StandIn.Device device = SignIn();
+            StandIn.Device device = AppDevice.SignIn("jane.doe@example.com");
             device.Execute("menu nav_item_profile");
-            return Settle(device);
+            return device;
         }
 
         [Fact]
@@ -110,8 +89,7 @@ namespace Fenlanex.Tests
             Assert.False(device.Find("edittext_attorneyphonenumber").Enabled);
 
             device.Execute("menu nav_home");
-            Settle(device).Execute("menu nav_item_profile");
-            Settle(device);
+            device.Execute("menu nav_item_profile");
             device.Execute("tap linear_layout_important_dui_phonebook");
             Assert.Equal("(555) 123-4567", device.Text("edittext_attorneyphonenumber"));
         }
@@ -144,7 +122,7 @@ namespace Fenlanex.Tests
         [Fact]
         public void ExtendLeaseThenSignTheExtension()
         {
-            StandIn.Device device = SignIn("sam.inactive@example.com");
+            StandIn.Device device = AppDevice.SignIn("sam.inactive@example.com");
             device.Execute("tap buttonDialogAction");
             device.Execute("tap buttonAction 1");
             string screen = device.Execute("select spinner_days 12");
@@ -163,15 +141,15 @@ namespace Fenlanex.Tests
             screen = device.Execute("web " + url + "/home.aspx");
             Assert.Contains(AppConstant.SUCCESS_SIGN_LEASE, screen);
 
-            Settle(device).Execute("menu nav_item_profile");
-            Settle(device).Execute("tap linear_layout_view_lease");
+            device.Execute("menu nav_item_profile");
+            device.Execute("tap linear_layout_view_lease");
             Assert.Contains("Extension", device.Execute("screen"));
         }
 
         [Fact]
         public void ChangeServiceCenterSetsTheChosenCenter()
         {
-            StandIn.Device device = SignIn();
+            StandIn.Device device = AppDevice.SignIn("jane.doe@example.com");
             device.Execute("tap imgChangeServiceCenter");
             device.Execute("type etEnterZip 77002");
             device.Execute("tap imgSearch");
@@ -221,7 +199,7 @@ namespace Fenlanex.Tests
         [InlineData("select rvSearchResult 1|airplane on|tap btnSetAdefault", "Not connected to internet")]
         public void ChangeServiceCenterChecks(string commands, string message)
         {
-            StandIn.Device device = SignIn();
+            StandIn.Device device = AppDevice.SignIn("jane.doe@example.com");
             device.Execute("tap imgChangeServiceCenter");
             string screen = null;
             foreach (string command in commands.Split('|'))

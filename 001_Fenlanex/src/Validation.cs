@@ -30,14 +30,14 @@ namespace FenlaNex
         }
 
         /// <summary>
-        /// A postal code given must be exactly five characters and not all zeros, so "1234",
-        /// "123456" and "00000" fail. Non-digit text like "12a45" makes Convert.ToInt32 throw.
+        /// A postal code given must be exactly five digits and not all zeros, so "1234",
+        /// "123456", "12a45" and "00000" fail.
         /// </summary>
         /// <param name="postalCode">The non-empty postal code.</param>
         /// <returns>True when valid.</returns>
         public static bool IsZipCodeValid(string postalCode)
         {
-            return postalCode.Length == 5 && Convert.ToInt32(postalCode) != 0;
+            return postalCode.Length == 5 && int.TryParse(postalCode, out int zip) && zip != 0;
         }
     }
 }

@@ -29,7 +29,7 @@ namespace FenlaNex
                 SetValidationEventArg(AppConstant.PLEASE_ENTER_ZIPCODE, 1);
                 return errorMessage;
             }
-            if (!int.TryParse(changeServiceCenterModel.PostalCode, out _) || !Validation.IsZipCodeValid(changeServiceCenterModel.PostalCode))
+            if (!Validation.IsZipCodeValid(changeServiceCenterModel.PostalCode))
             {
                 SetValidationEventArg(AppConstant.PLEASE_ENTER_VALID_ZIP_CODE, 1);
                 return errorMessage;

@@ -45,7 +45,7 @@ namespace FenlaNex
                 return errorMessage;
             }
             // Digits only, five of them, not all zeros.
-            if (!int.TryParse(updateProfileAddressData.PostalCode, out _) || !Validation.IsZipCodeValid(updateProfileAddressData.PostalCode))
+            if (!Validation.IsZipCodeValid(updateProfileAddressData.PostalCode))
             {
                 SetValidationEventArg(AppConstant.PLEASE_ENTER_VALID_ZIP_CODE, 1);
                 return errorMessage;

@@ -129,6 +129,15 @@ namespace Fenlanex.Tests
         }
 
         [Fact]
+        public void IneligibleLockoutGetsTheContactSupportDialog()
+        {
+            StandIn.Device device = AppDevice.SignIn("ivy.ineligible@example.com");
+            Assert.Contains("DialogFragmentResetLockoutEligibility", device.Execute("select rvActionnNeeded 1"));
+            Assert.Equal("Kindly contact support to resolve this.", device.Text("textViewDialogSubMessage"));
+            Assert.DoesNotContain("/LockoutFee", ApiFixture.Requests);
+        }
+
+        [Fact]
         public void LegacyLockoutOrdersAResetWorkOrderOnce()
         {
             StandIn.Device device = AppDevice.SignIn("leo.legacy@example.com");

@@ -20,17 +20,9 @@ namespace Android.App
 
         public bool MainLauncher { get; set; }
 
-        public string Theme { get; set; }
-
-        public int Icon { get; set; }
-
         public bool NoHistory { get; set; }
 
         public bool HardwareAccelerated { get; set; }
-
-        public bool Exported { get; set; }
-
-        public string Name { get; set; }
 
         public ConfigChanges ConfigurationChanges { get; set; }
 
@@ -47,9 +39,6 @@ namespace Android.App
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ServiceAttribute : Attribute
     {
-        public bool Exported { get; set; }
-
-        public string Name { get; set; }
     }
 
     /// <summary>
@@ -58,11 +47,6 @@ namespace Android.App
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly)]
     public sealed class ApplicationAttribute : Attribute
     {
-        public string Label { get; set; }
-
-        public bool AllowBackup { get; set; }
-
-        public string Theme { get; set; }
     }
 
     /// <summary>
@@ -74,27 +58,6 @@ namespace Android.App
         public IntentFilterAttribute(string[] actions)
         {
         }
-
-        public string[] Categories { get; set; }
-
-        public string DataScheme { get; set; }
-
-        public int Priority { get; set; }
-    }
-
-    /// <summary>
-    /// Manifest meta-data (ignored).
-    /// </summary>
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly, AllowMultiple = true)]
-    public sealed class MetaDataAttribute : Attribute
-    {
-        public MetaDataAttribute(string name)
-        {
-        }
-
-        public string Value { get; set; }
-
-        public string Resource { get; set; }
     }
 
     /// <summary>
@@ -128,20 +91,6 @@ namespace Android.App
         public virtual void OnCreate()
         {
         }
-
-        public virtual void OnDestroy()
-        {
-        }
-    }
-
-    /// <summary>
-    /// Activity results.
-    /// </summary>
-    public enum Result
-    {
-        Canceled = 0,
-        FirstUser = 1,
-        Ok = -1,
     }
 
     /// <summary>
@@ -169,26 +118,12 @@ namespace Android.App
 
         public ScreenOrientation RequestedOrientation { get; set; }
 
-        public virtual string Title { get; set; }
-
         public View CurrentFocus => window.DecorView.FindFocus();
-
-        public LayoutInflater LayoutInflater => LayoutInflater.From(this);
-
-        public MenuInflater MenuInflater => new MenuInflater(this);
-
-        public Application Application => (Application)Android.App.Application.Context;
 
         public virtual void SetContentView(int layoutResID)
         {
             window.Content.RemoveAllViews();
             LayoutInflater.From(this).Inflate(layoutResID, window.Content, true);
-        }
-
-        public virtual void SetContentView(View view)
-        {
-            window.Content.RemoveAllViews();
-            window.Content.AddView(view);
         }
 
         public View FindViewById(int id)
@@ -226,28 +161,6 @@ namespace Android.App
         public virtual void OnBackPressed()
         {
             Finish();
-        }
-
-        public void SetResult(Result resultCode)
-        {
-        }
-
-        public void SetResult(Result resultCode, Intent data)
-        {
-        }
-
-        public void StartActivityForResult(Intent intent, int requestCode)
-        {
-            StartActivity(intent);
-        }
-
-        public void OverridePendingTransition(int enterAnim, int exitAnim)
-        {
-        }
-
-        public void RequestPermissions(string[] permissions, int requestCode)
-        {
-            Host.RequestPermissions(this, null, permissions, requestCode);
         }
 
         public bool ShouldShowRequestPermissionRationale(string permission)
@@ -303,20 +216,6 @@ namespace Android.App
         {
         }
 
-        protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data)
-        {
-        }
-
-        public virtual bool OnCreateOptionsMenu(IMenu menu)
-        {
-            return false;
-        }
-
-        public virtual bool OnOptionsItemSelected(IMenuItem item)
-        {
-            return false;
-        }
-
         internal void PerformCreate()
         {
             OnCreate(null);
@@ -357,19 +256,6 @@ namespace Android.App
         public void CreateNotificationChannel(NotificationChannel channel)
         {
         }
-
-        public void Notify(int id, Notification notification)
-        {
-            Host.Notify(id, notification);
-        }
-
-        public void Cancel(int id)
-        {
-        }
-
-        public void CancelAll()
-        {
-        }
     }
 
     /// <summary>
@@ -377,11 +263,7 @@ namespace Android.App
     /// </summary>
     public enum NotificationImportance
     {
-        None = 0,
-        Min = 1,
-        Low = 2,
         Default = 3,
-        High = 4,
     }
 
     /// <summary>
@@ -390,9 +272,6 @@ namespace Android.App
     [Flags]
     public enum NotificationDefaults
     {
-        Sound = 1,
-        Vibrate = 2,
-        Lights = 4,
         All = -1,
     }
 
@@ -426,11 +305,7 @@ namespace Android.App
     [Flags]
     public enum PendingIntentFlags
     {
-        OneShot = 0x40000000,
-        NoCreate = 0x20000000,
-        CancelCurrent = 0x10000000,
         UpdateCurrent = 0x8000000,
-        Immutable = 0x4000000,
     }
 
     /// <summary>
@@ -446,11 +321,6 @@ namespace Android.App
         public Intent Intent { get; }
 
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
-        {
-            return new PendingIntent(intent);
-        }
-
-        public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
         {
             return new PendingIntent(intent);
         }

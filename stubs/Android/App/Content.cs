@@ -22,12 +22,6 @@ namespace Android.Content
         public const string LayoutInflaterService = "layout_inflater";
         public const string NotificationService = "notification";
         public const string InputMethodService = "input_method";
-        public const string ConnectivityService = "connectivity";
-        public const string DownloadService = "download";
-        public const string WindowService = "window";
-        public const string FingerprintService = "fingerprint";
-        public const string KeyguardService = "keyguard";
-        public const string ClipboardService = "clipboard";
 
         public virtual Resources Resources => Resources.Instance;
 
@@ -39,25 +33,11 @@ namespace Android.Content
 
         public virtual ContentResolver ContentResolver => ContentResolver.Instance;
 
-        public virtual Context ApplicationContext => Application.Context;
-
         public virtual Java.IO.File FilesDir => new Java.IO.File(Host.DataFolder);
-
-        public virtual Java.IO.File CacheDir => new Java.IO.File(Path.Combine(Host.DataFolder, "cache"));
-
-        public virtual Java.IO.File GetExternalFilesDir(string type)
-        {
-            return new Java.IO.File(Path.Combine(Host.DataFolder, "external", "Android", "files", type ?? string.Empty));
-        }
 
         public string GetString(int resId)
         {
             return Resources.GetString(resId);
-        }
-
-        public string GetString(int resId, params Java.Lang.Object[] formatArgs)
-        {
-            return Resources.GetString(resId, formatArgs);
         }
 
         public Drawable GetDrawable(int id)
@@ -103,11 +83,6 @@ namespace Android.Content
                 throw new Java.Lang.IllegalArgumentException("Receiver not registered: " + receiver);
             }
         }
-
-        public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode)
-        {
-            return SharedPreferences.Open(name);
-        }
     }
 
     /// <summary>
@@ -118,21 +93,6 @@ namespace Android.Content
         public ContextWrapper()
         {
         }
-
-        public ContextWrapper(Context baseContext)
-        {
-            BaseContext = baseContext;
-        }
-
-        public Context BaseContext { get; }
-    }
-
-    /// <summary>
-    /// File modes of GetSharedPreferences.
-    /// </summary>
-    public enum FileCreationMode
-    {
-        Private = 0,
     }
 
     /// <summary>
@@ -151,12 +111,8 @@ namespace Android.Content
     {
         NoHistory = 0x40000000,
         SingleTop = 0x20000000,
-        NewTask = 0x10000000,
         ClearTop = 0x4000000,
         ClearTask = 0x8000,
-        ReorderToFront = 0x20000,
-        NoAnimation = 0x10000,
-        GrantReadUriPermission = 1,
     }
 
     /// <summary>
@@ -166,18 +122,7 @@ namespace Android.Content
     {
         public const string ActionView = "android.intent.action.VIEW";
         public const string ActionDial = "android.intent.action.DIAL";
-        public const string ActionCall = "android.intent.action.CALL";
-        public const string ActionSend = "android.intent.action.SEND";
-        public const string ActionSendto = "android.intent.action.SENDTO";
         public const string ActionMain = "android.intent.action.MAIN";
-        public const string ExtraEmail = "android.intent.extra.EMAIL";
-        public const string ExtraSubject = "android.intent.extra.SUBJECT";
-        public const string ExtraText = "android.intent.extra.TEXT";
-        public const string CategoryLauncher = "android.intent.category.LAUNCHER";
-
-        public Intent()
-        {
-        }
 
         public Intent(string action)
         {
@@ -208,10 +153,6 @@ namespace Android.Content
 
         public Net.Uri Data { get; set; }
 
-        public string DataString => Data?.ToString();
-
-        public string Type { get; set; }
-
         /// <summary>
         /// Gets the activity class this intent names, or null.
         /// </summary>
@@ -238,24 +179,6 @@ namespace Android.Content
             return this;
         }
 
-        public Intent PutExtra(string name, int value)
-        {
-            Put().PutInt(name, value);
-            return this;
-        }
-
-        public Intent PutExtra(string name, long value)
-        {
-            Put().PutLong(name, value);
-            return this;
-        }
-
-        public Intent PutExtra(string name, string[] value)
-        {
-            Put().Set(name, value);
-            return this;
-        }
-
         public Intent PutExtras(Bundle extras)
         {
             Put().PutAll(extras);
@@ -272,16 +195,6 @@ namespace Android.Content
             return Extras != null && Extras.ContainsKey(name) ? Extras.GetBoolean(name) : defaultValue;
         }
 
-        public int GetIntExtra(string name, int defaultValue)
-        {
-            return Extras != null && Extras.ContainsKey(name) ? Extras.GetInt(name) : defaultValue;
-        }
-
-        public bool HasExtra(string name)
-        {
-            return Extras != null && Extras.ContainsKey(name);
-        }
-
         public Intent SetData(Net.Uri data)
         {
             Data = data;
@@ -291,12 +204,6 @@ namespace Android.Content
         public Intent SetAction(string action)
         {
             Action = action;
-            return this;
-        }
-
-        public Intent SetType(string type)
-        {
-            Type = type;
             return this;
         }
 
@@ -310,17 +217,6 @@ namespace Android.Content
         {
             Flags |= flags;
             return this;
-        }
-
-        public Intent SetClass(Context packageContext, Type type)
-        {
-            Component = type;
-            return this;
-        }
-
-        public static Intent CreateChooser(Intent target, string title)
-        {
-            return target;
         }
 
         public override string ToString()
@@ -351,21 +247,12 @@ namespace Android.Content
     /// </summary>
     public class IntentFilter : Java.Lang.Object
     {
-        public IntentFilter()
-        {
-        }
-
         public IntentFilter(string action)
         {
             Actions.Add(action);
         }
 
         internal List<string> Actions { get; } = new List<string>();
-
-        public void AddAction(string action)
-        {
-            Actions.Add(action);
-        }
     }
 
     /// <summary>
@@ -383,10 +270,6 @@ namespace Android.Content
     public sealed class BroadcastReceiverAttribute : Attribute
     {
         public bool Enabled { get; set; }
-
-        public bool Exported { get; set; }
-
-        public string Name { get; set; }
     }
 
     /// <summary>
@@ -394,9 +277,6 @@ namespace Android.Content
     /// </summary>
     public interface IDialogInterface : Runtime.IJavaObject
     {
-        void Dismiss();
-
-        void Cancel();
     }
 
     /// <summary>
@@ -417,19 +297,11 @@ namespace Android.Content
     /// </summary>
     public interface ISharedPreferences : Runtime.IJavaObject
     {
-        bool Contains(string key);
-
         bool GetBoolean(string key, bool defValue);
 
         int GetInt(string key, int defValue);
 
-        long GetLong(string key, long defValue);
-
-        float GetFloat(string key, float defValue);
-
         string GetString(string key, string defValue);
-
-        IDictionary<string, object> All { get; }
 
         ISharedPreferencesEditor Edit();
     }
@@ -443,19 +315,9 @@ namespace Android.Content
 
         ISharedPreferencesEditor PutInt(string key, int value);
 
-        ISharedPreferencesEditor PutLong(string key, long value);
-
-        ISharedPreferencesEditor PutFloat(string key, float value);
-
         ISharedPreferencesEditor PutString(string key, string value);
 
-        ISharedPreferencesEditor Remove(string key);
-
-        ISharedPreferencesEditor Clear();
-
         void Apply();
-
-        bool Commit();
     }
 }
 
@@ -476,9 +338,7 @@ namespace Android.Content.PM
     public enum ScreenOrientation
     {
         Unspecified = -1,
-        Landscape = 0,
         Portrait = 1,
-        Sensor = 4,
     }
 
     /// <summary>
@@ -487,8 +347,6 @@ namespace Android.Content.PM
     [Flags]
     public enum ConfigChanges
     {
-        Keyboard = 0x10,
-        KeyboardHidden = 0x20,
         Orientation = 0x80,
         ScreenSize = 0x400,
     }
@@ -498,10 +356,7 @@ namespace Android.Content.PM
     /// </summary>
     public enum LaunchMode
     {
-        Multiple = 0,
         SingleTop = 1,
-        SingleTask = 2,
-        SingleInstance = 3,
     }
 
     /// <summary>
@@ -510,7 +365,6 @@ namespace Android.Content.PM
     [Flags]
     public enum PackageInfoFlags
     {
-        Activities = 1,
     }
 
     /// <summary>
@@ -557,8 +411,6 @@ namespace Android.Content.Res
 
         public Util.DisplayMetrics DisplayMetrics { get; } = new Util.DisplayMetrics();
 
-        public Configuration Configuration { get; } = new Configuration();
-
         public string GetString(int id)
         {
             return AppResources.GetString(id);
@@ -569,19 +421,9 @@ namespace Android.Content.Res
             return AppResources.JavaFormat(AppResources.GetString(id), formatArgs.Select(a => (object)a?.ToString()).ToArray());
         }
 
-        public string[] GetStringArray(int id)
-        {
-            return AppResources.GetArray(id);
-        }
-
         public int GetColor(int id)
         {
             return Graphics.Color.ParseColor(AppResources.GetString(id));
-        }
-
-        public float GetDimension(int id)
-        {
-            return AppResources.Dimension(id);
         }
 
         public Drawable GetDrawable(int id)
@@ -628,20 +470,9 @@ namespace Android.Net
             this.text = text;
         }
 
-        public string Scheme => text.Contains(":") ? text.Substring(0, text.IndexOf(':')) : null;
-
-        public string Path => System.Uri.TryCreate(text, UriKind.Absolute, out var u) ? u.AbsolutePath : text;
-
-        public string Host => System.Uri.TryCreate(text, UriKind.Absolute, out var u) ? u.Host : null;
-
         public static Uri Parse(string uriString)
         {
             return new Uri(uriString);
-        }
-
-        public static Uri FromFile(Java.IO.File file)
-        {
-            return new Uri("file://" + file.AbsolutePath);
         }
 
         public override string ToString()
@@ -669,12 +500,6 @@ namespace Android.OS
             PutAll(other);
         }
 
-        public bool IsEmpty => values.Count == 0;
-
-        public int Size() => values.Count;
-
-        internal void Set(string key, object value) => values[key] = value;
-
         internal object Get(string key) => values.TryGetValue(key, out var v) ? v : null;
 
         public void PutAll(Bundle other)
@@ -689,45 +514,17 @@ namespace Android.OS
 
         public ICollection<string> KeySet() => values.Keys.ToList();
 
-        public void Remove(string key) => values.Remove(key);
-
-        public void Clear() => values.Clear();
-
         public void PutString(string key, string value) => values[key] = value;
 
         public void PutBoolean(string key, bool value) => values[key] = value;
 
         public void PutInt(string key, int value) => values[key] = value;
 
-        public void PutLong(string key, long value) => values[key] = value;
-
-        public void PutDouble(string key, double value) => values[key] = value;
-
-        public void PutStringArrayList(string key, IList<string> value) => values[key] = value;
-
-        public void PutSerializable(string key, Java.Lang.Object value) => values[key] = value;
-
-        public void PutBundle(string key, Bundle value) => values[key] = value;
-
         public string GetString(string key) => Get(key) as string;
-
-        public string GetString(string key, string defaultValue) => Get(key) as string ?? defaultValue;
 
         public bool GetBoolean(string key) => Get(key) is bool b && b;
 
-        public bool GetBoolean(string key, bool defaultValue) => Get(key) is bool b ? b : defaultValue;
-
         public int GetInt(string key) => Get(key) is int i ? i : 0;
-
-        public int GetInt(string key, int defaultValue) => Get(key) is int i ? i : defaultValue;
-
-        public long GetLong(string key) => Get(key) is long l ? l : 0;
-
-        public double GetDouble(string key) => Get(key) is double d ? d : 0;
-
-        public IList<string> GetStringArrayList(string key) => Get(key) as IList<string>;
-
-        public Bundle GetBundle(string key) => Get(key) as Bundle;
 
         public override string ToString() => "Bundle[" + string.Join(", ", values.Select(kv => kv.Key + "=" + kv.Value)) + "]";
     }
@@ -737,16 +534,8 @@ namespace Android.OS
     /// </summary>
     public enum BuildVersionCodes
     {
-        Kitkat = 19,
         Lollipop = 21,
-        LollipopMr1 = 22,
-        M = 23,
-        N = 24,
-        NMr1 = 25,
-        O = 26,
-        OMr1 = 27,
         P = 28,
-        Q = 29,
     }
 
     /// <summary>
@@ -754,10 +543,6 @@ namespace Android.OS
     /// </summary>
     public static class Build
     {
-        public static string Manufacturer => "StandIn";
-
-        public static string Model => "Device";
-
         /// <summary>
         /// The Android version.
         /// </summary>
@@ -767,19 +552,7 @@ namespace Android.OS
             /// Gets or sets the API level the device reports (28).
             /// </summary>
             public static BuildVersionCodes SdkInt { get; set; } = BuildVersionCodes.P;
-
-            public static string Release => "9";
         }
-    }
-
-    /// <summary>
-    /// The main looper (there is one thread).
-    /// </summary>
-    public class Looper : Java.Lang.Object
-    {
-        public static Looper MainLooper { get; } = new Looper();
-
-        public static Looper MyLooper() => MainLooper;
     }
 
     /// <summary>
@@ -791,29 +564,10 @@ namespace Android.OS
         {
         }
 
-        public Handler(Looper looper)
-        {
-        }
-
-        public bool Post(Action action)
-        {
-            MainLoop.Post(action);
-            return true;
-        }
-
         public bool PostDelayed(Action action, long delayMillis)
         {
             MainLoop.PostDelayed(action, delayMillis);
             return true;
-        }
-
-        public void RemoveCallbacks(Action action)
-        {
-            MainLoop.RemoveDelayed(action);
-        }
-
-        public void RemoveCallbacksAndMessages(Java.Lang.Object token)
-        {
         }
     }
 
@@ -823,10 +577,6 @@ namespace Android.OS
     public class Environment : Java.Lang.Object
     {
         public static string DirectoryDownloads => "Download";
-
-        public static string DirectoryDocuments => "Documents";
-
-        public static Java.IO.File ExternalStorageDirectory => new Java.IO.File(Path.Combine(Host.DataFolder, "external"));
 
         public static Java.IO.File GetExternalStoragePublicDirectory(string type)
         {

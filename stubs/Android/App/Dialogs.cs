@@ -25,18 +25,12 @@ namespace Android.App
             Owner = context as Activity ?? Host.Top;
         }
 
-        public Dialog(Context context, int themeResId) : this(context)
-        {
-        }
-
         //Event
         public event EventHandler DismissEvent;
 
         public event EventHandler CancelEvent;
 
         public Context Context { get; }
-
-        public Window Window => window;
 
         internal Activity Owner { get; }
 
@@ -51,29 +45,13 @@ namespace Android.App
         /// </summary>
         public virtual string Title { get; private set; }
 
-        public void SetTitle(string title) => Title = title;
-
         public void SetContentView(View view)
         {
             window.Content.RemoveAllViews();
             window.Content.AddView(view);
         }
 
-        public void SetContentView(int layoutResID)
-        {
-            window.Content.RemoveAllViews();
-            LayoutInflater.From(Context).Inflate(layoutResID, window.Content, true);
-        }
-
         public void SetCancelable(bool flag) => Cancelable = flag;
-
-        public void SetCanceledOnTouchOutside(bool cancel)
-        {
-        }
-
-        public void RequestWindowFeature(int featureId)
-        {
-        }
 
         public View FindViewById(int id) => window.DecorView.FindViewById(id);
 
@@ -95,8 +73,6 @@ namespace Android.App
         internal virtual void OnShown()
         {
         }
-
-        public void Hide() => Dismiss();
 
         public virtual void Dismiss()
         {
@@ -200,8 +176,6 @@ namespace Android.App
             public int MonthOfYear { get; }
 
             public int DayOfMonth { get; }
-
-            public DateTime Date => new DateTime(Year, MonthOfYear + 1, DayOfMonth);
         }
     }
 
@@ -286,10 +260,6 @@ namespace Android.Widget
         {
         }
 
-        public DatePicker(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
         public int Year { get; private set; }
 
         public int Month { get; private set; }
@@ -297,10 +267,6 @@ namespace Android.Widget
         public int DayOfMonth { get; private set; }
 
         public long MinDate { get; set; }
-
-        public long MaxDate { get; set; }
-
-        public DateTime DateTime => new DateTime(Year, Month + 1, DayOfMonth);
 
         public void UpdateDate(int year, int month, int dayOfMonth)
         {
@@ -315,10 +281,6 @@ namespace Android.Widget
     /// </summary>
     public class TimePicker : FrameLayout
     {
-        public TimePicker(Context context) : base(context)
-        {
-        }
-
         public TimePicker(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
@@ -368,7 +330,6 @@ namespace Android.Support.V7.App
             SetCancelable(builder.cancelable);
             Add("positive", builder.positive);
             Add("negative", builder.negative);
-            Add("neutral", builder.neutral);
         }
 
         private void Add(string which, (string Text, EventHandler<DialogClickEventArgs> Handler)? button)
@@ -380,14 +341,6 @@ namespace Android.Support.V7.App
         }
 
         public override string Title => title;
-
-        public void SetMessage(string message)
-        {
-            if (FindViewById<TextView>(Android.Resource.Id.Message) is TextView t)
-            {
-                t.Text = message;
-            }
-        }
 
         internal override IEnumerable<(string Which, string Text)> Buttons
         {
@@ -429,26 +382,17 @@ namespace Android.Support.V7.App
             internal bool cancelable = true;
             internal (string, EventHandler<DialogClickEventArgs>)? positive;
             internal (string, EventHandler<DialogClickEventArgs>)? negative;
-            internal (string, EventHandler<DialogClickEventArgs>)? neutral;
 
             public Builder(Context context)
             {
                 this.context = context;
             }
 
-            public Builder(Context context, int themeResId) : this(context)
-            {
-            }
-
-            public Context Context => context;
-
             public Builder SetTitle(string value)
             {
                 title = value;
                 return this;
             }
-
-            public Builder SetTitle(int resId) => SetTitle(AppResources.GetString(resId));
 
             public Builder SetCustomTitle(Android.Views.View value)
             {
@@ -464,15 +408,11 @@ namespace Android.Support.V7.App
 
             public Builder SetMessage(Java.Lang.ICharSequence value) => SetMessage(value?.ToString());
 
-            public Builder SetMessage(int resId) => SetMessage(AppResources.GetString(resId));
-
             public Builder SetView(Android.Views.View value)
             {
                 view = value;
                 return this;
             }
-
-            public Builder SetView(int layoutResId) => SetView(LayoutInflater.From(context).Inflate(layoutResId, null));
 
             public Builder SetCancelable(bool value)
             {
@@ -480,27 +420,15 @@ namespace Android.Support.V7.App
                 return this;
             }
 
-            public Builder SetIcon(int iconId) => this;
-
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler)
             {
                 positive = (text, handler);
                 return this;
             }
 
-            public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(AppResources.GetString(textId), handler);
-
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler)
             {
                 negative = (text, handler);
-                return this;
-            }
-
-            public Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNegativeButton(AppResources.GetString(textId), handler);
-
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler)
-            {
-                neutral = (text, handler);
                 return this;
             }
 

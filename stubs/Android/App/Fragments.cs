@@ -28,10 +28,6 @@ namespace Android.Support.V4.App
         {
         }
 
-        protected Fragment(IntPtr javaReference, JniHandleOwnership transfer)
-        {
-        }
-
         public Bundle Arguments { get; set; }
 
         public FragmentActivity Activity { get; internal set; }
@@ -56,33 +52,15 @@ namespace Android.Support.V4.App
 
         public bool IsAdded { get; internal set; }
 
-        public bool IsVisible => IsAdded && View != null && View.IsShown;
-
         public bool IsResumed { get; internal set; }
-
-        public bool IsDetached => !IsAdded;
 
         public bool IsRemoving { get; internal set; }
 
-        public bool UserVisibleHint { get; set; } = true;
-
-        public bool RetainInstance { get; set; }
-
-        public bool HasOptionsMenu { get; private set; }
-
         public FragmentActivity RequireActivity() => Activity ?? throw new Java.Lang.IllegalStateException("Fragment " + this + " not attached to an activity.");
-
-        public Context RequireContext() => RequireActivity();
 
         public string GetString(int resId) => AppResources.GetString(resId);
 
-        public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
-
         public void StartActivity(Intent intent) => RequireActivity().StartActivity(intent);
-
-        public void StartActivityForResult(Intent intent, int requestCode) => StartActivity(intent);
-
-        public void SetHasOptionsMenu(bool hasMenu) => HasOptionsMenu = hasMenu;
 
         public void RequestPermissions(string[] permissions, int requestCode) => Host.RequestPermissions(Activity, this, permissions, requestCode);
 
@@ -136,19 +114,9 @@ namespace Android.Support.V4.App
         {
         }
 
-        public virtual void OnActivityResult(int requestCode, int resultCode, Intent data)
-        {
-        }
-
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
         }
-
-        public virtual void OnSaveInstanceState(Bundle outState)
-        {
-        }
-
-        public virtual void SetUserVisibleHint(bool isVisibleToUser) => UserVisibleHint = isVisibleToUser;
 
         /// <summary>
         /// Runs the create-to-resume part of the lifecycle; the view goes into the container.
@@ -227,27 +195,13 @@ namespace Android.Support.V4.App
     /// </summary>
     public class DialogFragment : Fragment
     {
-        public const int StyleNormal = 0;
-        public const int StyleNoTitle = 1;
-        public const int StyleNoFrame = 2;
-
         public DialogFragment()
-        {
-        }
-
-        protected DialogFragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
         public Dialog Dialog { get; private set; }
 
         public bool Cancelable { get; set; } = true;
-
-        public bool ShowsDialog { get; set; } = true;
-
-        public void SetStyle(int style, int theme)
-        {
-        }
 
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
 
@@ -264,13 +218,7 @@ namespace Android.Support.V4.App
             }
         }
 
-        public void DismissAllowingStateLoss() => Dismiss();
-
         public virtual void OnDismiss(IDialogInterface dialog)
-        {
-        }
-
-        public virtual void OnCancel(IDialogInterface dialog)
         {
         }
 
@@ -380,24 +328,7 @@ namespace Android.Support.V4.App
 
         internal List<Fragment> Added { get; } = new List<Fragment>();
 
-        public IList<Fragment> Fragments => Added.ToList();
-
-        public int BackStackEntryCount => backStack.Count;
-
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
-
-        public Fragment FindFragmentById(int id) => Added.LastOrDefault(f => f.Id == id);
-
-        public Fragment FindFragmentByTag(string tag) => Added.LastOrDefault(f => f.Tag == tag);
-
-        public bool ExecutePendingTransactions()
-        {
-            return false;
-        }
-
-        public void PopBackStack() => MainLoop.Post(() => PopBackStackImmediate());
-
-        public void PopBackStack(string name, int flags) => PopBackStack();
 
         public bool PopBackStackImmediate()
         {
@@ -454,9 +385,6 @@ namespace Android.Support.V4.App
     /// </summary>
     public class FragmentTransaction : Java.Lang.Object
     {
-        public const int TransitNone = 0;
-        public const int TransitFragmentOpen = 4097;
-        public const int TransitFragmentClose = 8194;
         public const int TransitFragmentFade = 4099;
 
         //fields
@@ -470,39 +398,19 @@ namespace Android.Support.V4.App
             this.manager = manager;
         }
 
-        public FragmentTransaction Add(int containerViewId, Fragment fragment) => Op("add", containerViewId, fragment, null);
-
-        public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) => Op("add", containerViewId, fragment, tag);
-
         public FragmentTransaction Add(Fragment fragment, string tag) => Op("add", 0, fragment, tag);
 
         public FragmentTransaction Replace(int containerViewId, Fragment fragment) => Op("replace", containerViewId, fragment, null);
 
-        public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag) => Op("replace", containerViewId, fragment, tag);
-
         public FragmentTransaction Remove(Fragment fragment) => Op("remove", 0, fragment, null);
 
-        public FragmentTransaction Show(Fragment fragment) => Op("show", 0, fragment, null);
-
-        public FragmentTransaction Hide(Fragment fragment) => Op("hide", 0, fragment, null);
-
-        public FragmentTransaction Detach(Fragment fragment) => Op("remove", 0, fragment, null);
-
-        public FragmentTransaction Attach(Fragment fragment) => this;
-
         public FragmentTransaction SetTransition(int transit) => this;
-
-        public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
-
-        public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
 
         public FragmentTransaction AddToBackStack(string name)
         {
             addToBackStack = true;
             return this;
         }
-
-        public FragmentTransaction DisallowAddToBackStack() => this;
 
         private FragmentTransaction Op(string op, int container, Fragment fragment, string tag)
         {
@@ -517,10 +425,6 @@ namespace Android.Support.V4.App
         }
 
         public int CommitAllowingStateLoss() => Commit();
-
-        public void CommitNow() => Run();
-
-        public void CommitNowAllowingStateLoss() => Run();
 
         private void Run()
         {
@@ -614,8 +518,6 @@ namespace Android.Support.V4.App
         public static void RequestPermissions(Android.App.Activity activity, string[] permissions, int requestCode) => Host.RequestPermissions(activity, null, permissions, requestCode);
 
         public static bool ShouldShowRequestPermissionRationale(Android.App.Activity activity, string permission) => false;
-
-        public static void FinishAffinity(Android.App.Activity activity) => activity.FinishAffinity();
     }
 
     /// <summary>
@@ -623,19 +525,12 @@ namespace Android.Support.V4.App
     /// </summary>
     public class NotificationCompat : Java.Lang.Object
     {
-        public const int PriorityDefault = 0;
-        public const int PriorityHigh = 1;
-
         /// <summary>
         /// Builds a notification.
         /// </summary>
         public class Builder : Java.Lang.Object
         {
             private readonly Notification notification = new Notification();
-
-            public Builder(Context context)
-            {
-            }
 
             public Builder(Context context, string channelId)
             {
@@ -644,8 +539,6 @@ namespace Android.Support.V4.App
             public Builder SetSmallIcon(int icon) => this;
 
             public Builder SetColorized(bool colorize) => this;
-
-            public Builder SetColor(int argb) => this;
 
             public Builder SetContentTitle(string title)
             {
@@ -662,10 +555,6 @@ namespace Android.Support.V4.App
             public Builder SetAutoCancel(bool autoCancel) => this;
 
             public Builder SetDefaults(int defaults) => this;
-
-            public Builder SetPriority(int priority) => this;
-
-            public Builder SetStyle(Java.Lang.Object style) => this;
 
             public Builder SetContentIntent(PendingIntent intent)
             {
@@ -687,12 +576,6 @@ namespace Android.Support.V4.App
         public static NotificationManagerCompat From(Context context) => instance;
 
         public void Notify(int id, Notification notification) => Host.Notify(id, notification);
-
-        public void Cancel(int id)
-        {
-        }
-
-        public bool AreNotificationsEnabled() => true;
     }
 }
 
@@ -749,30 +632,6 @@ namespace Android.Support.V7.App
         public void SetDisplayShowTitleEnabled(bool showTitle)
         {
         }
-
-        public void SetDisplayShowCustomEnabled(bool showCustom)
-        {
-        }
-
-        public void SetHomeButtonEnabled(bool enabled)
-        {
-        }
-
-        public void SetHomeAsUpIndicator(int resId)
-        {
-        }
-
-        public void SetCustomView(View view)
-        {
-        }
-
-        public void Hide()
-        {
-        }
-
-        public void Show()
-        {
-        }
     }
 
     /// <summary>
@@ -780,10 +639,6 @@ namespace Android.Support.V7.App
     /// </summary>
     public class ActionBarDrawerToggle : Java.Lang.Object, DrawerLayout.IDrawerListener
     {
-        public ActionBarDrawerToggle(Android.App.Activity activity, DrawerLayout drawerLayout, int openDrawerContentDescRes, int closeDrawerContentDescRes)
-        {
-        }
-
         public ActionBarDrawerToggle(Android.App.Activity activity, DrawerLayout drawerLayout, Android.Support.V7.Widget.Toolbar toolbar, int openDrawerContentDescRes, int closeDrawerContentDescRes)
         {
         }
@@ -791,10 +646,6 @@ namespace Android.Support.V7.App
         public bool DrawerIndicatorEnabled { get; set; } = true;
 
         public void SyncState()
-        {
-        }
-
-        public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
         }
 

@@ -23,7 +23,6 @@ namespace StandIn
         private static readonly Dictionary<string, string> strings = new Dictionary<string, string>();
         private static readonly Dictionary<string, string> colors = new Dictionary<string, string>();
         private static readonly Dictionary<string, string[]> arrays = new Dictionary<string, string[]>();
-        private static readonly Dictionary<string, string> dimens = new Dictionary<string, string>();
 
         /// <summary>
         /// Gets the app assembly.
@@ -52,7 +51,6 @@ namespace StandIn
             strings.Clear();
             colors.Clear();
             arrays.Clear();
-            dimens.Clear();
             AddConstants(typeof(Android.Resource), "android:");
             var resource = app.GetTypes().FirstOrDefault(t => t.Name == "Resource" && t.GetNestedTypes().Any(n => n.Name == "Id"));
             if (resource != null)
@@ -111,9 +109,6 @@ namespace StandIn
                         break;
                     case "color":
                         colors[name] = e.Value.Trim();
-                        break;
-                    case "dimen":
-                        dimens[name] = e.Value.Trim();
                         break;
                     case "string-array":
                     case "integer-array":
@@ -247,19 +242,6 @@ namespace StandIn
                 hex = string.Concat(hex.Select(c => new string(c, 2)));
             }
             return "#" + (hex.Length == 6 ? "ff" + hex : hex);
-        }
-
-        /// <summary>
-        /// Gets a dimension by name in pixels (dp and sp at density 1), or 0.
-        /// </summary>
-        public static float Dimension(int id)
-        {
-            var d = Describe(id);
-            if (d != null && dimens.TryGetValue(d.Value.Name, out var v) && float.TryParse(Regex.Match(v, @"^-?[\d.]+").Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f))
-            {
-                return f;
-            }
-            return 0;
         }
 
         /// <summary>

@@ -285,17 +285,9 @@ namespace StandIn
             return store;
         }
 
-        public IDictionary<string, object> All => values.ToDictionary(kv => kv.Key, kv => (object)kv.Value.ToString());
-
-        public bool Contains(string key) => values.ContainsKey(key);
-
         public bool GetBoolean(string key, bool defValue) => values.TryGetValue(key, out var v) && (v.ValueKind == JsonValueKind.True || v.ValueKind == JsonValueKind.False) ? v.GetBoolean() : defValue;
 
         public int GetInt(string key, int defValue) => values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetInt32() : defValue;
-
-        public long GetLong(string key, long defValue) => values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetInt64() : defValue;
-
-        public float GetFloat(string key, float defValue) => values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetSingle() : defValue;
 
         public string GetString(string key, string defValue) => values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defValue;
 
@@ -312,7 +304,6 @@ namespace StandIn
             private readonly SharedPreferences store;
             private readonly Dictionary<string, JsonElement> changes = new Dictionary<string, JsonElement>();
             private readonly HashSet<string> removed = new HashSet<string>();
-            private bool clear;
 
             public Editor(SharedPreferences store)
             {
@@ -330,10 +321,6 @@ namespace StandIn
 
             public ISharedPreferencesEditor PutInt(string key, int value) => Put(key, value);
 
-            public ISharedPreferencesEditor PutLong(string key, long value) => Put(key, value);
-
-            public ISharedPreferencesEditor PutFloat(string key, float value) => Put(key, value);
-
             public ISharedPreferencesEditor PutString(string key, string value)
             {
                 if (value == null)
@@ -350,12 +337,6 @@ namespace StandIn
                 return this;
             }
 
-            public ISharedPreferencesEditor Clear()
-            {
-                clear = true;
-                return this;
-            }
-
             public void Apply()
             {
                 Commit();
@@ -363,10 +344,6 @@ namespace StandIn
 
             public bool Commit()
             {
-                if (clear)
-                {
-                    store.values.Clear();
-                }
                 foreach (var key in removed)
                 {
                     store.values.Remove(key);

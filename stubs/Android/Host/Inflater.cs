@@ -289,31 +289,6 @@ namespace StandIn
             attributes = element.Attributes().Where(a => !a.IsNamespaceDeclaration).ToList();
         }
 
-        public int AttributeCount => attributes.Count;
-
-        public string GetAttributeName(int index) => attributes[index].Name.LocalName;
-
-        public string GetAttributeValue(int index) => attributes[index].Value;
-
-        public string GetAttributeValue(string namespaceUri, string attribute) => Get(namespaceUri, attribute);
-
-        public bool GetAttributeBooleanValue(string namespaceUri, string attribute, bool defaultValue) => bool.TryParse(Get(namespaceUri, attribute), out bool b) ? b : defaultValue;
-
-        public int GetAttributeIntValue(string namespaceUri, string attribute, int defaultValue) => int.TryParse(Get(namespaceUri, attribute), out int i) ? i : defaultValue;
-
-        public int GetAttributeResourceValue(string namespaceUri, string attribute, int defaultValue)
-        {
-            var v = Get(namespaceUri, attribute);
-            if (v == null || !v.StartsWith("@"))
-            {
-                return defaultValue;
-            }
-            var parts = v.TrimStart('@', '+').Split('/');
-            string kind = parts[0] == "anim" ? "Animation" : char.ToUpperInvariant(parts[0][0]) + parts[0].Substring(1);
-            int id = AppResources.Lookup(kind, parts[1]);
-            return id == 0 ? defaultValue : id;
-        }
-
         internal string Get(string namespaceUri, string name)
         {
             var a = string.IsNullOrEmpty(namespaceUri) ? attributes.FirstOrDefault(x => x.Name.LocalName == name && x.Name.Namespace == XNamespace.None) : attributes.FirstOrDefault(x => x.Name.LocalName == name && x.Name.NamespaceName == namespaceUri);
@@ -360,7 +335,6 @@ namespace StandIn
                     item.Owner = menu;
                     item.SetVisible(attrs.Android("visible") != "false");
                     item.SetChecked(attrs.Android("checked") == "true");
-                    item.SetEnabled(attrs.Android("enabled") != "false");
                     menu.Items.Add(item);
                     var sub = e.Element("menu");
                     if (sub != null)
@@ -386,21 +360,6 @@ namespace StandIn
         }
 
         public IMenuItem FindItem(int id) => All.FirstOrDefault(i => i.ItemId == id);
-
-        public IMenuItem GetItem(int index) => Items[index];
-
-        public int Size() => Items.Count;
-
-        public IMenuItem Add(int groupId, int itemId, int order, string title)
-        {
-            var item = new MenuItem(itemId, groupId, title);
-            Items.Add(item);
-            return item;
-        }
-
-        public void RemoveItem(int id) => Items.RemoveAll(i => i.ItemId == id);
-
-        public void Clear() => Items.Clear();
     }
 
     /// <summary>
@@ -425,17 +384,9 @@ namespace StandIn
 
         public string Title { get; private set; }
 
-        public Java.Lang.ICharSequence TitleFormatted => new Chars(Title);
-
         public bool IsVisible { get; private set; } = true;
 
         public bool IsChecked { get; private set; }
-
-        public bool IsEnabled { get; private set; } = true;
-
-        public bool IsCheckable { get; private set; }
-
-        public IMenu SubMenu => Sub;
 
         public IMenuItem SetVisible(bool visible)
         {
@@ -452,29 +403,5 @@ namespace StandIn
             IsChecked = isChecked;
             return this;
         }
-
-        public IMenuItem SetEnabled(bool enabled)
-        {
-            IsEnabled = enabled;
-            return this;
-        }
-
-        public IMenuItem SetCheckable(bool checkable)
-        {
-            IsCheckable = checkable;
-            return this;
-        }
-
-        public IMenuItem SetTitle(string title)
-        {
-            Title = title;
-            return this;
-        }
-
-        public IMenuItem SetTitle(int title) => SetTitle(AppResources.GetString(title));
-
-        public IMenuItem SetIcon(int iconRes) => this;
-
-        public IMenuItem SetIcon(Android.Graphics.Drawables.Drawable icon) => this;
     }
 }

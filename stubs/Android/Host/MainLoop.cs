@@ -74,17 +74,6 @@ namespace StandIn
         }
 
         /// <summary>
-        /// Drops delayed work that has not run yet.
-        /// </summary>
-        public static void RemoveDelayed(Action work)
-        {
-            lock (gate)
-            {
-                delayed.RemoveAll(d => d.Work == work);
-            }
-        }
-
-        /// <summary>
         /// Clears every queue (a new device).
         /// </summary>
         public static void Reset()

@@ -21,8 +21,6 @@ namespace Android.Runtime
     public enum JniHandleOwnership
     {
         DoNotTransfer = 0,
-        TransferLocalRef = 1,
-        TransferGlobalRef = 2,
     }
 
     /// <summary>
@@ -31,21 +29,6 @@ namespace Android.Runtime
     [AttributeUsage(AttributeTargets.All)]
     public sealed class GeneratedEnumAttribute : Attribute
     {
-    }
-
-    /// <summary>
-    /// Names the Java member a .NET member binds to (ignored here).
-    /// </summary>
-    [AttributeUsage(AttributeTargets.All)]
-    public sealed class RegisterAttribute : Attribute
-    {
-        public RegisterAttribute(string name)
-        {
-        }
-
-        public RegisterAttribute(string name, string signature, string connector)
-        {
-        }
     }
 }
 
@@ -59,10 +42,6 @@ namespace Java.Lang
     public class Object : IJavaObject
     {
         public Object()
-        {
-        }
-
-        public Object(IntPtr handle, JniHandleOwnership transfer)
         {
         }
 
@@ -81,11 +60,6 @@ namespace Java.Lang
         {
             return value == null ? null : new StandIn.Chars(value);
         }
-
-        public static explicit operator string(Object value)
-        {
-            return value?.ToString();
-        }
     }
 
     /// <summary>
@@ -93,10 +67,6 @@ namespace Java.Lang
     /// </summary>
     public class Throwable : System.Exception
     {
-        public Throwable()
-        {
-        }
-
         public Throwable(string message) : base(message)
         {
         }
@@ -107,10 +77,6 @@ namespace Java.Lang
     /// </summary>
     public class Exception : Throwable
     {
-        public Exception()
-        {
-        }
-
         public Exception(string message) : base(message)
         {
         }
@@ -165,8 +131,6 @@ namespace Java.Lang
 
         int Length();
 
-        ICharSequence SubSequenceFormatted(int start, int end);
-
         string ToString();
     }
 
@@ -209,41 +173,9 @@ namespace Java.IO
             Path = System.IO.Path.Combine(parent, child);
         }
 
-        public File(File parent, string child) : this(parent.Path, child)
-        {
-        }
-
         public string Path { get; }
 
         public string AbsolutePath => System.IO.Path.GetFullPath(Path);
-
-        public string Name => System.IO.Path.GetFileName(Path);
-
-        public bool Exists()
-        {
-            return System.IO.File.Exists(Path) || System.IO.Directory.Exists(Path);
-        }
-
-        public bool Mkdirs()
-        {
-            System.IO.Directory.CreateDirectory(Path);
-            return true;
-        }
-
-        public bool Delete()
-        {
-            if (System.IO.File.Exists(Path))
-            {
-                System.IO.File.Delete(Path);
-                return true;
-            }
-            return false;
-        }
-
-        public long Length()
-        {
-            return System.IO.File.Exists(Path) ? new System.IO.FileInfo(Path).Length : 0;
-        }
 
         public override string ToString()
         {
@@ -301,16 +233,6 @@ namespace Java.IO
             stream = null;
         }
     }
-
-    /// <summary>
-    /// java.io.IOException.
-    /// </summary>
-    public class IOException : Java.Lang.Exception
-    {
-        public IOException(string message) : base(message)
-        {
-        }
-    }
 }
 
 namespace StandIn
@@ -357,8 +279,6 @@ namespace StandIn
 
         public int Length() => Value.Length;
 
-        public ICharSequence SubSequenceFormatted(int start, int end) => new Chars(Value.Substring(start, end - start));
-
         public override string ToString() => Value;
 
         public IEnumerator<char> GetEnumerator() => Value.GetEnumerator();
@@ -369,35 +289,6 @@ namespace StandIn
         {
             Value = Value.Remove(start, end - start);
             return this;
-        }
-
-        public IEditable Insert(int where, ICharSequence text)
-        {
-            Value = Value.Insert(where, text.ToString());
-            return this;
-        }
-
-        public IEditable Insert(int where, string text)
-        {
-            Value = Value.Insert(where, text);
-            return this;
-        }
-
-        public IEditable Append(string text)
-        {
-            Value = Value + text;
-            return this;
-        }
-
-        public IEditable Replace(int start, int end, string text)
-        {
-            Value = Value.Remove(start, end - start).Insert(start, text);
-            return this;
-        }
-
-        public void Clear()
-        {
-            Value = string.Empty;
         }
     }
 }

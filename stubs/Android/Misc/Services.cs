@@ -56,11 +56,8 @@ namespace Android
         public static class Id
         {
             public const int Content = 16908290;
-            public const int Home = 16908332;
-            public const int List = 16908298;
             public const int Message = 16908299;
             public const int Text1 = 16908308;
-            public const int Text2 = 16908309;
         }
 
         /// <summary>
@@ -68,29 +65,7 @@ namespace Android
         /// </summary>
         public static class Layout
         {
-            public const int SimpleListItem1 = 17367043;
-            public const int SimpleSpinnerDropDownItem = 17367049;
             public const int SimpleSpinnerItem = 17367048;
-            public const int SimpleDropDownItem1Line = 17367050;
-        }
-
-        /// <summary>
-        /// Framework colours.
-        /// </summary>
-        public static class Color
-        {
-            public const int White = 17170443;
-            public const int Black = 17170444;
-            public const int Transparent = 17170445;
-        }
-
-        /// <summary>
-        /// Framework styles.
-        /// </summary>
-        public static class Style
-        {
-            public const int ThemeHoloLightDialog = 16973936;
-            public const int ThemeDeviceDefaultLightDialog = 16974130;
         }
     }
 }
@@ -137,7 +112,6 @@ namespace Android.Provider
     public sealed class Settings
     {
         public const string ActionApplicationDetailsSettings = "android.settings.APPLICATION_DETAILS_SETTINGS";
-        public const string ActionSettings = "android.settings.SETTINGS";
 
         /// <summary>
         /// Secure settings; the device id is fixed.
@@ -185,11 +159,6 @@ namespace Android.Webkit
         private static readonly System.Net.Http.HttpClient Http = new System.Net.Http.HttpClient();
         private readonly List<string> history = new List<string>();
         private WebViewClient client;
-        private WebChromeClient chrome;
-
-        public WebView(Context context) : base(context)
-        {
-        }
 
         public WebView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
@@ -199,48 +168,11 @@ namespace Android.Webkit
 
         public string Url { get; private set; }
 
-        public string OriginalUrl => history.Count > 0 ? history[0] : null;
-
-        public string Title { get; private set; }
-
         public int Progress { get; private set; }
-
-        /// <summary>
-        /// Gets the HTML last loaded with LoadData, if any.
-        /// </summary>
-        public string Data { get; private set; }
-
-        public WebViewClient WebViewClient => client;
 
         public void SetWebViewClient(WebViewClient value) => client = value;
 
-        public void SetWebChromeClient(WebChromeClient value) => chrome = value;
-
-        public void SetDownloadListener(IDownloadListener listener)
-        {
-        }
-
-        public void AddJavascriptInterface(Java.Lang.Object obj, string interfaceName)
-        {
-        }
-
         public void LoadUrl(string url) => Load(url);
-
-        public void LoadUrl(string url, IDictionary<string, string> additionalHttpHeaders) => Load(url);
-
-        public void PostUrl(string url, byte[] postData) => Load(url);
-
-        public void LoadData(string data, string mimeType, string encoding)
-        {
-            Data = data;
-            Load("data:" + mimeType);
-        }
-
-        public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
-        {
-            Data = data;
-            Load(baseUrl ?? "about:blank");
-        }
 
         private void Load(string url)
         {
@@ -260,7 +192,6 @@ namespace Android.Webkit
         {
             client?.OnPageStarted(this, url, null);
             Progress = 100;
-            chrome?.OnProgressChanged(this, 100);
             client?.OnPageFinished(this, url);
         }
 
@@ -287,30 +218,6 @@ namespace Android.Webkit
                 MainLoop.Post(() => Finish(Url));
             }
         }
-
-        public void Reload() => MainLoop.Post(() => Finish(Url));
-
-        public void StopLoading()
-        {
-        }
-
-        public void ClearCache(bool includeDiskFiles)
-        {
-        }
-
-        public void ClearHistory() => history.RemoveRange(0, Math.Max(0, history.Count - 1));
-
-        public void Destroy()
-        {
-        }
-
-        public void EvaluateJavascript(string script, IValueCallback resultCallback)
-        {
-        }
-
-        public static void SetWebContentsDebuggingEnabled(bool enabled)
-        {
-        }
     }
 
     /// <summary>
@@ -318,11 +225,6 @@ namespace Android.Webkit
     /// </summary>
     public interface IWebResourceRequest : Runtime.IJavaObject
     {
-        Android.Net.Uri Url { get; }
-
-        bool IsForMainFrame { get; }
-
-        string Method { get; }
     }
 
     internal class WebResourceRequest : Java.Lang.Object, IWebResourceRequest
@@ -333,26 +235,6 @@ namespace Android.Webkit
         }
 
         public Android.Net.Uri Url { get; }
-
-        public bool IsForMainFrame => true;
-
-        public string Method => "GET";
-    }
-
-    /// <summary>
-    /// A JavaScript result callback.
-    /// </summary>
-    public interface IValueCallback : Runtime.IJavaObject
-    {
-        void OnReceiveValue(Java.Lang.Object value);
-    }
-
-    /// <summary>
-    /// Told about downloads (never called).
-    /// </summary>
-    public interface IDownloadListener : Runtime.IJavaObject
-    {
-        void OnDownloadStart(string url, string userAgent, string contentDisposition, string mimetype, long contentLength);
     }
 
     /// <summary>
@@ -361,57 +243,6 @@ namespace Android.Webkit
     public class WebSettings : Java.Lang.Object
     {
         public bool JavaScriptEnabled { get; set; }
-
-        public bool DomStorageEnabled { get; set; }
-
-        public bool BuiltInZoomControls { get; set; }
-
-        public bool DisplayZoomControls { get; set; }
-
-        public bool LoadWithOverviewMode { get; set; }
-
-        public bool UseWideViewPort { get; set; }
-
-        public bool AllowFileAccess { get; set; }
-
-        public bool AllowContentAccess { get; set; }
-
-        public bool JavaScriptCanOpenWindowsAutomatically { get; set; }
-
-        public bool LoadsImagesAutomatically { get; set; }
-
-        public string UserAgentString { get; set; } = "StandIn";
-
-        public CacheModes CacheMode { get; set; }
-
-        public MixedContentHandling MixedContentMode { get; set; }
-
-        public void SetSupportZoom(bool support)
-        {
-        }
-
-        public void SetAppCacheEnabled(bool flag)
-        {
-        }
-
-        /// <summary>
-        /// Mixed-content modes.
-        /// </summary>
-        public enum MixedContentHandling
-        {
-            AlwaysAllow = 0,
-            NeverAllow = 1,
-            CompatibilityMode = 2,
-        }
-    }
-
-    /// <summary>
-    /// Cache modes.
-    /// </summary>
-    public enum CacheModes
-    {
-        Default = -1,
-        NoCache = 2,
     }
 
     /// <summary>
@@ -430,44 +261,6 @@ namespace Android.Webkit
         public virtual void OnPageFinished(WebView view, string url)
         {
         }
-
-        public virtual void OnReceivedError(WebView view, IWebResourceRequest request, WebResourceError error)
-        {
-        }
-    }
-
-    /// <summary>
-    /// A load error.
-    /// </summary>
-    public class WebResourceError : Java.Lang.Object
-    {
-        public string Description { get; set; }
-    }
-
-    /// <summary>
-    /// The app's hooks into browser chrome.
-    /// </summary>
-    public class WebChromeClient : Java.Lang.Object
-    {
-        public virtual void OnProgressChanged(WebView view, int newProgress)
-        {
-        }
-    }
-
-    /// <summary>
-    /// Cookies (kept nowhere).
-    /// </summary>
-    public class CookieManager : Java.Lang.Object
-    {
-        public static CookieManager Instance { get; } = new CookieManager();
-
-        public void SetAcceptCookie(bool accept)
-        {
-        }
-
-        public void RemoveAllCookie()
-        {
-        }
     }
 }
 
@@ -479,7 +272,6 @@ namespace Android.Gms.Common
     public class ConnectionResult : Java.Lang.Object
     {
         public const int Success = 0;
-        public const int ServiceMissing = 1;
     }
 
     /// <summary>
@@ -510,10 +302,6 @@ namespace Android.Gms.Tasks
         }
 
         public Java.Lang.Object Result { get; }
-
-        public bool IsSuccessful => true;
-
-        public bool IsComplete => true;
     }
 }
 
@@ -530,8 +318,6 @@ namespace Android.Gms.Extensions
         {
             return Task.FromResult(task.Result as TResult);
         }
-
-        public static Task AsAsync(this Android.Gms.Tasks.Task task) => Task.CompletedTask;
     }
 }
 
@@ -557,8 +343,6 @@ namespace Firebase.Iid
     /// </summary>
     public interface IInstanceIdResult : Android.Runtime.IJavaObject
     {
-        string Id { get; }
-
         string Token { get; }
     }
 
@@ -587,11 +371,6 @@ namespace Firebase.Iid
         }
 
         public Task GetInstanceId() => new Task(new Result(Id, Token));
-
-        public void DeleteInstanceId()
-        {
-            SharedPreferences.Open("com.google.firebase.iid").Edit().Clear().Apply();
-        }
 
         private class Result : Java.Lang.Object, IInstanceIdResult
         {
@@ -666,32 +445,6 @@ namespace Firebase.Messaging
         public virtual void OnNewToken(string p0)
         {
         }
-
-        public virtual void OnDeletedMessages()
-        {
-        }
-    }
-
-    /// <summary>
-    /// Topic subscriptions (recorded in a store).
-    /// </summary>
-    public class FirebaseMessaging : Java.Lang.Object
-    {
-        public static FirebaseMessaging Instance { get; } = new FirebaseMessaging();
-
-        public bool AutoInitEnabled { get; set; } = true;
-
-        public Android.Gms.Tasks.Task SubscribeToTopic(string topic)
-        {
-            SharedPreferences.Open("com.google.firebase.messaging").Edit().PutBoolean(topic, true).Apply();
-            return new Android.Gms.Tasks.Task(null);
-        }
-
-        public Android.Gms.Tasks.Task UnsubscribeFromTopic(string topic)
-        {
-            SharedPreferences.Open("com.google.firebase.messaging").Edit().Remove(topic).Apply();
-            return new Android.Gms.Tasks.Task(null);
-        }
     }
 }
 
@@ -720,21 +473,12 @@ namespace Firebase.Analytics
         {
         }
 
-        public void SetAnalyticsCollectionEnabled(bool enabled)
-        {
-        }
-
         /// <summary>
         /// Standard event names.
         /// </summary>
         public static class Event
         {
-            public const string Login = "login";
-            public const string SignUp = "sign_up";
-            public const string SelectContent = "select_content";
             public const string EcommercePurchase = "ecommerce_purchase";
-            public const string Purchase = "purchase";
-            public const string ViewItem = "view_item";
         }
 
         /// <summary>
@@ -742,13 +486,8 @@ namespace Firebase.Analytics
         /// </summary>
         public static class Param
         {
-            public const string ItemId = "item_id";
-            public const string ItemName = "item_name";
-            public const string ItemCategory = "item_category";
-            public const string ContentType = "content_type";
             public const string Currency = "currency";
             public const string Value = "value";
-            public const string Method = "method";
             public const string TransactionId = "transaction_id";
             public const string Tax = "tax";
         }
@@ -790,12 +529,6 @@ namespace Crashlytics
     public class Crashlytics : Java.Lang.Object
     {
         public static void SetInt(string key, int value) => Log.Debug("Crashlytics", key + "=" + value);
-
-        public static void SetString(string key, string value) => Log.Debug("Crashlytics", key + "=" + value);
-
-        public static void SetUserIdentifier(string identifier) => Log.Debug("Crashlytics", "user " + identifier);
-
-        public static void LogException(Java.Lang.Throwable throwable) => Log.Error("Crashlytics", throwable.ToString());
     }
 }
 
@@ -831,8 +564,6 @@ namespace Plugin.FilePicker.Abstractions
                 }
             }
         }
-
-        public Stream GetStream() => getter();
 
         public void Dispose()
         {

@@ -20,18 +20,12 @@ namespace Android.Database
     {
         private readonly Action changed;
 
-        public DataSetObserver()
-        {
-        }
-
         internal DataSetObserver(Action changed)
         {
             this.changed = changed;
         }
 
         public virtual void OnChanged() => changed?.Invoke();
-
-        public virtual void OnInvalidated() => changed?.Invoke();
     }
 }
 
@@ -82,10 +76,6 @@ namespace Android.Widget
         {
         }
 
-        protected BaseAdapter(IntPtr javaReference, JniHandleOwnership transfer)
-        {
-        }
-
         public abstract int Count { get; }
 
         public abstract Java.Lang.Object GetItem(int position);
@@ -96,10 +86,6 @@ namespace Android.Widget
 
         public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
 
-        public virtual bool IsEmpty => Count == 0;
-
-        public virtual bool HasStableIds => false;
-
         public void NotifyDataSetChanged()
         {
             foreach (var o in observers.ToList())
@@ -107,8 +93,6 @@ namespace Android.Widget
                 o.OnChanged();
             }
         }
-
-        public void NotifyDataSetInvalidated() => NotifyDataSetChanged();
 
         public void RegisterDataSetObserver(DataSetObserver observer) => observers.Add(observer);
 
@@ -148,33 +132,11 @@ namespace Android.Widget
             items = objects.Cast<object>().ToList();
         }
 
-        public ArrayAdapter(Context context, int resource, int textViewResourceId, System.Collections.IList objects) : this(context, resource, objects)
-        {
-        }
-
-        public Context Context => context;
-
         public override int Count => items.Count;
-
-        internal object Raw(int position) => items[position];
 
         public override Java.Lang.Object GetItem(int position) => items[position] as Java.Lang.Object ?? (Java.Lang.Object)items[position]?.ToString();
 
         public override long GetItemId(int position) => position;
-
-        public void SetDropDownViewResource(int resource) => dropDownResource = resource;
-
-        public void Add(object item)
-        {
-            items.Add(item);
-            NotifyDataSetChanged();
-        }
-
-        public void Clear()
-        {
-            items.Clear();
-            NotifyDataSetChanged();
-        }
 
         public override View GetView(int position, View convertView, ViewGroup parent) => Row(resource, position, parent);
 
@@ -190,31 +152,6 @@ namespace Android.Widget
             }
             return view;
         }
-
-        public static ArrayAdapter CreateFromResource(Context context, int textArrayResId, int textViewResId)
-        {
-            return new ArrayAdapter(context, textViewResId, context.Resources.GetStringArray(textArrayResId));
-        }
-    }
-
-    /// <summary>
-    /// An ArrayAdapter of T.
-    /// </summary>
-    public class ArrayAdapter<T> : ArrayAdapter
-    {
-        public ArrayAdapter(Context context, int resource, IList<T> objects) : base(context, resource, objects.ToList())
-        {
-        }
-
-        public ArrayAdapter(Context context, int resource, T[] objects) : base(context, resource, objects)
-        {
-        }
-
-        public ArrayAdapter(Context context, int resource, int textViewResourceId, IList<T> objects) : base(context, resource, objects.ToList())
-        {
-        }
-
-        public new T GetItem(int position) => (T)Raw(position);
     }
 
     /// <summary>
@@ -229,15 +166,7 @@ namespace Android.Widget
         internal IAdapter RawAdapter;
         private DataSetObserver observer;
 
-        protected AdapterView(Context context) : base(context)
-        {
-        }
-
         protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        protected AdapterView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
@@ -254,15 +183,9 @@ namespace Android.Widget
 
         public int SelectedItemPosition => selected;
 
-        public Java.Lang.Object SelectedItem => selected >= 0 && RawAdapter != null && selected < RawAdapter.Count ? RawAdapter.GetItem(selected) : null;
-
         public int Count => RawAdapter?.Count ?? 0;
 
         public View SelectedView => selected >= 0 && selected < Count ? RawAdapter.GetView(selected, null, this) : null;
-
-        public Java.Lang.Object GetItemAtPosition(int position) => RawAdapter?.GetItem(position);
-
-        public void SetOnItemSelectedListener(IOnItemSelectedListener listener) => OnItemSelectedListener = listener;
 
         internal void AttachAdapter(IAdapter adapter)
         {
@@ -419,15 +342,7 @@ namespace Android.Widget
     /// </summary>
     public abstract class AdapterView<T> : AdapterView where T : class, IAdapter
     {
-        protected AdapterView(Context context) : base(context)
-        {
-        }
-
         protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        protected AdapterView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
@@ -443,15 +358,7 @@ namespace Android.Widget
     /// </summary>
     public abstract class AbsSpinner : AdapterView<ISpinnerAdapter>
     {
-        protected AbsSpinner(Context context) : base(context)
-        {
-        }
-
         protected AbsSpinner(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        protected AbsSpinner(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
@@ -465,27 +372,7 @@ namespace Android.Widget
     /// </summary>
     public class Spinner : AbsSpinner
     {
-        public Spinner(Context context) : base(context)
-        {
-        }
-
         public Spinner(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        public Spinner(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs)
-        {
-        }
-
-        protected Spinner(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
-        public string Prompt { get; set; }
-
-        public int DropDownWidth { get; set; }
-
-        public void SetPopupBackgroundResource(int resId)
         {
         }
     }
@@ -495,10 +382,6 @@ namespace Android.Widget
     /// </summary>
     public abstract class AbsListView : AdapterView<IListAdapter>
     {
-        protected AbsListView(Context context) : base(context)
-        {
-        }
-
         protected AbsListView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
@@ -511,38 +394,6 @@ namespace Android.Widget
                 AddView(RawAdapter.GetView(i, null, this));
             }
         }
-    }
-
-    /// <summary>
-    /// A vertical list; rows are built from the adapter.
-    /// </summary>
-    public class ListView : AbsListView
-    {
-        public ListView(Context context) : base(context)
-        {
-        }
-
-        public ListView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        public int DividerHeight { get; set; }
-    }
-
-    /// <summary>
-    /// A grid; rows are built from the adapter.
-    /// </summary>
-    public class GridView : AbsListView
-    {
-        public GridView(Context context) : base(context)
-        {
-        }
-
-        public GridView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        public int NumColumns { get; set; }
     }
 }
 
@@ -561,23 +412,11 @@ namespace Android.Support.V7.Widget
         private readonly List<ItemDecoration> decorations = new List<ItemDecoration>();
         private readonly List<ViewHolder> holders = new List<ViewHolder>();
 
-        public RecyclerView(Context context) : base(context)
-        {
-        }
-
         public RecyclerView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
 
-        public RecyclerView(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs)
-        {
-        }
-
         public bool HasFixedSize { get; set; }
-
-        public bool NestedScrollingEnabled { get; set; }
-
-        public Adapter GetAdapter() => adapter;
 
         public void SetAdapter(Adapter value)
         {
@@ -586,8 +425,6 @@ namespace Android.Support.V7.Widget
             value?.Observers.Add(this);
             RequestRows();
         }
-
-        public LayoutManager GetLayoutManager() => CurrentLayoutManager;
 
         internal LayoutManager CurrentLayoutManager { get; private set; }
 
@@ -599,23 +436,7 @@ namespace Android.Support.V7.Widget
 
         public void AddItemDecoration(ItemDecoration decor) => decorations.Add(decor);
 
-        public void RemoveItemDecoration(ItemDecoration decor) => decorations.Remove(decor);
-
-        public int ItemDecorationCount => decorations.Count;
-
         public int GetChildLayoutPosition(View child) => holders.FirstOrDefault(h => h.ItemView == child)?.LayoutPosition ?? -1;
-
-        public int GetChildAdapterPosition(View child) => GetChildLayoutPosition(child);
-
-        public ViewHolder FindViewHolderForAdapterPosition(int position) => holders.FirstOrDefault(h => h.LayoutPosition == position);
-
-        public void ScrollToPosition(int position)
-        {
-        }
-
-        public void SmoothScrollToPosition(int position)
-        {
-        }
 
         /// <summary>
         /// Rebuilds the rows on the next turn of the main loop (as a layout pass would).
@@ -685,10 +506,6 @@ namespace Android.Support.V7.Widget
             {
             }
 
-            protected Adapter(IntPtr javaReference, JniHandleOwnership transfer)
-            {
-            }
-
             public abstract int ItemCount { get; }
 
             public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
@@ -697,23 +514,7 @@ namespace Android.Support.V7.Widget
 
             public virtual int GetItemViewType(int position) => 0;
 
-            public virtual long GetItemId(int position) => -1;
-
-            public bool HasStableIds { get; set; }
-
             public void NotifyDataSetChanged() => Observers.ForEach(r => r.RequestRows());
-
-            public void NotifyItemChanged(int position) => NotifyDataSetChanged();
-
-            public void NotifyItemInserted(int position) => NotifyDataSetChanged();
-
-            public void NotifyItemRemoved(int position) => NotifyDataSetChanged();
-
-            public void NotifyItemRangeChanged(int positionStart, int itemCount) => NotifyDataSetChanged();
-
-            public void NotifyItemRangeInserted(int positionStart, int itemCount) => NotifyDataSetChanged();
-
-            public void NotifyItemRangeRemoved(int positionStart, int itemCount) => NotifyDataSetChanged();
         }
 
         /// <summary>
@@ -729,10 +530,6 @@ namespace Android.Support.V7.Widget
             public View ItemView { get; }
 
             public int LayoutPosition { get; internal set; } = -1;
-
-            public int AdapterPosition => LayoutPosition;
-
-            public int Position => LayoutPosition;
 
             public int ItemViewType { get; internal set; }
         }
@@ -761,7 +558,6 @@ namespace Android.Support.V7.Widget
         /// </summary>
         public class State : Java.Lang.Object
         {
-            public int ItemCount { get; }
         }
 
         /// <summary>
@@ -777,24 +573,6 @@ namespace Android.Support.V7.Widget
         public abstract class ItemAnimator : Java.Lang.Object
         {
         }
-
-        /// <summary>
-        /// Told about scrolling (never called).
-        /// </summary>
-        public abstract class OnScrollListener : Java.Lang.Object
-        {
-            public virtual void OnScrolled(RecyclerView recyclerView, int dx, int dy)
-            {
-            }
-
-            public virtual void OnScrollStateChanged(RecyclerView recyclerView, int newState)
-            {
-            }
-        }
-
-        public void AddOnScrollListener(OnScrollListener listener)
-        {
-        }
     }
 
     /// <summary>
@@ -802,27 +580,7 @@ namespace Android.Support.V7.Widget
     /// </summary>
     public class LinearLayoutManager : RecyclerView.LayoutManager
     {
-        public const int Horizontal = 0;
-        public const int Vertical = 1;
-
         public LinearLayoutManager(Context context)
-        {
-        }
-
-        public LinearLayoutManager(Context context, int orientation, bool reverseLayout)
-        {
-            Orientation = orientation;
-        }
-
-        public int Orientation { get; set; } = Vertical;
-    }
-
-    /// <summary>
-    /// Rows in a grid.
-    /// </summary>
-    public class GridLayoutManager : LinearLayoutManager
-    {
-        public GridLayoutManager(Context context, int spanCount) : base(context)
         {
         }
     }

@@ -20,7 +20,6 @@ namespace Android.Support.V4.View
     /// </summary>
     public static class GravityCompat
     {
-        public const int Start = 0x800003;
         public const int End = 0x800005;
     }
 }
@@ -36,10 +35,6 @@ namespace Android.Support.V4.Widget
     {
         //fields
         private readonly System.Collections.Generic.List<IDrawerListener> listeners = new System.Collections.Generic.List<IDrawerListener>();
-
-        public DrawerLayout(Context context) : base(context)
-        {
-        }
 
         public DrawerLayout(Context context, IAttributeSet attrs) : base(context, attrs)
         {
@@ -62,17 +57,7 @@ namespace Android.Support.V4.Widget
 
         public void AddDrawerListener(IDrawerListener listener) => listeners.Add(listener);
 
-        public void RemoveDrawerListener(IDrawerListener listener) => listeners.Remove(listener);
-
-        public void SetDrawerListener(IDrawerListener listener) => listeners.Add(listener);
-
-        public void SetDrawerLockMode(int lockMode)
-        {
-        }
-
         public bool IsDrawerOpen(int gravity) => OpenDrawerView != null && OpenDrawerView == Drawer(gravity);
-
-        public bool IsDrawerOpen(View drawer) => OpenDrawerView == drawer;
 
         public void OpenDrawer(int gravity) => OpenDrawer(Drawer(gravity));
 
@@ -88,22 +73,6 @@ namespace Android.Support.V4.Widget
                 l.OnDrawerOpened(drawer);
             }
             DrawerOpened?.Invoke(this, new DrawerOpenedEventArgs(drawer));
-        }
-
-        public void CloseDrawer(int gravity)
-        {
-            if (IsDrawerOpen(gravity))
-            {
-                CloseDrawers();
-            }
-        }
-
-        public void CloseDrawer(View drawer)
-        {
-            if (OpenDrawerView == drawer)
-            {
-                CloseDrawers();
-            }
         }
 
         public void CloseDrawers()
@@ -167,10 +136,6 @@ namespace Android.Support.V4.Widget
     /// </summary>
     public class SwipeRefreshLayout : ViewGroup
     {
-        public SwipeRefreshLayout(Context context) : base(context)
-        {
-        }
-
         public SwipeRefreshLayout(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
@@ -179,14 +144,6 @@ namespace Android.Support.V4.Widget
         public event EventHandler Refresh;
 
         public bool Refreshing { get; set; }
-
-        public void SetColorSchemeResources(params int[] colorResIds)
-        {
-        }
-
-        public void SetColorSchemeColors(params int[] colors)
-        {
-        }
 
         /// <summary>
         /// What a user's pull does.
@@ -203,21 +160,7 @@ namespace Android.Support.V4.Widget
     /// </summary>
     public class NestedScrollView : FrameLayout
     {
-        public NestedScrollView(Context context) : base(context)
-        {
-        }
-
         public NestedScrollView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        public bool FullScroll(FocusSearchDirection direction) => true;
-
-        public void ScrollTo(int x, int y)
-        {
-        }
-
-        public void SmoothScrollTo(int x, int y)
         {
         }
     }
@@ -232,10 +175,6 @@ namespace Android.Support.V7.Widget
     /// </summary>
     public class Toolbar : ViewGroup
     {
-        public Toolbar(Context context) : base(context)
-        {
-        }
-
         public Toolbar(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
@@ -244,28 +183,6 @@ namespace Android.Support.V7.Widget
         public event EventHandler<NavigationClickEventArgs> NavigationClick;
 
         public string Title { get; set; }
-
-        public IMenu Menu { get; } = new StandIn.Menu();
-
-        public void SetTitle(int resId) => Title = Context.GetString(resId);
-
-        public void SetTitleTextColor(Color color)
-        {
-        }
-
-        public void SetNavigationIcon(int resId)
-        {
-        }
-
-        public void SetNavigationIcon(Drawable icon)
-        {
-        }
-
-        public void InflateMenu(int resId) => StandIn.Menu.Fill((StandIn.Menu)Menu, resId);
-
-        public void SetContentInsetsAbsolute(int left, int right)
-        {
-        }
 
         /// <summary>
         /// What the Device's tap on the navigation icon does.
@@ -285,19 +202,9 @@ namespace Android.Support.V7.Widget
     /// </summary>
     public class CardView : FrameLayout
     {
-        public CardView(Context context) : base(context)
-        {
-        }
-
         public CardView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
-
-        public float Radius { get; set; }
-
-        public float CardElevation { get; set; }
-
-        public void SetCardBackgroundColor(Color color) => SetBackgroundColor(color);
     }
 
     /// <summary>
@@ -305,10 +212,6 @@ namespace Android.Support.V7.Widget
     /// </summary>
     public class AppCompatCheckBox : CheckBox
     {
-        public AppCompatCheckBox(Context context) : base(context)
-        {
-        }
-
         public AppCompatCheckBox(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
@@ -319,95 +222,7 @@ namespace Android.Support.V7.Widget
     /// </summary>
     public class AppCompatRadioButton : RadioButton
     {
-        public AppCompatRadioButton(Context context) : base(context)
-        {
-        }
-
         public AppCompatRadioButton(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    /// <summary>
-    /// AppCompat button.
-    /// </summary>
-    public class AppCompatButton : Button
-    {
-        public AppCompatButton(Context context) : base(context)
-        {
-        }
-
-        public AppCompatButton(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    /// <summary>
-    /// AppCompat text view.
-    /// </summary>
-    public class AppCompatTextView : TextView
-    {
-        public AppCompatTextView(Context context) : base(context)
-        {
-        }
-
-        public AppCompatTextView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    /// <summary>
-    /// AppCompat edit text.
-    /// </summary>
-    public class AppCompatEditText : EditText
-    {
-        public AppCompatEditText(Context context) : base(context)
-        {
-        }
-
-        public AppCompatEditText(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    /// <summary>
-    /// AppCompat image view.
-    /// </summary>
-    public class AppCompatImageView : ImageView
-    {
-        public AppCompatImageView(Context context) : base(context)
-        {
-        }
-
-        public AppCompatImageView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    /// <summary>
-    /// AppCompat spinner.
-    /// </summary>
-    public class AppCompatSpinner : Spinner
-    {
-        public AppCompatSpinner(Context context) : base(context)
-        {
-        }
-
-        public AppCompatSpinner(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    /// <summary>
-    /// AppCompat switch.
-    /// </summary>
-    public class SwitchCompat : CompoundButton
-    {
-        public SwitchCompat(Context context) : base(context)
-        {
-        }
-
-        public SwitchCompat(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
     }
@@ -421,9 +236,7 @@ namespace Android.Support.Design.BottomNavigation
     public enum LabelVisibilityMode
     {
         LabelVisibilityAuto = -1,
-        LabelVisibilitySelected = 0,
         LabelVisibilityLabeled = 1,
-        LabelVisibilityUnlabeled = 2,
     }
 }
 
@@ -439,10 +252,6 @@ namespace Android.Support.Design.Widget
         //fields
         private readonly System.Collections.Generic.List<View> headers = new System.Collections.Generic.List<View>();
 
-        public NavigationView(Context context) : base(context)
-        {
-        }
-
         public NavigationView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
@@ -451,10 +260,6 @@ namespace Android.Support.Design.Widget
         public event EventHandler<NavigationItemSelectedEventArgs> NavigationItemSelected;
 
         public IMenu Menu { get; } = new StandIn.Menu();
-
-        public int HeaderCount => headers.Count;
-
-        public ColorStateListHolder ItemIconTintList { get; set; }
 
         public View GetHeaderView(int index) => index < headers.Count ? headers[index] : null;
 
@@ -478,8 +283,6 @@ namespace Android.Support.Design.Widget
             ((StandIn.Menu)Menu).CheckOnly(id);
         }
 
-        public void SetNavigationItemSelectedListener(IOnNavigationItemSelectedListener listener) => Listener = listener;
-
         internal IOnNavigationItemSelectedListener Listener { get; private set; }
 
         /// <summary>
@@ -491,13 +294,6 @@ namespace Android.Support.Design.Widget
             bool handled = Listener?.OnNavigationItemSelected(item) ?? false;
             NavigationItemSelected?.Invoke(this, args);
             return handled || NavigationItemSelected != null;
-        }
-
-        /// <summary>
-        /// Colour list placeholder.
-        /// </summary>
-        public class ColorStateListHolder : Java.Lang.Object
-        {
         }
 
         /// <summary>
@@ -530,10 +326,6 @@ namespace Android.Support.Design.Widget
     /// </summary>
     public class BottomNavigationView : FrameLayout
     {
-        public BottomNavigationView(Context context) : base(context)
-        {
-        }
-
         public BottomNavigationView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
@@ -546,19 +338,6 @@ namespace Android.Support.Design.Widget
         public Android.Support.Design.BottomNavigation.LabelVisibilityMode LabelVisibilityMode { get; set; }
 
         public bool ItemHorizontalTranslationEnabled { get; set; }
-
-        public int SelectedItemId
-        {
-            get => ((StandIn.Menu)Menu).Items.FirstOrDefault(i => i.IsChecked)?.ItemId ?? 0;
-            set
-            {
-                var item = Menu.FindItem(value);
-                if (item != null)
-                {
-                    Pick(item);
-                }
-            }
-        }
 
         public void InflateMenu(int resId) => StandIn.Menu.Fill((StandIn.Menu)Menu, resId);
 
@@ -598,17 +377,9 @@ namespace Android.Support.Design.Widget
     /// </summary>
     public class FloatingActionButton : ImageButton
     {
-        public FloatingActionButton(Context context) : base(context)
-        {
-        }
-
         public FloatingActionButton(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
-
-        public void Show() => Visibility = ViewStates.Visible;
-
-        public void Hide() => Visibility = ViewStates.Gone;
     }
 
     /// <summary>
@@ -616,63 +387,11 @@ namespace Android.Support.Design.Widget
     /// </summary>
     public class TextInputLayout : LinearLayout
     {
-        public TextInputLayout(Context context) : base(context)
-        {
-        }
-
         public TextInputLayout(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
 
         public string Hint { get; set; }
-
-        public string Error { get; set; }
-
-        public bool ErrorEnabled { get; set; }
-
-        public bool PasswordVisibilityToggleEnabled { get; set; }
-    }
-
-    /// <summary>
-    /// A text field inside a TextInputLayout.
-    /// </summary>
-    public class TextInputEditText : EditText
-    {
-        public TextInputEditText(Context context) : base(context)
-        {
-        }
-
-        public TextInputEditText(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    /// <summary>
-    /// The design library's root layout.
-    /// </summary>
-    public class CoordinatorLayout : FrameLayout
-    {
-        public CoordinatorLayout(Context context) : base(context)
-        {
-        }
-
-        public CoordinatorLayout(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    /// <summary>
-    /// The app bar layout.
-    /// </summary>
-    public class AppBarLayout : LinearLayout
-    {
-        public AppBarLayout(Context context) : base(context)
-        {
-        }
-
-        public AppBarLayout(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
     }
 
     /// <summary>
@@ -715,18 +434,12 @@ namespace Android.Support.Design.Widget
 
         public static Snackbar Make(View view, string text, int duration) => new Snackbar(view, text, duration);
 
-        public static Snackbar Make(View view, Java.Lang.ICharSequence text, int duration) => new Snackbar(view, text?.ToString(), duration);
-
-        public static Snackbar Make(View view, int resId, int duration) => new Snackbar(view, view.Context.GetString(resId), duration);
-
         public Snackbar SetAction(string text, Action<View> listener)
         {
             ActionText = text;
             action = listener;
             return this;
         }
-
-        public Snackbar SetActionTextColor(Color color) => this;
 
         public void Show()
         {

@@ -28,12 +28,8 @@ namespace Android.Views
     [Flags]
     public enum SoftInput
     {
-        StateUnspecified = 0,
         StateHidden = 2,
-        StateAlwaysHidden = 3,
-        StateVisible = 4,
         AdjustResize = 0x10,
-        AdjustPan = 0x20,
     }
 
     /// <summary>
@@ -42,12 +38,6 @@ namespace Android.Views
     [Flags]
     public enum SystemUiFlags
     {
-        Visible = 0,
-        LowProfile = 1,
-        HideNavigation = 2,
-        Fullscreen = 4,
-        LayoutStable = 0x100,
-        LayoutFullscreen = 0x400,
         LightStatusBar = 0x2000,
         LightNavigationBar = 0x10,
     }
@@ -58,8 +48,6 @@ namespace Android.Views
     [Flags]
     public enum StatusBarVisibility
     {
-        Visible = 0,
-        Hidden = 1,
     }
 
     /// <summary>
@@ -68,12 +56,7 @@ namespace Android.Views
     [Flags]
     public enum WindowManagerFlags
     {
-        KeepScreenOn = 0x80,
-        Fullscreen = 0x400,
-        NotTouchable = 0x10,
-        Secure = 0x2000,
         TranslucentStatus = 0x4000000,
-        TranslucentNavigation = 0x8000000,
         DrawsSystemBarBackgrounds = int.MinValue,
     }
 
@@ -83,13 +66,6 @@ namespace Android.Views
     [Flags]
     public enum GravityFlags
     {
-        NoGravity = 0,
-        CenterHorizontal = 1,
-        Left = 3,
-        Right = 5,
-        CenterVertical = 0x10,
-        Top = 0x30,
-        Bottom = 0x50,
         Center = 0x11,
         Start = 0x800003,
         End = 0x800005,
@@ -100,11 +76,6 @@ namespace Android.Views
     /// </summary>
     public enum FocusSearchDirection
     {
-        Backward = 1,
-        Forward = 2,
-        Left = 0x11,
-        Up = 0x21,
-        Right = 0x42,
         Down = 0x82,
     }
 
@@ -114,13 +85,8 @@ namespace Android.Views
     public enum Keycode
     {
         Unknown = 0,
-        Back = 4,
-        Num0 = 7,
-        Num9 = 16,
-        Enter = 66,
         Del = 67,
         Period = 56,
-        NumpadDot = 158,
     }
 
     /// <summary>
@@ -129,7 +95,6 @@ namespace Android.Views
     public enum KeyEventActions
     {
         Down = 0,
-        Up = 1,
     }
 
     /// <summary>
@@ -149,13 +114,6 @@ namespace Android.Views
     }
 
     /// <summary>
-    /// A touch (never produced here).
-    /// </summary>
-    public class MotionEvent : Java.Lang.Object
-    {
-    }
-
-    /// <summary>
     /// The parent of a view.
     /// </summary>
     public interface IViewParent : IJavaObject
@@ -170,7 +128,6 @@ namespace Android.Views
         //fields
         private ViewStates visibility;
         private bool enabled = true;
-        private IOnClickListener clickListener;
         private IOnKeyListener keyListener;
         internal static View Focused;
 
@@ -184,24 +141,12 @@ namespace Android.Views
         {
         }
 
-        public View(Context context, IAttributeSet attrs, int defStyleAttr) : this(context)
-        {
-        }
-
-        protected View(IntPtr javaReference, JniHandleOwnership transfer) : this(Android.App.Application.Context)
-        {
-        }
-
         //Event
         public event EventHandler Click;
-
-        public event EventHandler<LongClickEventArgs> LongClick;
 
         public event EventHandler<FocusChangeEventArgs> FocusChange;
 
         public event EventHandler<KeyEventArgs> KeyPress;
-
-        public event EventHandler<TouchEventArgs> Touch;
 
         public Context Context { get; }
 
@@ -243,35 +188,11 @@ namespace Android.Views
 
         public bool Selected { get; set; }
 
-        public bool Activated { get; set; }
-
         public bool Clickable { get; set; }
 
-        public bool Focusable { get; set; }
-
-        public bool FocusableInTouchMode { get; set; }
-
-        public bool LongClickable { get; set; }
-
-        public bool HasOnClickListeners => Click != null || clickListener != null;
-
-        public float Alpha { get; set; } = 1;
+        public bool HasOnClickListeners => Click != null;
 
         public float Rotation { get; set; }
-
-        public float TranslationX { get; set; }
-
-        public float TranslationY { get; set; }
-
-        public float ScaleX { get; set; } = 1;
-
-        public float ScaleY { get; set; } = 1;
-
-        public float Elevation { get; set; }
-
-        public int Left { get; }
-
-        public int Top { get; }
 
         public int Right { get; }
 
@@ -280,10 +201,6 @@ namespace Android.Views
         public int Width { get; }
 
         public int Height { get; }
-
-        public int MeasuredHeight { get; }
-
-        public int MeasuredWidth { get; }
 
         public int PaddingLeft { get; private set; }
 
@@ -307,25 +224,6 @@ namespace Android.Views
         public StatusBarVisibility SystemUiVisibility { get; set; }
 
         public OS.IBinder WindowToken => new OS.Binder();
-
-        public bool IsShown
-        {
-            get
-            {
-                for (View v = this; v != null; v = v.Parent as View)
-                {
-                    if (v.Visibility != ViewStates.Visible)
-                    {
-                        return false;
-                    }
-                }
-                return true;
-            }
-        }
-
-        public bool IsFocused => Focused == this;
-
-        public bool HasFocus => Focused != null && (Focused == this || Focused.IsInside(this));
 
         internal bool IsInside(View ancestor)
         {
@@ -359,11 +257,6 @@ namespace Android.Views
             return id != 0 && Id == id ? this : null;
         }
 
-        public View FindViewWithTag(Java.Lang.Object tag)
-        {
-            return Walk().FirstOrDefault(v => Equals(v.Tag, tag) || (v.Tag != null && tag != null && v.Tag.ToString() == tag.ToString()));
-        }
-
         internal virtual IEnumerable<View> Walk()
         {
             yield return this;
@@ -374,11 +267,6 @@ namespace Android.Views
             return Focused != null && (Focused == this || Focused.IsInside(this)) ? Focused : null;
         }
 
-        public void SetOnClickListener(IOnClickListener listener)
-        {
-            clickListener = listener;
-        }
-
         public void SetOnKeyListener(IOnKeyListener listener)
         {
             keyListener = listener;
@@ -387,18 +275,8 @@ namespace Android.Views
         public virtual bool PerformClick()
         {
             bool handled = HasOnClickListeners;
-            clickListener?.OnClick(this);
             Click?.Invoke(this, EventArgs.Empty);
             return handled;
-        }
-
-        public bool CallOnClick() => PerformClick();
-
-        public bool PerformLongClick()
-        {
-            var args = new LongClickEventArgs(true);
-            LongClick?.Invoke(this, args);
-            return args.Handled;
         }
 
         /// <summary>
@@ -430,17 +308,6 @@ namespace Android.Views
             return true;
         }
 
-        public bool RequestFocus(FocusSearchDirection direction) => RequestFocus();
-
-        public void ClearFocus()
-        {
-            if (Focused == this)
-            {
-                Focused = null;
-                FocusChange?.Invoke(this, new FocusChangeEventArgs(false));
-            }
-        }
-
         public void SetBackgroundColor(Color color)
         {
             BackgroundValue = color.ToArgb();
@@ -453,25 +320,12 @@ namespace Android.Views
             Background = resid == 0 ? null : new StandInDrawable(resid);
         }
 
-        public void SetBackgroundDrawable(Drawable d)
-        {
-            Background = d;
-        }
-
         public void SetPadding(int left, int top, int right, int bottom)
         {
             PaddingLeft = left;
             PaddingTop = top;
             PaddingRight = right;
             PaddingBottom = bottom;
-        }
-
-        public void SetMinimumHeight(int minHeight)
-        {
-        }
-
-        public void SetMinimumWidth(int minWidth)
-        {
         }
 
         public ViewPropertyAnimator Animate() => new ViewPropertyAnimator(this);
@@ -493,32 +347,11 @@ namespace Android.Views
         {
         }
 
-        public void Invalidate()
-        {
-        }
-
-        public void RequestLayout()
-        {
-        }
-
-        public bool Post(Action action)
-        {
-            MainLoop.Post(action);
-            return true;
-        }
-
-        public bool PostDelayed(Action action, long delayMillis)
-        {
-            MainLoop.PostDelayed(action, delayMillis);
-            return true;
-        }
-
         /// <summary>
         /// Handles a click.
         /// </summary>
         public interface IOnClickListener : IJavaObject
         {
-            void OnClick(View v);
         }
 
         /// <summary>
@@ -527,22 +360,6 @@ namespace Android.Views
         public interface IOnKeyListener : IJavaObject
         {
             bool OnKey(View v, [GeneratedEnum] Keycode keyCode, KeyEvent e);
-        }
-
-        /// <summary>
-        /// Handles touches.
-        /// </summary>
-        public interface IOnTouchListener : IJavaObject
-        {
-            bool OnTouch(View v, MotionEvent e);
-        }
-
-        /// <summary>
-        /// Handles focus changes.
-        /// </summary>
-        public interface IOnFocusChangeListener : IJavaObject
-        {
-            void OnFocusChange(View v, bool hasFocus);
         }
 
         /// <summary>
@@ -556,19 +373,6 @@ namespace Android.Views
             }
 
             public bool HasFocus { get; }
-        }
-
-        /// <summary>
-        /// A long click.
-        /// </summary>
-        public class LongClickEventArgs : EventArgs
-        {
-            public LongClickEventArgs(bool handled)
-            {
-                Handled = handled;
-            }
-
-            public bool Handled { get; set; }
         }
 
         /// <summary>
@@ -589,16 +393,6 @@ namespace Android.Views
 
             public KeyEvent Event { get; }
         }
-
-        /// <summary>
-        /// A touch.
-        /// </summary>
-        public class TouchEventArgs : EventArgs
-        {
-            public bool Handled { get; set; }
-
-            public MotionEvent Event { get; set; }
-        }
     }
 
     /// <summary>
@@ -617,21 +411,11 @@ namespace Android.Views
         {
         }
 
-        public ViewGroup(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-        }
-
-        protected ViewGroup(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
         public int ChildCount => children.Count;
 
         internal IReadOnlyList<View> Children => children;
 
         public View GetChildAt(int index) => index >= 0 && index < children.Count ? children[index] : null;
-
-        public int IndexOfChild(View child) => children.IndexOf(child);
 
         public virtual void AddView(View child) => AddView(child, -1);
 
@@ -653,18 +437,6 @@ namespace Android.Views
             OnChildAdded(child);
         }
 
-        public void AddView(View child, LayoutParams layoutParams)
-        {
-            child.LayoutParameters = layoutParams;
-            AddView(child);
-        }
-
-        public void AddView(View child, int width, int height)
-        {
-            child.LayoutParameters = new MarginLayoutParams(width, height);
-            AddView(child);
-        }
-
         internal virtual void OnChildAdded(View child)
         {
         }
@@ -676,8 +448,6 @@ namespace Android.Views
                 view.Parent = null;
             }
         }
-
-        public void RemoveViewAt(int index) => RemoveView(children[index]);
 
         public virtual void RemoveAllViews()
         {
@@ -728,7 +498,6 @@ namespace Android.Views
         public class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
-            public const int FillParent = -1;
             public const int WrapContent = -2;
 
             public LayoutParams(int width, int height)
@@ -764,21 +533,9 @@ namespace Android.Views
             {
             }
 
-            public int LeftMargin { get; set; }
-
-            public int TopMargin { get; set; }
-
             public int RightMargin { get; set; }
 
             public int BottomMargin { get; set; }
-
-            public void SetMargins(int left, int top, int right, int bottom)
-            {
-                LeftMargin = left;
-                TopMargin = top;
-                RightMargin = right;
-                BottomMargin = bottom;
-            }
         }
     }
 
@@ -798,38 +555,6 @@ namespace Android.Views
         {
             view.Rotation = value;
             return this;
-        }
-
-        public ViewPropertyAnimator Alpha(float value)
-        {
-            view.Alpha = value;
-            return this;
-        }
-
-        public ViewPropertyAnimator TranslationX(float value)
-        {
-            view.TranslationX = value;
-            return this;
-        }
-
-        public ViewPropertyAnimator TranslationY(float value)
-        {
-            view.TranslationY = value;
-            return this;
-        }
-
-        public ViewPropertyAnimator SetDuration(long duration) => this;
-
-        public ViewPropertyAnimator SetStartDelay(long delay) => this;
-
-        public ViewPropertyAnimator WithEndAction(Action action)
-        {
-            MainLoop.Post(action);
-            return this;
-        }
-
-        public void Start()
-        {
         }
     }
 
@@ -852,67 +577,17 @@ namespace Android.Views
 
         public WindowManagerFlags Flags { get; private set; }
 
-        public WindowManagerLayoutParams Attributes { get; set; } = new WindowManagerLayoutParams();
-
         public void AddFlags(WindowManagerFlags flags) => Flags |= flags;
 
         public void ClearFlags(WindowManagerFlags flags) => Flags &= ~flags;
 
-        public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) => Flags = (Flags & ~mask) | (flags & mask);
-
         public void SetStatusBarColor(Color color)
-        {
-        }
-
-        public void SetNavigationBarColor(Color color)
         {
         }
 
         public void SetBackgroundDrawableResource(int resId)
         {
         }
-
-        public void SetBackgroundDrawable(Drawable drawable)
-        {
-        }
-
-        public void SetSoftInputMode(SoftInput mode)
-        {
-        }
-
-        public void SetLayout(int width, int height)
-        {
-        }
-
-        public void SetGravity(GravityFlags gravity)
-        {
-        }
-
-        public void RequestFeature(WindowFeatures feature)
-        {
-        }
-    }
-
-    /// <summary>
-    /// Window features.
-    /// </summary>
-    public enum WindowFeatures
-    {
-        NoTitle = 1,
-    }
-
-    /// <summary>
-    /// Window layout attributes.
-    /// </summary>
-    public class WindowManagerLayoutParams : ViewGroup.LayoutParams
-    {
-        public WindowManagerLayoutParams() : base(MatchParent, MatchParent)
-        {
-        }
-
-        public float DimAmount { get; set; }
-
-        public int WindowAnimations { get; set; }
     }
 
     /// <summary>
@@ -945,16 +620,6 @@ namespace Android.Views
     public interface IMenu : IJavaObject
     {
         IMenuItem FindItem(int id);
-
-        IMenuItem GetItem(int index);
-
-        int Size();
-
-        IMenuItem Add(int groupId, int itemId, int order, string title);
-
-        void RemoveItem(int id);
-
-        void Clear();
     }
 
     /// <summary>
@@ -964,55 +629,9 @@ namespace Android.Views
     {
         int ItemId { get; }
 
-        int GroupId { get; }
-
-        string Title { get; }
-
-        Java.Lang.ICharSequence TitleFormatted { get; }
-
-        bool IsVisible { get; }
-
-        bool IsChecked { get; }
-
-        bool IsEnabled { get; }
-
-        bool IsCheckable { get; }
-
-        IMenu SubMenu { get; }
-
         IMenuItem SetVisible(bool visible);
 
         IMenuItem SetChecked(bool isChecked);
-
-        IMenuItem SetEnabled(bool enabled);
-
-        IMenuItem SetCheckable(bool checkable);
-
-        IMenuItem SetTitle(string title);
-
-        IMenuItem SetTitle(int title);
-
-        IMenuItem SetIcon(int iconRes);
-
-        IMenuItem SetIcon(Drawable icon);
-    }
-
-    /// <summary>
-    /// Fills a menu from menu XML.
-    /// </summary>
-    public class MenuInflater : Java.Lang.Object
-    {
-        private readonly Context context;
-
-        public MenuInflater(Context context)
-        {
-            this.context = context;
-        }
-
-        public void Inflate(int menuRes, IMenu menu)
-        {
-            StandIn.Menu.Fill((StandIn.Menu)menu, menuRes);
-        }
     }
 }
 
@@ -1025,8 +644,6 @@ namespace Android.Views.InputMethods
     public enum HideSoftInputFlags
     {
         None = 0,
-        ImplicitOnly = 1,
-        NotAlways = 2,
     }
 
     /// <summary>
@@ -1036,20 +653,6 @@ namespace Android.Views.InputMethods
     public enum ShowFlags
     {
         Implicit = 1,
-        Forced = 2,
-    }
-
-    /// <summary>
-    /// Editor actions.
-    /// </summary>
-    public enum ImeAction
-    {
-        None = 1,
-        Go = 2,
-        Search = 3,
-        Send = 4,
-        Next = 5,
-        Done = 6,
     }
 
     /// <summary>
@@ -1071,11 +674,6 @@ namespace Android.Views.InputMethods
         {
             IsActive = true;
             return true;
-        }
-
-        public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags)
-        {
-            IsActive = !IsActive;
         }
     }
 }

@@ -33,22 +33,12 @@ namespace Android.Widget
         {
         }
 
-        public TextView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
-        {
-        }
-
-        protected TextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
         //Event
         public event EventHandler<TextChangedEventArgs> BeforeTextChanged;
 
         public event EventHandler<TextChangedEventArgs> TextChanged;
 
         public event EventHandler<AfterTextChangedEventArgs> AfterTextChanged;
-
-        public event EventHandler<EditorActionEventArgs> EditorAction;
 
         public virtual string Text
         {
@@ -64,14 +54,6 @@ namespace Android.Widget
 
         public string Hint { get; set; }
 
-        public Java.Lang.ICharSequence HintFormatted
-        {
-            get => new Chars(Hint);
-            set => Hint = value?.ToString();
-        }
-
-        public string Error { get; set; }
-
         public float TextSize { get; set; } = 14;
 
         public GravityFlags Gravity { get; set; }
@@ -81,12 +63,6 @@ namespace Android.Widget
         public Typeface Typeface { get; set; } = Typeface.Default;
 
         public Text.InputTypes InputType { get; set; }
-
-        public Views.InputMethods.ImeAction ImeOptions { get; set; }
-
-        public Text.Method.IMovementMethod MovementMethod { get; set; }
-
-        public Text.Method.ITransformationMethod TransformationMethod { get; set; }
 
         public int CurrentTextColor { get; private set; }
 
@@ -100,37 +76,9 @@ namespace Android.Widget
 
         public void SetText(int resid) => Text = Context.GetString(resid);
 
-        public void SetText(string value, BufferType type) => Text = value;
-
         public void SetTextColor(Color color) => CurrentTextColor = color.ToArgb();
 
-        public void SetHintTextColor(Color color)
-        {
-        }
-
-        public void SetTextSize(ComplexUnitType unit, float size) => TextSize = size;
-
         public void SetTypeface(Typeface tf, TypefaceStyle style) => Typeface = tf;
-
-        public void SetMaxLines(int maxLines)
-        {
-        }
-
-        public void SetSingleLine(bool singleLine)
-        {
-        }
-
-        public void SetAllCaps(bool allCaps)
-        {
-        }
-
-        public void SetHighlightColor(Color color)
-        {
-        }
-
-        public void SetLinkTextColor(Color color)
-        {
-        }
 
         public void SetCompoundDrawablesWithIntrinsicBounds(Drawable left, Drawable top, Drawable right, Drawable bottom)
         {
@@ -141,8 +89,6 @@ namespace Android.Widget
         }
 
         public void AddTextChangedListener(ITextWatcher watcher) => watchers.Add(watcher);
-
-        public void RemoveTextChangedListener(ITextWatcher watcher) => watchers.Remove(watcher);
 
         public void SetSelection(int index) => SetSelection(index, index);
 
@@ -155,10 +101,6 @@ namespace Android.Widget
             SelectionStart = start;
             SelectionEnd = stop;
         }
-
-        public void SelectAll() => SetSelection(0, text.Length);
-
-        public void Append(string value) => Replace(text.Length, text.Length, value);
 
         /// <summary>
         /// Replaces a range of the text and runs the watchers (before, on, after), as an edit does.
@@ -186,42 +128,6 @@ namespace Android.Widget
             }
             AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs(EditableText));
         }
-
-        internal bool OnEditorAction(Views.InputMethods.ImeAction action)
-        {
-            var args = new EditorActionEventArgs(false, action, null);
-            EditorAction?.Invoke(this, args);
-            return args.Handled;
-        }
-
-        /// <summary>
-        /// How SetText keeps the text.
-        /// </summary>
-        public enum BufferType
-        {
-            Normal = 0,
-            Spannable = 1,
-            Editable = 2,
-        }
-
-        /// <summary>
-        /// An editor action (Done, Next, ...).
-        /// </summary>
-        public class EditorActionEventArgs : EventArgs
-        {
-            public EditorActionEventArgs(bool handled, Views.InputMethods.ImeAction actionId, KeyEvent e)
-            {
-                Handled = handled;
-                ActionId = actionId;
-                Event = e;
-            }
-
-            public bool Handled { get; set; }
-
-            public Views.InputMethods.ImeAction ActionId { get; }
-
-            public KeyEvent Event { get; }
-        }
     }
 
     /// <summary>
@@ -229,15 +135,7 @@ namespace Android.Widget
     /// </summary>
     public class EditText : TextView
     {
-        public EditText(Context context) : base(context)
-        {
-        }
-
         public EditText(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        protected EditText(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
@@ -257,20 +155,6 @@ namespace Android.Widget
     }
 
     /// <summary>
-    /// A text that auto-completes (here an EditText).
-    /// </summary>
-    public class AutoCompleteTextView : EditText
-    {
-        public AutoCompleteTextView(Context context) : base(context)
-        {
-        }
-
-        public AutoCompleteTextView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    /// <summary>
     /// A push button.
     /// </summary>
     public class Button : TextView
@@ -280,10 +164,6 @@ namespace Android.Widget
         }
 
         public Button(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        protected Button(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
     }
@@ -297,15 +177,7 @@ namespace Android.Widget
         private bool isChecked;
         private bool broadcasting;
 
-        protected CompoundButton(Context context) : base(context)
-        {
-        }
-
         protected CompoundButton(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        protected CompoundButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
@@ -342,8 +214,6 @@ namespace Android.Widget
             }
         }
 
-        public void SetOnCheckedChangeListener(IOnCheckedChangeListener listener) => OnCheckedChangeListener = listener;
-
         public virtual void Toggle() => Checked = !Checked;
 
         public override bool PerformClick()
@@ -379,10 +249,6 @@ namespace Android.Widget
     /// </summary>
     public class CheckBox : CompoundButton
     {
-        public CheckBox(Context context) : base(context)
-        {
-        }
-
         public CheckBox(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
@@ -393,10 +259,6 @@ namespace Android.Widget
     /// </summary>
     public class RadioButton : CompoundButton
     {
-        public RadioButton(Context context) : base(context)
-        {
-        }
-
         public RadioButton(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
@@ -415,29 +277,7 @@ namespace Android.Widget
     /// </summary>
     public class Switch : CompoundButton
     {
-        public Switch(Context context) : base(context)
-        {
-        }
-
         public Switch(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        public string TextOn { get; set; }
-
-        public string TextOff { get; set; }
-    }
-
-    /// <summary>
-    /// A toggle button.
-    /// </summary>
-    public class ToggleButton : CompoundButton
-    {
-        public ToggleButton(Context context) : base(context)
-        {
-        }
-
-        public ToggleButton(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
     }
@@ -447,15 +287,7 @@ namespace Android.Widget
     /// </summary>
     public class ImageView : View
     {
-        public ImageView(Context context) : base(context)
-        {
-        }
-
         public ImageView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        protected ImageView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
@@ -471,30 +303,6 @@ namespace Android.Widget
             ImageResource = resId;
             Drawable = resId == 0 ? null : new StandInDrawable(resId);
         }
-
-        public void SetImageDrawable(Drawable drawable) => Drawable = drawable;
-
-        public void SetImageBitmap(Bitmap bm) => Drawable = new StandInDrawable(0);
-
-        public void SetColorFilter(Color color)
-        {
-        }
-
-        public void SetScaleType(ScaleType scaleType)
-        {
-        }
-
-        /// <summary>
-        /// How an image scales.
-        /// </summary>
-        public enum ScaleType
-        {
-            Center,
-            CenterCrop,
-            CenterInside,
-            FitCenter,
-            FitXy,
-        }
     }
 
     /// <summary>
@@ -502,45 +310,7 @@ namespace Android.Widget
     /// </summary>
     public class ImageButton : ImageView
     {
-        public ImageButton(Context context) : base(context)
-        {
-        }
-
         public ImageButton(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    /// <summary>
-    /// A progress bar.
-    /// </summary>
-    public class ProgressBar : View
-    {
-        public ProgressBar(Context context) : base(context)
-        {
-        }
-
-        public ProgressBar(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        public int Progress { get; set; }
-
-        public int Max { get; set; } = 100;
-
-        public bool Indeterminate { get; set; }
-    }
-
-    /// <summary>
-    /// Empty space.
-    /// </summary>
-    public class Space : View
-    {
-        public Space(Context context) : base(context)
-        {
-        }
-
-        public Space(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
     }
@@ -550,7 +320,6 @@ namespace Android.Widget
     /// </summary>
     public enum Orientation
     {
-        Horizontal = 0,
         Vertical = 1,
     }
 
@@ -567,34 +336,7 @@ namespace Android.Widget
         {
         }
 
-        protected LinearLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
         public Orientation Orientation { get; set; }
-
-        public void SetGravity(GravityFlags gravity)
-        {
-        }
-
-        /// <summary>
-        /// Layout params with weight.
-        /// </summary>
-        public new class LayoutParams : MarginLayoutParams
-        {
-            public LayoutParams(int width, int height) : base(width, height)
-            {
-            }
-
-            public LayoutParams(int width, int height, float weight) : base(width, height)
-            {
-                Weight = weight;
-            }
-
-            public float Weight { get; set; }
-
-            public new GravityFlags Gravity { get; set; }
-        }
     }
 
     /// <summary>
@@ -602,41 +344,9 @@ namespace Android.Widget
     /// </summary>
     public class RelativeLayout : ViewGroup
     {
-        public RelativeLayout(Context context) : base(context)
-        {
-        }
-
         public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
-
-        /// <summary>
-        /// Layout params with rules.
-        /// </summary>
-        public new class LayoutParams : MarginLayoutParams
-        {
-            public LayoutParams(int width, int height) : base(width, height)
-            {
-            }
-
-            public void AddRule(LayoutRules verb)
-            {
-            }
-
-            public void AddRule(LayoutRules verb, int subject)
-            {
-            }
-        }
-    }
-
-    /// <summary>
-    /// RelativeLayout rules.
-    /// </summary>
-    public enum LayoutRules
-    {
-        Below = 3,
-        AlignParentBottom = 12,
-        CenterInParent = 13,
     }
 
     /// <summary>
@@ -652,54 +362,7 @@ namespace Android.Widget
         {
         }
 
-        protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
         public void SetMeasureAllChildren(bool measureAll)
-        {
-        }
-
-        /// <summary>
-        /// Layout params with gravity.
-        /// </summary>
-        public new class LayoutParams : MarginLayoutParams
-        {
-            public LayoutParams(int width, int height) : base(width, height)
-            {
-            }
-
-            public LayoutParams(int width, int height, GravityFlags gravity) : base(width, height)
-            {
-                Gravity = (int)gravity;
-            }
-        }
-    }
-
-    /// <summary>
-    /// A table (a column of rows).
-    /// </summary>
-    public class TableLayout : LinearLayout
-    {
-        public TableLayout(Context context) : base(context)
-        {
-        }
-
-        public TableLayout(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    /// <summary>
-    /// A row of a table.
-    /// </summary>
-    public class TableRow : LinearLayout
-    {
-        public TableRow(Context context) : base(context)
-        {
-        }
-
-        public TableRow(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
     }
@@ -709,10 +372,6 @@ namespace Android.Widget
     /// </summary>
     public class RadioGroup : LinearLayout
     {
-        public RadioGroup(Context context) : base(context)
-        {
-        }
-
         public RadioGroup(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
@@ -744,23 +403,6 @@ namespace Android.Widget
             }
         }
 
-        public void Check(int id)
-        {
-            if (FindViewById(id) is RadioButton r)
-            {
-                r.Checked = true;
-            }
-        }
-
-        public void ClearCheck()
-        {
-            foreach (var b in Children.OfType<RadioButton>())
-            {
-                b.Checked = false;
-            }
-            CheckedRadioButtonId = -1;
-        }
-
         /// <summary>
         /// The checked button of a group changed.
         /// </summary>
@@ -780,37 +422,11 @@ namespace Android.Widget
     /// </summary>
     public class ScrollView : FrameLayout
     {
-        public ScrollView(Context context) : base(context)
-        {
-        }
-
         public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
 
         public bool FullScroll(FocusSearchDirection direction) => true;
-
-        public void ScrollTo(int x, int y)
-        {
-        }
-
-        public void SmoothScrollTo(int x, int y)
-        {
-        }
-    }
-
-    /// <summary>
-    /// A horizontal scroller.
-    /// </summary>
-    public class HorizontalScrollView : FrameLayout
-    {
-        public HorizontalScrollView(Context context) : base(context)
-        {
-        }
-
-        public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
     }
 
     /// <summary>
@@ -820,10 +436,6 @@ namespace Android.Widget
     {
         //fields
         private int displayed;
-
-        public ViewAnimator(Context context) : base(context)
-        {
-        }
 
         public ViewAnimator(Context context, IAttributeSet attrs) : base(context, attrs)
         {
@@ -841,14 +453,6 @@ namespace Android.Widget
 
         public void ShowPrevious() => DisplayedChild = displayed - 1;
 
-        public void SetInAnimation(Context context, int resourceID)
-        {
-        }
-
-        public void SetOutAnimation(Context context, int resourceID)
-        {
-        }
-
         internal override IEnumerable<View> ShownChildren => CurrentView == null ? Enumerable.Empty<View>() : new[] { CurrentView };
     }
 
@@ -857,25 +461,7 @@ namespace Android.Widget
     /// </summary>
     public class ViewSwitcher : ViewAnimator
     {
-        public ViewSwitcher(Context context) : base(context)
-        {
-        }
-
         public ViewSwitcher(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    /// <summary>
-    /// A view animator that flips through children.
-    /// </summary>
-    public class ViewFlipper : ViewAnimator
-    {
-        public ViewFlipper(Context context) : base(context)
-        {
-        }
-
-        public ViewFlipper(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
     }
@@ -885,7 +471,6 @@ namespace Android.Widget
     /// </summary>
     public enum ToastLength
     {
-        Short = 0,
         Long = 1,
     }
 
@@ -908,22 +493,10 @@ namespace Android.Widget
 
         public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast(context, text, duration);
 
-        public static Toast MakeText(Context context, int resId, ToastLength duration) => new Toast(context, context.GetString(resId), duration);
-
-        public void SetText(string text) => View.FindViewById<TextView>(Android.Resource.Id.Message).Text = text;
-
-        public void SetGravity(GravityFlags gravity, int xOffset, int yOffset)
-        {
-        }
-
         public void Show()
         {
             var message = View.FindViewById<TextView>(Android.Resource.Id.Message);
             Host.Events.Add("toast: " + (message?.Text ?? string.Empty));
-        }
-
-        public void Cancel()
-        {
         }
     }
 }

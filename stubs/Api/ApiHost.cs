@@ -37,8 +37,8 @@ namespace FenlanexApi
         static readonly JsonSerializerSettings Settings = new JsonSerializerSettings { DateTimeZoneHandling = DateTimeZoneHandling.Unspecified };
 
         /// <summary>
-        /// Builds the replacement with all its routes, seeded from seed.json beside the assembly.
-        /// Listens on http://127.0.0.1:5080 unless --urls says otherwise.
+        /// Builds the replacement with all its routes, seeded from seed.json beside the assembly, or
+        /// from the file --seed names. Listens on http://127.0.0.1:5080 unless --urls says otherwise.
         /// </summary>
         public static WebApplication Build(string[] args)
         {
@@ -49,7 +49,7 @@ namespace FenlanexApi
                 builder.WebHost.UseUrls("http://127.0.0.1:5080");
             }
             WebApplication app = builder.Build();
-            Store store = Store.Load(Path.Combine(Path.GetDirectoryName(typeof(ApiHost).Assembly.Location), "seed.json"));
+            Store store = Store.Load(builder.Configuration["seed"] ?? Path.Combine(Path.GetDirectoryName(typeof(ApiHost).Assembly.Location), "seed.json"));
             AuthRoutes.Map(app, store);
             AccountRoutes.Map(app, store);
             PaymentRoutes.Map(app, store);

@@ -15,6 +15,17 @@ namespace Fenlanex.Tests
     public class AccountAccessTests
     {
         [Fact]
+        public void ForcedUpdateBlocksTheStartWithTheStoreLink()
+        {
+            string seed = Path.Combine(Path.GetTempPath(), "fenlanex-tests", "seed-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"Minimum\": \"1.0\"", "\"Minimum\": \"3.0\""));
+            Device device = AppDevice.Start(seed);
+            Assert.Contains("\"Update Required\"", device.Execute("screen"));
+            Assert.Contains("VIEW " + ApiFixture.BaseAddress + "/Pages/AppStore", device.Execute("dialog positive"));
+            Assert.Null(device.CurrentActivity);
+        }
+
+        [Fact]
         public void SignInRemembersTheUserAndStaysSignedInAcrossStarts()
         {
             Device device = AppDevice.Start();

@@ -48,14 +48,15 @@ namespace Fenlanex.Tests
         }
 
         /// <summary>
-        /// Starts the replacement anew on the same address, back at its seeded state.
+        /// Starts the replacement anew on the same address, back at its seeded state (seed.json, or
+        /// the given seed file).
         /// </summary>
-        public static void Restart()
+        public static void Restart(string seed = null)
         {
             _app.StopAsync().GetAwaiter().GetResult();
             // Disposing releases the host's file watchers; each holds one of the user's few inotify instances.
             _app.DisposeAsync().AsTask().GetAwaiter().GetResult();
-            _app = ApiHost.Build(new[] { "--urls", BaseAddress });
+            _app = ApiHost.Build(seed == null ? new[] { "--urls", BaseAddress } : new[] { "--urls", BaseAddress, "--seed", seed });
             _app.Use(Record);
             lock (Requests)
             {

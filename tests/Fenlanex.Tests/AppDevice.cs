@@ -16,11 +16,11 @@ namespace Fenlanex.Tests
         public const string Password = "Secret123!";
 
         /// <summary>
-        /// Starts the app; it shows its first screen.
+        /// Starts the app; it shows its first screen. The API starts from the given seed file, if any.
         /// </summary>
-        public static Device Start()
+        public static Device Start(string seed = null)
         {
-            ApiFixture.Restart();
+            ApiFixture.Restart(seed);
             string folder = Path.Combine(Path.GetTempPath(), "fenlanex-tests", "device-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             return Device.Start(typeof(FenlaNex.Droid.SplashActivity).Assembly, folder);

@@ -8,8 +8,9 @@ namespace FenlaNex.Droid
 {
     /// <summary>
     /// The launcher. It asks the server whether this app version may still be used: an update the
-    /// server marks as forced blocks the app with "Update Required" and a link to the store;
-    /// anything else, an offline device or a failed call included, goes on to LoginActivity with
+    /// server marks as forced blocks the app with "Update Required" and a link to the store; an
+    /// update that is only available is offered with "Update Available"; an offline device or a
+    /// failed call shows the message and asks again. Otherwise it goes on to LoginActivity with
     /// the intent's extras (a tapped notification's NotificationTemplateId and NotificationId).
     /// NoHistory keeps it off the back stack.
     /// </summary>
@@ -55,9 +56,13 @@ namespace FenlaNex.Droid
             RunOnUiThread(() =>
             {
                 var response = _appVersionViewModel.AppVersionAPIResponse;
-                if (e.Result == 0 && response != null && response.DATA != null && response.DATA.IsForceUpdate)
+                if (e.Result != 0)
                 {
-                    ShowUpdateRequiredAlert(response.DATA.AppLink);
+                    ShowRetryAlert(e.Message);
+                }
+                else if (response != null && response.DATA != null && (response.DATA.IsForceUpdate || response.DATA.IsUpdateAvailable))
+                {
+                    ShowUpdateAlert(response.DATA.IsForceUpdate, response.DATA.AppLink);
                 }
                 else
                 {
@@ -67,13 +72,14 @@ namespace FenlaNex.Droid
         }
 
         /// <summary>
-        /// A non-cancelable alert; its button opens the store page and closes the app's screen, so
-        /// the old version cannot be used.
+        /// A non-cancelable alert; its "Update" button opens the store page and closes the app's
+        /// screen, so a forced update leaves the old version unusable. An update that is not forced
+        /// also gets a "Later" button that goes on to LoginActivity.
         /// </summary>
-        void ShowUpdateRequiredAlert(string appLink)
+        void ShowUpdateAlert(bool isForceUpdate, string appLink)
         {
             _alertDialog = new Android.Support.V7.App.AlertDialog.Builder(this);
-            _alertDialog.SetMessage(AppConstant.UPDATE_REQUIRED);
+            _alertDialog.SetMessage(isForceUpdate ? AppConstant.UPDATE_REQUIRED : AppConstant.UPDATE_AVAILABLE);
             _alertDialog.SetCancelable(false);
             _alertDialog.SetPositiveButton("Update", (senderAlert, args) =>
             {
@@ -86,6 +92,29 @@ namespace FenlaNex.Droid
                     LogWrapper.Info(ex.Message);
                 }
                 Finish();
+            });
+            if (!isForceUpdate)
+            {
+                _alertDialog.SetNegativeButton("Later", (senderAlert, args) =>
+                {
+                    GotoLogin();
+                });
+            }
+            _alertDialog.Show();
+        }
+
+        /// <summary>
+        /// A non-cancelable alert with the view model's message (offline, a failed call); its
+        /// button asks /AppVersion again.
+        /// </summary>
+        void ShowRetryAlert(string message)
+        {
+            _alertDialog = new Android.Support.V7.App.AlertDialog.Builder(this);
+            _alertDialog.SetMessage(message);
+            _alertDialog.SetCancelable(false);
+            _alertDialog.SetPositiveButton("Retry", (senderAlert, args) =>
+            {
+                AppVersionServiceCall();
             });
             _alertDialog.Show();
         }

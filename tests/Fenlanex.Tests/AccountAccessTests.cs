@@ -15,11 +15,27 @@ namespace Fenlanex.Tests
     public class AccountAccessTests
     {
         [Fact]
-        public void ForcedUpdateBlocksTheStartWithTheStoreLink()
+        public void TheStartOffersAnUpdateWaitsForTheVersionCheckAndBlocksAForcedUpdate()
         {
-            string seed = Path.Combine(Path.GetTempPath(), "fenlanex-tests", "seed-" + Guid.NewGuid().ToString("N") + ".json");
-            File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"Minimum\": \"1.0\"", "\"Minimum\": \"3.0\""));
-            Device device = AppDevice.Start(seed);
+            Device device = AppDevice.Start(Seed("3.0", "1.0"));
+            Assert.Contains("\"Update Available\"", device.Execute("screen"));
+            device.Execute("dialog negative");
+            device.Execute("back");
+            device.Execute("airplane on");
+            try
+            {
+                Assert.Contains("\"Not connected to internet\"", device.Execute("launch"));
+                Assert.Contains("\"Not connected to internet\"", device.Execute("dialog positive"));
+                Assert.Equal("SplashActivity", device.CurrentActivity.GetType().Name);
+            }
+            finally
+            {
+                device.Execute("airplane off");
+            }
+            Assert.Contains("\"Update Available\"", device.Execute("dialog positive"));
+            Assert.Contains("== LoginActivity", device.Execute("dialog negative"));
+
+            device = AppDevice.Start(Seed("3.0", "2.0"));
             Assert.Contains("\"Update Required\"", device.Execute("screen"));
             Assert.Contains("VIEW " + ApiFixture.BaseAddress + "/Pages/AppStore", device.Execute("dialog positive"));
             Assert.Null(device.CurrentActivity);
@@ -203,6 +219,16 @@ namespace Fenlanex.Tests
                 screen = device.Execute(command);
             }
             Assert.Contains(message, screen);
+        }
+
+        /// <summary>
+        /// Writes a copy of seed.json with the given AppVersion.Latest and Minimum and returns its path.
+        /// </summary>
+        private static string Seed(string latest, string minimum)
+        {
+            string seed = Path.Combine(Path.GetTempPath(), "fenlanex-tests", "seed-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"Latest\": \"1.0\", \"Minimum\": \"1.0\"", "\"Latest\": \"" + latest + "\", \"Minimum\": \"" + minimum + "\""));
+            return seed;
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the phone and its user: starts the app's launcher activity, takes the device commands
-// (tap, type, select, menu, dialog, back, push, notification, web, pick, airplane, screen), runs pending work
+// (tap, type, select, menu, dialog, back, push, notification, web, pick, airplane, launch, screen), runs pending work
 // until idle after each, and prints the screen. Usable from the console program and from tests.
 using System;
 using System.Collections.Generic;
@@ -64,9 +64,7 @@ namespace StandIn
                 var application = appType == null ? new Application() : (Application)CreateApplication(appType);
                 Application.Context = application;
                 application.OnCreate();
-                var launcher = app.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true)
-                    ?? throw new InvalidOperationException("No activity in " + app.GetName().Name + " has [Activity(MainLauncher = true)].");
-                application.StartActivity(new Android.Content.Intent(application, launcher).SetAction(Android.Content.Intent.ActionMain));
+                Launch(app);
                 MainLoop.RunUntilIdle();
                 return new Device(app);
             }
@@ -74,6 +72,16 @@ namespace StandIn
             {
                 SynchronizationContextRestore(previous);
             }
+        }
+
+        /// <summary>
+        /// The app's icon is tapped: its MainLauncher activity starts.
+        /// </summary>
+        private static void Launch(Assembly app)
+        {
+            var launcher = app.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true)
+                ?? throw new InvalidOperationException("No activity in " + app.GetName().Name + " has [Activity(MainLauncher = true)].");
+            Application.Context.StartActivity(new Android.Content.Intent(Application.Context, launcher).SetAction(Android.Content.Intent.ActionMain));
         }
 
         private static object CreateApplication(Type type)
@@ -154,6 +162,9 @@ namespace StandIn
                     return null;
                 case "airplane":
                     Plugin.Connectivity.CrossConnectivity.NetworkOn = !string.Equals(rest, "on", StringComparison.OrdinalIgnoreCase);
+                    return null;
+                case "launch":
+                    Launch(app);
                     return null;
                 case "refresh":
                     return Refresh(Need(args, 1)[0]);

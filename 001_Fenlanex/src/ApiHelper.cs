@@ -29,6 +29,7 @@ namespace FenlaNex
 
         /// <summary>
         /// Posts the model as JSON, with the stored access token as Bearer authorization when
+        /// there is one, and the signed-in user's selected account as the CustomerID header when
         /// there is one.
         /// </summary>
         /// <typeparam name="T">Type of the model</typeparam>
@@ -45,6 +46,12 @@ namespace FenlaNex
             if (token != null && !string.IsNullOrEmpty(token.Access_token))
             {
                 request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token.Access_token);
+            }
+            AuthenticateAppUserResponse user = _dataLayer.FetchSingle<AuthenticateAppUserResponse>(new Fetch(GetSelectQueryString.GetQuery(ConstUserInfo.TableName)));
+            AccountDetails selected = _dataLayer.Fetch<AccountDetails>(new Fetch(GetSelectQueryString.GetQuery(ConstAccountDetails.TableName)))?.Find(rc => rc.IsSelected && rc.UserID == user?.UserID);
+            if (selected != null)
+            {
+                request.Headers.Add("CustomerID", selected.CustomerID.ToString());
             }
             return SendAsync(request);
         }

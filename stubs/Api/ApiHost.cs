@@ -59,7 +59,8 @@ namespace FenlanexApi
 
         /// <summary>
         /// Registers a POST route: bearer token required (401 without one), JSON body read as
-        /// TModel, the handler run with the store locked.
+        /// TModel, the handler run with the store locked. A Customer route gets 403 when the
+        /// CustomerID header names a customer that is not the user's.
         /// </summary>
         public static void Post<TModel>(this WebApplication app, Store store, string path, Caller caller, Func<Call, TModel, IResult> handler)
         {
@@ -93,10 +94,11 @@ namespace FenlanexApi
                     }
                     if (caller == Caller.Customer)
                     {
-                        call.Customer = SelectedCustomer(store, call.User, model);
+                        string named = http.Request.Headers["CustomerID"];
+                        call.Customer = SelectedCustomer(store, call.User, named);
                         if (call.Customer == null)
                         {
-                            return Results.NoContent();
+                            return string.IsNullOrEmpty(named) ? Results.NoContent() : Results.StatusCode(StatusCodes.Status403Forbidden);
                         }
                     }
                     return handler(call, model);
@@ -142,17 +144,13 @@ namespace FenlanexApi
         }
 
         /// <summary>
-        /// The customer the request names (a CustomerID in the model) when the user owns it, else
-        /// the user's first customer.
+        /// The customer the request's CustomerID header names when the user owns it (null when not),
+        /// or the user's first customer when the request names none (before the first dashboard).
         /// </summary>
-        static Customer SelectedCustomer(Store store, User user, object model)
+        static Customer SelectedCustomer(Store store, User user, string customerId)
         {
-            object named = model?.GetType().GetProperty("CustomerID")?.GetValue(model);
-            if (named is int customerId && user.CustomerIDs.Contains(customerId))
-            {
-                return store.FindCustomer(customerId);
-            }
-            return store.CustomersOf(user).FirstOrDefault();
+            List<Customer> customers = store.CustomersOf(user);
+            return string.IsNullOrEmpty(customerId) ? customers.FirstOrDefault() : customers.FirstOrDefault(c => c.CustomerID.ToString() == customerId);
         }
     }
 }

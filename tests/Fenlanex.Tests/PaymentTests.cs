@@ -22,6 +22,17 @@ namespace Fenlanex.Tests
         }
 
         /// <summary>
+        /// Chooses the Nth vehicle in the profile's vehicle list, then opens Pay.
+        /// </summary>
+        static void OpenPaymentForVehicle(StandIn.Device device, int row)
+        {
+            device.Execute("menu nav_item_profile");
+            device.Execute("tap linear_layout_vehicle");
+            device.Execute("select recyclerViewDialogVehical " + row);
+            device.Execute("menu nav_item_payment");
+        }
+
+        /// <summary>
         /// The device follows the open web view's address on to the given outcome page.
         /// </summary>
         static string Navigate(StandIn.Device device, string outcome)
@@ -42,6 +53,30 @@ namespace Fenlanex.Tests
             device.Execute("tap imageViewDialogClose");
             Assert.Equal("0", device.Text("textViewPayInFullAmount"));
             Assert.Empty(device.Errors);
+        }
+
+        /// <summary>
+        /// Pay and account activity act on the vehicle chosen in the profile, not on the user's first account.
+        /// </summary>
+        [Fact]
+        public void PaymentActsOnTheSelectedVehicleOnly()
+        {
+            StandIn.Device device = AppDevice.SignIn("jane.doe@example.com");
+            OpenPaymentForVehicle(device, 1);
+            device.Execute("tap linearLayoutPayOtherAmount");
+            device.Execute("type edittextPayAmount 10.00");
+            device.Execute("tap linearLayoutPayWithExistCard");
+            device.Execute("tap buttonPaymentNow");
+            device.Execute("tap imageViewDialogClose");
+            Assert.Equal("35", device.Text("textViewPayInFullAmount"));
+            Assert.Contains("Credit $10.00  Balance $35.00", device.Execute("tap textViewHistory"));
+
+            OpenPaymentForVehicle(device, 0);
+            Assert.Equal("89", device.Text("textViewPayInFullAmount"));
+            device.Execute("tap textViewHistory");
+            string screen = device.Execute("select spinner_days 4");
+            Assert.Contains("recycler_view_transection_history RecyclerView 5 rows", screen);
+            Assert.DoesNotContain("Credit $10.00", screen);
         }
 
         [Theory]

@@ -259,7 +259,8 @@ namespace FenlanexApi
         public Dictionary<string, string> States { get; set; }
         /// <summary>
         /// Calibration message per calibration type 1..6; {date} is replaced by the next
-        /// calibration date.
+        /// calibration date. The past-due ones (5, 6) are HTML in the four pieces the app's
+        /// calibration review splits: &lt;p&gt;a&lt;br&gt;b&lt;br&gt;c&lt;/p&gt;&lt;br&gt;d.
         /// </summary>
         public Dictionary<int, string> CalibrationMessages { get; set; }
         public List<DeInstallQuestionAnswerDetail> DeInstallSteps { get; set; }

@@ -31,7 +31,7 @@ namespace Fenlanex.Tests
 
         [Theory]
         [InlineData("sam.inactive@example.com", "Action Needed", "Payment Overdue", "DialogFragmentNotActive")]
-        [InlineData("pat.pending@example.com", "Action Needed", "Schedule Installation", "DialogFragmentNotActive")]
+        [InlineData("pat.pending@example.com", "Action Needed", "Schedule Installation", null)]
         [InlineData("lee.lockout@example.com", "Action Needed", "Reset Lockout", null)]
         [InlineData("cal.due@example.com", "Action Needed", "Calibration Past Due", "DialogFragmentColdWeatherNotice")]
         [InlineData("una.unsigned@example.com", "Action Needed", "Lease Not Signed", null)]
@@ -65,12 +65,20 @@ namespace Fenlanex.Tests
         public void CallAndDirectionsLeaveTheAppWithTheCenterDigitsAndAddress()
         {
             StandIn.Device device = AppDevice.SignIn("pat.pending@example.com");
-            device.Execute("tap buttonDialogAction");
             Assert.Contains("tel:8175550112", device.Execute("tap llCall"));
             Assert.Contains("google.navigation:q=300 Main St+Fort Worth+, TX+ 76102", device.Execute("tap llDirection"));
 
             Assert.Contains("DialogFragmentScheduleInstallation", device.Execute("select rvActionnNeeded 0"));
             Assert.Contains("tel:8005550199", device.Execute("tap buttonDialogAction"));
+        }
+
+        [Fact]
+        public void PendingInstallTileOpensTheScheduleInstallationDialog()
+        {
+            StandIn.Device device = AppDevice.SignIn("pat.pending@example.com");
+            Assert.Equal("Installation Date", device.Text("tvServiceDateTitle"));
+            Assert.Equal("Schedule now", device.Text("tvServiceDate"));
+            Assert.Contains("-- dialog DialogFragmentScheduleInstallation", device.Execute("tap cvServiceDate"));
         }
 
         [Fact]
@@ -85,6 +93,23 @@ namespace Fenlanex.Tests
             device.Execute("tap imageViewDialogClose");
             Assert.Null(device.CurrentDialog);
             Assert.Empty(device.Errors);
+        }
+
+        /// <summary>
+        /// A calibration past due with a work order opens its review, with the call to the service
+        /// center, from the REVIEW card and from the service-date tile.
+        /// </summary>
+        [Theory]
+        [InlineData("select rvActionnNeeded 0")]
+        [InlineData("tap cvServiceDate")]
+        public void PastDueCalibrationWithAWorkOrderShowsTheReview(string open)
+        {
+            StandIn.Device device = AppDevice.SignIn("rae.review@example.com");
+            Assert.Contains("-- dialog DialogFragmentServiceDate", device.Execute(open));
+            Assert.Equal("Your calibration was due on " + DateTime.Today.AddDays(-3).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture)
+                + ".\nYour equipment is locked out.\nYour calibration unit has been sent. Clicking on the link below will call your default service center, Dallas Interlock Center, so that you can speak with them about completing your calibration.",
+                device.Text("textViewDialogMessage"));
+            Assert.Contains("tel:2145550111", device.Execute("tap buttonDialogAction"));
         }
 
         [Fact]

@@ -20,7 +20,7 @@ namespace Fenlanex.Tests
 
         [Theory]
         [InlineData(Jane, true)]
-        [InlineData("pat.pending@example.com", false)]
+        [InlineData("sam.inactive@example.com", false)]
         public void DrawerFollowsTheAccountAndTheBottomBarOpensItsScreens(string email, bool active)
         {
             Device device = AppDevice.SignIn(email);
@@ -59,7 +59,6 @@ namespace Fenlanex.Tests
         public void EmptyNotificationListShowsItsOwnView()
         {
             Device device = AppDevice.SignIn("pat.pending@example.com");
-            device.Execute("tap buttonDialogAction");
             device.Execute("tap imageViewNotification");
             Assert.NotNull(device.Find("llNoNotification"));
             Assert.Null(device.Find("rvNotification"));

@@ -201,7 +201,7 @@ namespace Fenlanex.Tests
         [Fact]
         public void RemovalIsRefusedWithTheServerMessageWhenNotEligible()
         {
-            StandIn.Device device = AppDevice.SignIn("pat.pending@example.com");
+            StandIn.Device device = AppDevice.SignIn("sam.inactive@example.com");
             device.Execute("tap buttonDialogAction");
             device.Execute("select rvNews 1");
             Assert.Equal(AppConstant.Dialog_User_Is_Not_Active, device.Text("textViewNotEligibleMessage"));

@@ -112,11 +112,14 @@ namespace FenlanexApi
                 {
                     return ApiHost.Fail(AppConstant.INVALID_CUSTOMER_LEASE_ID);
                 }
-                byte[] pdf = Pdf.Make("Lease agreement - " + lease.LeaseDescription,
-                    "Customer " + call.Customer.CustomerID + ": " + call.Customer.DisplayName(),
-                    "Lease " + lease.CustomerLeaseID + " from " + lease.LeaseBeginDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + " to " + lease.LeaseEndDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture),
-                    "Amount: $" + lease.LeaseAmount.ToString("0.00", CultureInfo.InvariantCulture),
-                    lease.IsLeaseReceived ? "Signed." : "Not signed yet.");
+                byte[] pdf = Pdf.Make(new[]
+                {
+                    new[] { "Lease agreement - " + lease.LeaseDescription,
+                        "Customer " + call.Customer.CustomerID + ": " + call.Customer.DisplayName(),
+                        "Lease " + lease.CustomerLeaseID + " from " + lease.LeaseBeginDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + " to " + lease.LeaseEndDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture),
+                        "Amount: $" + lease.LeaseAmount.ToString("0.00", CultureInfo.InvariantCulture) },
+                    new[] { "Terms", "The device stays the property of the lessor.", lease.IsLeaseReceived ? "Signed." : "Not signed yet." }
+                });
                 return ApiHost.Ok(new LeaseDocumentResponse { LeaseDocument = Convert.ToBase64String(pdf) });
             });
 

@@ -174,6 +174,8 @@ namespace Fenlanex.Tests
             Assert.Contains("PDFFragment", screen);
             Assert.Contains("/LeaseDocument", ApiFixture.Requests);
             Assert.True(File.Exists(device.Text("textViewFilePath")));
+            // The API's lease agreement has two US Letter pages.
+            Assert.Equal(2, screen.Split("imageViewPdfPage ImageView bitmap 612x792").Length - 1);
         }
 
         /// <summary>

@@ -1,5 +1,5 @@
 // Stand-in for Android.Content, Android.Content.PM, Android.Content.Res, Android.Net, Android.OS
-// (Bundle, Build, Handler, Environment) and Android.Preferences: contexts, intents and extras,
+// (Bundle, Build, Handler, Environment, ParcelFileDescriptor) and Android.Preferences: contexts, intents and extras,
 // broadcasts, shared preferences kept in a file in the device's data folder.
 using System;
 using System.Collections.Generic;
@@ -527,6 +527,30 @@ namespace Android.OS
         public int GetInt(string key) => Get(key) is int i ? i : 0;
 
         public override string ToString() => "Bundle[" + string.Join(", ", values.Select(kv => kv.Key + "=" + kv.Value)) + "]";
+    }
+
+    /// <summary>
+    /// How a file is opened.
+    /// </summary>
+    [Flags]
+    public enum ParcelFileMode
+    {
+        ReadOnly = 268435456,
+    }
+
+    /// <summary>
+    /// An open file (here its path).
+    /// </summary>
+    public class ParcelFileDescriptor : Java.Lang.Object
+    {
+        private ParcelFileDescriptor(string path)
+        {
+            Path = path;
+        }
+
+        internal string Path { get; }
+
+        public static ParcelFileDescriptor Open(Java.IO.File file, ParcelFileMode mode) => new ParcelFileDescriptor(file.AbsolutePath);
     }
 
     /// <summary>

@@ -599,6 +599,9 @@ namespace StandIn
                     parts.Add(s.SelectedItemPosition < 0 ? "(nothing selected)" : "selected " + s.SelectedItemPosition + ": \"" + Describe(s.Adapter.GetView(s.SelectedItemPosition, null, s)) + "\"");
                     parts.Add(s.Count + " items: " + string.Join(" / ", Enumerable.Range(0, s.Count).Select(i => i + "=" + Describe(s.Adapter.GetDropDownView(i, null, s)))));
                     break;
+                case ImageView i when i.ImageBitmap != null:
+                    parts.Add("bitmap " + i.ImageBitmap.Width + "x" + i.ImageBitmap.Height);
+                    break;
                 case RecyclerView r:
                     parts.Add(r.ChildCount + " rows");
                     break;

@@ -303,6 +303,16 @@ namespace Android.Widget
             ImageResource = resId;
             Drawable = resId == 0 ? null : new StandInDrawable(resId);
         }
+
+        /// <summary>
+        /// Gets the bitmap last set (for printing).
+        /// </summary>
+        public Bitmap ImageBitmap { get; private set; }
+
+        public void SetImageBitmap(Bitmap bm)
+        {
+            ImageBitmap = bm;
+        }
     }
 
     /// <summary>

@@ -10,8 +10,7 @@ namespace FenlaNex
 
     /// <summary>
     /// Sends the API's POST requests. A response is returned whatever its status; callers branch
-    /// on it. A request that gets no response at all (no network, timeout) comes back as a 503
-    /// response, so callers still raise their events.
+    /// on it. A request that gets no response at all (no network, timeout) throws to the caller.
     /// </summary>
     public class ApiHelper
     {
@@ -88,18 +87,10 @@ namespace FenlaNex
 
         private static async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request)
         {
-            try
-            {
-                // The reply always comes after the caller has returned, as over a network, even
-                // when a server on this machine answers at once.
-                await Task.Yield();
-                return await _httpClient.SendAsync(request);
-            }
-            catch (Exception ex)
-            {
-                Console.WriteLine(ex.Message);
-                return new HttpResponseMessage(HttpStatusCode.ServiceUnavailable) { RequestMessage = request };
-            }
+            // The reply always comes after the caller has returned, as over a network, even
+            // when a server on this machine answers at once.
+            await Task.Yield();
+            return await _httpClient.SendAsync(request);
         }
     }
 }

@@ -15,7 +15,6 @@ namespace FenlaNex
     {
         private ServiceEventArgs _serviceEventArg;
         private readonly ApiHelper _apiHelper;
-        private readonly OAuth _oAuth;
         private static readonly string _baseApiURL = string.Concat(Api.BASE_ADDRESS, AppConstant.OAUTH_TOKEN);
         private int _callTokenType;
         private FormUrlEncodedContent _formUrlEncodedContentTokendata;
@@ -28,7 +27,6 @@ namespace FenlaNex
         public LoginServices()
         {
             _apiHelper = new ApiHelper();
-            _oAuth = new OAuth();
             _serviceEventArg = new ServiceEventArgs();
             CreateTable();
         }
@@ -49,9 +47,9 @@ namespace FenlaNex
             HttpResponseMessage responseMessage = null;
             try
             {
-                // A copy is kept so the form can be resent after a renewal, as a sent form may be
-                // disposed.
-                _formUrlEncodedContentTokendata = await _oAuth.CopyTokenParams(formUrlEncodedContentTokendata);
+                // Kept so the same form content can be resent after a renewal; the content object
+                // is sent a second time.
+                _formUrlEncodedContentTokendata = formUrlEncodedContentTokendata;
                 ApiResponse = new OAuthTokenResponseModel();
                 responseMessage = await _apiHelper.GetOAuthAccessLoginToken(_baseApiURL, formUrlEncodedContentTokendata);
                 if (responseMessage.StatusCode == HttpStatusCode.OK)
@@ -170,9 +168,11 @@ namespace FenlaNex
 
         private ServiceEventArgs SaveTokenDataBase(ServiceEventArgs serviceEventArg)
         {
+            // The table is cleared first so that only the latest token stays stored.
+            _dataLayer.ClearTable(new ClearTabel(), "OAuthToken");
             if (ApiResponse != null)
             {
-                _oAuth.SaveTokenDataBase(ApiResponse);
+                _dataLayer.Save(new Save<OAuthTokenResponseModel>(ApiResponse));
             }
             else
             {

@@ -1,14 +1,11 @@
 namespace FenlaNex
 {
-    using System;
     using System.Collections.Generic;
-    using System.Linq;
     using System.Net.Http;
-    using System.Threading.Tasks;
 
     /// <summary>
     /// Builds the token forms posted to the OAuthToken route and keeps the one latest token in the
-    /// local OAuthToken table. Each send gets a form of its own, since a sent form may be disposed.
+    /// local OAuthToken table.
     /// </summary>
     public class OAuth
     {
@@ -66,19 +63,6 @@ namespace FenlaNex
         }
 
         /// <summary>
-        /// A new form with the same fields, to keep for a resend; read it before the form is sent.
-        /// </summary>
-        /// <param name="formUrlEncodedContent">The form.</param>
-        /// <returns>The copy.</returns>
-        public async Task<FormUrlEncodedContent> CopyTokenParams(FormUrlEncodedContent formUrlEncodedContent)
-        {
-            string form = await formUrlEncodedContent.ReadAsStringAsync();
-            return new FormUrlEncodedContent(form.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries)
-                .Select(field => field.Split('='))
-                .Select(pair => new KeyValuePair<string, string>(Decode(pair[0]), pair.Length > 1 ? Decode(pair[1]) : string.Empty)));
-        }
-
-        /// <summary>
         /// Replaces the stored token: the table is cleared first so only the latest token stays.
         /// </summary>
         /// <param name="oAuthTokenResponseModel">The token.</param>
@@ -86,11 +70,6 @@ namespace FenlaNex
         {
             _dataLayer.ClearTable(new ClearTabel(), ConstOAuthToken.TableName);
             _dataLayer.Save(new Save<OAuthTokenResponseModel>(oAuthTokenResponseModel));
-        }
-
-        private static string Decode(string value)
-        {
-            return Uri.UnescapeDataString(value.Replace('+', ' '));
         }
     }
 }

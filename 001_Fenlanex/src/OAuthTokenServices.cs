@@ -20,7 +20,7 @@ namespace FenlaNex
         private readonly ApiHelper _apiHelper;
         private readonly OAuth _oAuth;
         private readonly Fenlanex.ServiceStatus _serviceStatus;
-        private int _callTokenType;
+        private readonly int _callTokenType;
         private FormUrlEncodedContent _formUrlEncodedContentTokendata;
         private static readonly string BaseApiURL = Api.BASE_ADDRESS + AppConstant.OAUTH_TOKEN;
 
@@ -37,13 +37,13 @@ namespace FenlaNex
 
         public async Task PostOAuthToken(FormUrlEncodedContent formUrlEncodedContentTokendata, int tokenCallingType)
         {
-            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
 
             try
             {
-                // A copy is kept for the replay, as a sent form may be disposed.
-                _formUrlEncodedContentTokendata = await _oAuth.CopyTokenParams(formUrlEncodedContentTokendata);
+                // The same FormUrlEncodedContent instance is kept and re-sent on replay, so
+                // callers must not dispose it.
+                _formUrlEncodedContentTokendata = formUrlEncodedContentTokendata;
                 ApiResponse = new OAuthTokenResponseModel();
 
                 responseMessage = await _apiHelper.GetOAuthAccessToken(BaseApiURL, formUrlEncodedContentTokendata);

@@ -1,6 +1,7 @@
 namespace FenlaNex
 {
     using System;
+    using System.Linq;
     using System.Text.RegularExpressions;
 
     /// <summary>
@@ -31,13 +32,13 @@ namespace FenlaNex
 
         /// <summary>
         /// A postal code given must be exactly five digits and not all zeros, so "1234",
-        /// "123456", "12a45" and "00000" fail.
+        /// "123456", "12a45", "-1234", " 1234" and "00000" fail.
         /// </summary>
         /// <param name="postalCode">The non-empty postal code.</param>
         /// <returns>True when valid.</returns>
         public static bool IsZipCodeValid(string postalCode)
         {
-            return postalCode.Length == 5 && int.TryParse(postalCode, out int zip) && zip != 0;
+            return postalCode.Length == 5 && postalCode.All(c => c >= '0' && c <= '9') && postalCode != "00000";
         }
     }
 }

@@ -44,7 +44,14 @@ namespace FenlaNex
                 SetValidationEventArg(AppConstant.PLEASE_ENTER_ZIPCODE, 1);
                 return errorMessage;
             }
-            // Digits only, five of them, not all zeros.
+            // Postal code must be exactly five characters, so "1234" and "123456" both fail here.
+            if (!(string.IsNullOrEmpty(updateProfileAddressData.PostalCode)) && (updateProfileAddressData.PostalCode.Length != 5))
+            {
+                SetValidationEventArg(AppConstant.PLEASE_ENTER_VALID_ZIP_CODE, 1);
+                return errorMessage;
+            }
+            // The five characters must be digits and not all zero, so "12a45", "-1234" and "00000"
+            // are rejected.
             if (!Validation.IsZipCodeValid(updateProfileAddressData.PostalCode))
             {
                 SetValidationEventArg(AppConstant.PLEASE_ENTER_VALID_ZIP_CODE, 1);

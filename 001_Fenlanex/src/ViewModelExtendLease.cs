@@ -67,7 +67,9 @@ namespace FenlaNex
             }
             else
             {
-                EventInvoke.Instance.SetViewModelDashboardEventArg(OperationEvent, AppConstant.SORRY_NOT_CONNECTED_TO_INTERNET, 1, -1);
+                // The no-connection case here reports result 3 with code 1, unlike the 1 and -1
+                // used in the profile and token methods.
+                EventInvoke.Instance.SetViewModelDashboardEventArg(OperationEvent, AppConstant.SORRY_NOT_CONNECTED_TO_INTERNET, 3, 1);
             }
         }
 

@@ -168,6 +168,10 @@ namespace Fenlanex.Tests
         [InlineData("edit_edit_City", "", "Please enter city")]
         [InlineData("edit_edit_postalcode", "1234", "Please enter valid zip code.")]
         [InlineData("edit_edit_postalcode", "12a45", "Please enter valid zip code.")]
+        [InlineData("edit_edit_postalcode", "-1234", "Please enter valid zip code.")]
+        [InlineData("edit_edit_postalcode", "+1234", "Please enter valid zip code.")]
+        [InlineData("edit_edit_postalcode", " 1234", "Please enter valid zip code.")]
+        [InlineData("edit_edit_postalcode", "01234", "Address has been updated successfully.")]
         public void AddressChecks(string field, string value, string message)
         {
             StandIn.Device device = OpenProfile();

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net.Http;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using StandIn;
 using Xunit;
 
@@ -114,7 +115,7 @@ namespace Fenlanex.Tests
         }
 
         [Fact]
-        public void SignUpCreatesAnAccountTheNewUserSignsInWith()
+        public async Task SignUpCreatesAnAccountTheNewUserSignsInWith()
         {
             Device device = AppDevice.Start();
             device.Execute("tap textViewsignUp");
@@ -148,7 +149,7 @@ namespace Fenlanex.Tests
             // The user opens the link the server mailed.
             using (HttpClient client = new HttpClient())
             {
-                client.GetAsync(Regex.Match(mail.ToString(), @"http\S+/Verify/\d+").Value).Result.EnsureSuccessStatusCode();
+                (await client.GetAsync(Regex.Match(mail.ToString(), @"http\S+/Verify/\d+").Value)).EnsureSuccessStatusCode();
             }
             device.Execute("type editTextemail new.user@example.com");
             device.Execute("type editTextpassword NewUser1!");

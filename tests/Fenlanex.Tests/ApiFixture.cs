@@ -75,10 +75,11 @@ namespace Fenlanex.Tests
         }
 
         /// <summary>
-        /// Points the library's local database at a fresh temp file.
+        /// Points the library's local database at a fresh temp file, with the device's network on.
         /// </summary>
         public static void UseNewDatabase()
         {
+            Plugin.Connectivity.CrossConnectivity.NetworkOn = true;
             string folder = Path.Combine(Path.GetTempPath(), "fenlanex-tests");
             Directory.CreateDirectory(folder);
             SharedAppDataConfig.LocalDatabasePath = Path.Combine(folder, Guid.NewGuid().ToString("N") + ".db3");

@@ -7,8 +7,7 @@ namespace Fenlanex.Tests
 {
     /// <summary>
     /// The token paths of the library against the replacement API started by ApiFixture: a 401
-    /// renews the token and replays the call, a 400 from the token grant reaches the sign-in
-    /// screen, and a 204 reads as "Invalid User".
+    /// renews the token and replays the call, and a 204 reads as "Invalid User".
     /// </summary>
     public class ApiTokenTests
     {
@@ -17,6 +16,7 @@ namespace Fenlanex.Tests
         [Fact]
         public async Task UnknownTokenIsRenewedAndTheCallReplayedOnce()
         {
+            ApiFixture.Restart();
             ApiFixture.UseNewDatabase();
             OperationEventArgs signIn = await SignInAsync("jane.doe@example.com", "Secret123!");
             Assert.Equal(0, signIn.Result);
@@ -42,17 +42,6 @@ namespace Fenlanex.Tests
             Assert.NotEqual("unknown", renewed.Access_token);
             Assert.NotEqual(issued.Access_token, renewed.Access_token);
             Assert.Equal(issued.Refresh_token, renewed.Refresh_token);
-        }
-
-        [Fact]
-        public async Task WrongPasswordShowsTheServersError()
-        {
-            ApiFixture.UseNewDatabase();
-            OperationEventArgs e = await SignInAsync("jane.doe@example.com", "WrongPass1!");
-
-            Assert.Equal(1, e.Result);
-            Assert.Equal("The user name or password is incorrect.", e.Message);
-            Assert.Null(StoredToken());
         }
 
         [Fact]

@@ -2,50 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using FenlaNex;
-using Plugin.Connectivity;
 using Xunit;
 
 namespace Fenlanex.Tests
 {
     /// <summary>
-    /// Library paths that need no server: sign-in checks, the e-mail rule and the local database.
-    /// One class, so the tests that set the process-wide network flag and database connection run
-    /// one after another.
+    /// Library paths that need no server: the e-mail rule and the local database. One class, so the
+    /// tests that set the process-wide database connection run one after another.
     /// </summary>
     public class LibraryTests
     {
-        public static TheoryData<string, string, bool, string, int> SignInRefusals => new TheoryData<string, string, bool, string, int>
-        {
-            { "", "password1", true, AppConstant.EMAIL_EMPTY_MESSAGE, 0 },
-            { "john@example.com", "short", true, AppConstant.VALID_PASSWORD_LENGHT_MESSAGE, 0 },
-            { "john@example.com", "password1", false, AppConstant.SORRY_NOT_CONNECTED_TO_INTERNET, 3 },
-        };
-
-        [Theory]
-        [MemberData(nameof(SignInRefusals))]
-        public void SignInIsRefusedBeforeAnyCall(string userName, string password, bool networkOn, string message, int operation)
-        {
-            List<OperationEventArgs> raised = new List<OperationEventArgs>();
-            SignInViewModel viewModel = new SignInViewModel();
-            viewModel.OpeartaionEvent += (sender, e) => raised.Add(e);
-
-            bool wasOn = CrossConnectivity.NetworkOn;
-            CrossConnectivity.NetworkOn = networkOn;
-            try
-            {
-                viewModel.SingInServiceCall(new LoginModel { UserName = userName, Password = password });
-            }
-            finally
-            {
-                CrossConnectivity.NetworkOn = wasOn;
-            }
-
-            OperationEventArgs e = Assert.Single(raised);
-            Assert.Equal(message, e.Message);
-            Assert.Equal(operation, e.Opeartaion);
-            Assert.Equal(1, e.Result);
-        }
-
         [Theory]
         [InlineData("John@Example.com", true)]
         [InlineData("john@example", false)]

@@ -97,6 +97,7 @@ namespace Fenlanex.Tests
             Assert.Contains("[PaymentHolderFragment", screen);
             Assert.Contains("textViewPaymentTitle TextView \"Payment\"", screen);
             Assert.DoesNotContain("app error", screen);
+            Assert.Equal(statusCalls + 1, ApiFixture.Requests.Count(r => r == AppConstant.NOTIFICATION_STATUS));
         }
 
         [Fact]

@@ -180,27 +180,11 @@ namespace Android.App
         {
         }
 
-        protected virtual void OnStart()
-        {
-        }
-
-        protected virtual void OnPostCreate(Bundle savedInstanceState)
-        {
-        }
-
         protected virtual void OnResume()
         {
         }
 
         protected virtual void OnPause()
-        {
-        }
-
-        protected virtual void OnStop()
-        {
-        }
-
-        protected virtual void OnDestroy()
         {
         }
 
@@ -216,12 +200,7 @@ namespace Android.App
         {
         }
 
-        internal void PerformCreate()
-        {
-            OnCreate(null);
-            OnStart();
-            OnPostCreate(null);
-        }
+        internal void PerformCreate() => OnCreate(null);
 
         internal virtual void PerformResume()
         {
@@ -234,12 +213,6 @@ namespace Android.App
             IsResumed = false;
             OnPause();
         }
-
-        internal void PerformStop() => OnStop();
-
-        internal void PerformStart() => OnStart();
-
-        internal void PerformDestroy() => OnDestroy();
 
         internal void PerformNewIntent(Intent intent) => OnNewIntent(intent);
 

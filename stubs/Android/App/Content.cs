@@ -109,10 +109,8 @@ namespace Android.Content
     [Flags]
     public enum ActivityFlags
     {
-        NoHistory = 0x40000000,
         SingleTop = 0x20000000,
         ClearTop = 0x4000000,
-        ClearTask = 0x8000,
     }
 
     /// <summary>
@@ -273,23 +271,10 @@ namespace Android.Content
     }
 
     /// <summary>
-    /// A dialog, as its buttons' handlers see it.
-    /// </summary>
-    public interface IDialogInterface : Runtime.IJavaObject
-    {
-    }
-
-    /// <summary>
     /// The button pressed in a dialog.
     /// </summary>
     public class DialogClickEventArgs : EventArgs
     {
-        public DialogClickEventArgs(int which)
-        {
-            Which = which;
-        }
-
-        public int Which { get; }
     }
 
     /// <summary>
@@ -373,10 +358,6 @@ namespace Android.Content.PM
     public class PackageInfo : Java.Lang.Object
     {
         public string VersionName { get; set; }
-
-        public int VersionCode { get; set; }
-
-        public string PackageName { get; set; }
     }
 
     /// <summary>
@@ -388,7 +369,7 @@ namespace Android.Content.PM
 
         public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags)
         {
-            return new PackageInfo { PackageName = packageName, VersionName = AppResources.VersionName, VersionCode = 1 };
+            return new PackageInfo { VersionName = AppResources.VersionName };
         }
     }
 }
@@ -428,12 +409,12 @@ namespace Android.Content.Res
 
         public Drawable GetDrawable(int id)
         {
-            return new StandInDrawable(id);
+            return new StandInDrawable();
         }
 
         public Drawable GetDrawable(int id, Theme theme)
         {
-            return new StandInDrawable(id);
+            return new StandInDrawable();
         }
 
         /// <summary>

@@ -13,24 +13,16 @@ namespace Android.App
     /// <summary>
     /// A window over the activity.
     /// </summary>
-    public class Dialog : Java.Lang.Object, IDialogInterface
+    public class Dialog : Java.Lang.Object
     {
         //fields
         private readonly Window window;
 
         public Dialog(Context context)
         {
-            Context = context;
             window = new Window(context);
             Owner = context as Activity ?? Host.Top;
         }
-
-        //Event
-        public event EventHandler DismissEvent;
-
-        public event EventHandler CancelEvent;
-
-        public Context Context { get; }
 
         internal Activity Owner { get; }
 
@@ -67,11 +59,6 @@ namespace Android.App
             }
             IsShowing = true;
             Host.Dialogs.Add(this);
-            OnShown();
-        }
-
-        internal virtual void OnShown()
-        {
         }
 
         public virtual void Dismiss()
@@ -82,14 +69,7 @@ namespace Android.App
             }
             IsShowing = false;
             Host.Dialogs.Remove(this);
-            DismissEvent?.Invoke(this, EventArgs.Empty);
             Fragment?.DialogClosed();
-        }
-
-        public void Cancel()
-        {
-            CancelEvent?.Invoke(this, EventArgs.Empty);
-            Dismiss();
         }
 
         /// <summary>
@@ -109,20 +89,14 @@ namespace Android.App
     public class DatePickerDialog : Dialog
     {
         //fields
-        private readonly EventHandler<DateSetEventArgs> callback;
         private readonly IOnDateSetListener listener;
 
-        public DatePickerDialog(Context context, EventHandler<DateSetEventArgs> callBack, int year, int monthOfYear, int dayOfMonth) : base(context)
-        {
-            callback = callBack;
-            DatePicker = new DatePicker(context);
-            DatePicker.UpdateDate(year, monthOfYear, dayOfMonth);
-            SetContentView(DatePicker);
-        }
-
-        public DatePickerDialog(Context context, IOnDateSetListener listener, int year, int month, int dayOfMonth) : this(context, (EventHandler<DateSetEventArgs>)null, year, month, dayOfMonth)
+        public DatePickerDialog(Context context, IOnDateSetListener listener, int year, int month, int dayOfMonth) : base(context)
         {
             this.listener = listener;
+            DatePicker = new DatePicker(context);
+            DatePicker.UpdateDate(year, month, dayOfMonth);
+            SetContentView(DatePicker);
         }
 
         public DatePicker DatePicker { get; }
@@ -137,12 +111,11 @@ namespace Android.App
             {
                 Dismiss();
                 listener?.OnDateSet(DatePicker, DatePicker.Year, DatePicker.Month, DatePicker.DayOfMonth);
-                callback?.Invoke(this, new DateSetEventArgs(DatePicker, DatePicker.Year, DatePicker.Month, DatePicker.DayOfMonth));
                 return true;
             }
             if (which == "negative")
             {
-                Cancel();
+                Dismiss();
                 return true;
             }
             return false;
@@ -155,28 +128,6 @@ namespace Android.App
         {
             void OnDateSet(DatePicker view, int year, int month, int dayOfMonth);
         }
-
-        /// <summary>
-        /// The picked date (month 0-11).
-        /// </summary>
-        public class DateSetEventArgs : EventArgs
-        {
-            public DateSetEventArgs(DatePicker view, int year, int monthOfYear, int dayOfMonth)
-            {
-                View = view;
-                Year = year;
-                MonthOfYear = monthOfYear;
-                DayOfMonth = dayOfMonth;
-            }
-
-            public DatePicker View { get; }
-
-            public int Year { get; }
-
-            public int MonthOfYear { get; }
-
-            public int DayOfMonth { get; }
-        }
     }
 
     /// <summary>
@@ -185,21 +136,15 @@ namespace Android.App
     public class TimePickerDialog : Dialog
     {
         //fields
-        private readonly EventHandler<TimeSetEventArgs> callback;
         private readonly IOnTimeSetListener listener;
         private readonly int hour;
         private readonly int minute;
 
-        public TimePickerDialog(Context context, EventHandler<TimeSetEventArgs> callBack, int hourOfDay, int minute, bool is24HourView) : base(context)
-        {
-            callback = callBack;
-            hour = hourOfDay;
-            this.minute = minute;
-        }
-
-        public TimePickerDialog(Context context, IOnTimeSetListener listener, int hourOfDay, int minute, bool is24HourView) : this(context, (EventHandler<TimeSetEventArgs>)null, hourOfDay, minute, is24HourView)
+        public TimePickerDialog(Context context, IOnTimeSetListener listener, int hourOfDay, int minute, bool is24HourView) : base(context)
         {
             this.listener = listener;
+            hour = hourOfDay;
+            this.minute = minute;
         }
 
         internal override IEnumerable<(string Which, string Text)> Buttons => new[] { ("positive", "OK " + hour.ToString("00") + ":" + minute.ToString("00")), ("negative", "Cancel") };
@@ -210,12 +155,11 @@ namespace Android.App
             {
                 Dismiss();
                 listener?.OnTimeSet(null, hour, minute);
-                callback?.Invoke(this, new TimeSetEventArgs(null, hour, minute));
                 return true;
             }
             if (which == "negative")
             {
-                Cancel();
+                Dismiss();
                 return true;
             }
             return false;
@@ -227,22 +171,6 @@ namespace Android.App
         public interface IOnTimeSetListener : Runtime.IJavaObject
         {
             void OnTimeSet(TimePicker view, int hourOfDay, int minute);
-        }
-
-        /// <summary>
-        /// The picked time.
-        /// </summary>
-        public class TimeSetEventArgs : EventArgs
-        {
-            public TimeSetEventArgs(TimePicker view, int hourOfDay, int minute)
-            {
-                HourOfDay = hourOfDay;
-                Minute = minute;
-            }
-
-            public int HourOfDay { get; }
-
-            public int Minute { get; }
         }
     }
 }
@@ -311,7 +239,7 @@ namespace Android.Support.V7.App
         internal AlertDialog(Context context, Builder builder) : base(context)
         {
             title = builder.title;
-            var layout = new LinearLayout(context) { Orientation = Orientation.Vertical };
+            var layout = new LinearLayout(context);
             if (builder.customTitle != null)
             {
                 (builder.customTitle.Parent as ViewGroup)?.RemoveView(builder.customTitle);
@@ -359,8 +287,7 @@ namespace Android.Support.V7.App
             {
                 if (b.Which == which)
                 {
-                    int code = which == "positive" ? -1 : which == "negative" ? -2 : -3;
-                    b.Handler?.Invoke(this, new DialogClickEventArgs(code));
+                    b.Handler?.Invoke(this, new DialogClickEventArgs());
                     Dismiss();
                     return true;
                 }

@@ -38,8 +38,6 @@ namespace Android.Support.V4.App
 
         public View View { get; internal set; }
 
-        public Fragment ParentFragment { get; internal set; }
-
         public FragmentManager FragmentManager { get; internal set; }
 
         public FragmentManager ChildFragmentManager => child ?? (child = new FragmentManager(null, this));
@@ -48,13 +46,9 @@ namespace Android.Support.V4.App
 
         public int Id { get; internal set; }
 
-        public string Tag { get; internal set; }
-
         public bool IsAdded { get; internal set; }
 
         public bool IsResumed { get; internal set; }
-
-        public bool IsRemoving { get; internal set; }
 
         public FragmentActivity RequireActivity() => Activity ?? throw new Java.Lang.IllegalStateException("Fragment " + this + " not attached to an activity.");
 
@@ -63,10 +57,6 @@ namespace Android.Support.V4.App
         public void StartActivity(Intent intent) => RequireActivity().StartActivity(intent);
 
         public void RequestPermissions(string[] permissions, int requestCode) => Host.RequestPermissions(Activity, this, permissions, requestCode);
-
-        public virtual void OnAttach(Context context)
-        {
-        }
 
         public virtual void OnCreate(Bundle savedInstanceState)
         {
@@ -82,35 +72,7 @@ namespace Android.Support.V4.App
         {
         }
 
-        public virtual void OnStart()
-        {
-        }
-
         public virtual void OnResume()
-        {
-        }
-
-        public virtual void OnPause()
-        {
-        }
-
-        public virtual void OnStop()
-        {
-        }
-
-        public virtual void OnDestroyView()
-        {
-        }
-
-        public virtual void OnDestroy()
-        {
-        }
-
-        public virtual void OnDetach()
-        {
-        }
-
-        public virtual void OnHiddenChanged(bool hidden)
         {
         }
 
@@ -125,12 +87,9 @@ namespace Android.Support.V4.App
         {
             FragmentManager = manager;
             Activity = manager.Activity;
-            ParentFragment = manager.Parent;
             IsAdded = true;
-            IsRemoving = false;
             if (create)
             {
-                OnAttach(Activity);
                 OnCreate(null);
             }
             View = OnCreateView(LayoutInflater.From(Activity), container, null);
@@ -140,7 +99,6 @@ namespace Android.Support.V4.App
                 OnViewCreated(View, null);
             }
             OnActivityCreated(null);
-            OnStart();
             PerformResume();
         }
 
@@ -163,7 +121,6 @@ namespace Android.Support.V4.App
             }
             child?.PauseAll();
             IsResumed = false;
-            OnPause();
         }
 
         /// <summary>
@@ -171,20 +128,15 @@ namespace Android.Support.V4.App
         /// </summary>
         internal virtual void PerformRemove(bool keep)
         {
-            IsRemoving = true;
             PerformPause();
-            OnStop();
             child?.RemoveAll();
             if (View != null)
             {
                 (View.Parent as ViewGroup)?.RemoveView(View);
-                OnDestroyView();
                 View = null;
             }
             if (!keep)
             {
-                OnDestroy();
-                OnDetach();
                 IsAdded = false;
             }
         }
@@ -218,20 +170,13 @@ namespace Android.Support.V4.App
             }
         }
 
-        public virtual void OnDismiss(IDialogInterface dialog)
-        {
-        }
-
         internal override void PerformAdd(FragmentManager manager, ViewGroup container, bool create)
         {
             FragmentManager = manager;
             Activity = manager.Activity;
-            ParentFragment = manager.Parent;
             IsAdded = true;
-            IsRemoving = false;
             if (create)
             {
-                OnAttach(Activity);
                 OnCreate(null);
             }
             Dialog = OnCreateDialog(null);
@@ -245,7 +190,6 @@ namespace Android.Support.V4.App
             }
             OnActivityCreated(null);
             Dialog.Show();
-            OnStart();
             PerformResume();
         }
 
@@ -257,7 +201,6 @@ namespace Android.Support.V4.App
             {
                 dialog.Fragment = null;
                 dialog.Dismiss();
-                OnDismiss(dialog);
             }
         }
 
@@ -389,7 +332,7 @@ namespace Android.Support.V4.App
 
         //fields
         private readonly FragmentManager manager;
-        private readonly List<(string Op, int Container, Fragment Fragment, string Tag)> ops = new List<(string, int, Fragment, string)>();
+        private readonly List<(string Op, int Container, Fragment Fragment)> ops = new List<(string, int, Fragment)>();
         private readonly List<(int Container, Fragment Fragment)> removed = new List<(int, Fragment)>();
         private bool addToBackStack;
 
@@ -398,11 +341,11 @@ namespace Android.Support.V4.App
             this.manager = manager;
         }
 
-        public FragmentTransaction Add(Fragment fragment, string tag) => Op("add", 0, fragment, tag);
+        public FragmentTransaction Add(Fragment fragment, string tag) => Op("add", 0, fragment);
 
-        public FragmentTransaction Replace(int containerViewId, Fragment fragment) => Op("replace", containerViewId, fragment, null);
+        public FragmentTransaction Replace(int containerViewId, Fragment fragment) => Op("replace", containerViewId, fragment);
 
-        public FragmentTransaction Remove(Fragment fragment) => Op("remove", 0, fragment, null);
+        public FragmentTransaction Remove(Fragment fragment) => Op("remove", 0, fragment);
 
         public FragmentTransaction SetTransition(int transit) => this;
 
@@ -412,9 +355,9 @@ namespace Android.Support.V4.App
             return this;
         }
 
-        private FragmentTransaction Op(string op, int container, Fragment fragment, string tag)
+        private FragmentTransaction Op(string op, int container, Fragment fragment)
         {
-            ops.Add((op, container, fragment, tag));
+            ops.Add((op, container, fragment));
             return this;
         }
 
@@ -432,7 +375,7 @@ namespace Android.Support.V4.App
             {
                 return;
             }
-            foreach (var (op, container, fragment, tag) in ops)
+            foreach (var (op, container, fragment) in ops)
             {
                 switch (op)
                 {
@@ -441,30 +384,16 @@ namespace Android.Support.V4.App
                         {
                             RemoveFragment(old);
                         }
-                        AddFragment(container, fragment, tag);
+                        AddFragment(container, fragment);
                         break;
                     case "add":
-                        AddFragment(container, fragment, tag);
+                        AddFragment(container, fragment);
                         break;
                     case "remove":
                         if (manager.Added.Contains(fragment))
                         {
                             RemoveFragment(fragment);
                         }
-                        break;
-                    case "show":
-                        if (fragment.View != null)
-                        {
-                            fragment.View.Visibility = ViewStates.Visible;
-                        }
-                        fragment.OnHiddenChanged(false);
-                        break;
-                    case "hide":
-                        if (fragment.View != null)
-                        {
-                            fragment.View.Visibility = ViewStates.Gone;
-                        }
-                        fragment.OnHiddenChanged(true);
                         break;
                 }
             }
@@ -474,10 +403,9 @@ namespace Android.Support.V4.App
             }
         }
 
-        private void AddFragment(int container, Fragment fragment, string tag)
+        private void AddFragment(int container, Fragment fragment)
         {
             fragment.Id = container;
-            fragment.Tag = tag;
             manager.Added.Add(fragment);
             fragment.PerformAdd(manager, manager.Container(container), true);
         }
@@ -494,7 +422,7 @@ namespace Android.Support.V4.App
         /// </summary>
         internal void Reverse()
         {
-            foreach (var (op, container, fragment, tag) in ops.AsEnumerable().Reverse())
+            foreach (var (op, container, fragment) in ops.AsEnumerable().Reverse())
             {
                 if ((op == "add" || op == "replace") && manager.Added.Contains(fragment))
                 {
@@ -607,19 +535,13 @@ namespace Android.Support.V7.App
             this.toolbar = toolbar;
         }
 
-        public string Title
+        public void SetTitle(int resId)
         {
-            get => toolbar?.Title;
-            set
+            if (toolbar != null)
             {
-                if (toolbar != null)
-                {
-                    toolbar.Title = value;
-                }
+                toolbar.Title = AppResources.GetString(resId);
             }
         }
-
-        public void SetTitle(int resId) => Title = AppResources.GetString(resId);
 
         public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp)
         {
@@ -649,19 +571,7 @@ namespace Android.Support.V7.App
         {
         }
 
-        public virtual void OnDrawerClosed(View drawerView)
-        {
-        }
-
         public virtual void OnDrawerOpened(View drawerView)
-        {
-        }
-
-        public virtual void OnDrawerSlide(View drawerView, float slideOffset)
-        {
-        }
-
-        public virtual void OnDrawerStateChanged(int newState)
         {
         }
     }

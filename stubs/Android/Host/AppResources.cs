@@ -1,6 +1,6 @@
 // Stand-in for Android's resource table (what aapt compiles from Resources/): maps the app's generated
 // Resource constants back to names, reads the XML embedded in the app assembly (layouts, menus,
-// values/*.xml, the manifest) and answers strings, colours and arrays. Art is not drawn.
+// values/*.xml, the manifest) and answers strings and colours. Art is not drawn.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,7 +22,6 @@ namespace StandIn
         private static readonly Dictionary<string, string> files = new Dictionary<string, string>();
         private static readonly Dictionary<string, string> strings = new Dictionary<string, string>();
         private static readonly Dictionary<string, string> colors = new Dictionary<string, string>();
-        private static readonly Dictionary<string, string[]> arrays = new Dictionary<string, string[]>();
 
         /// <summary>
         /// Gets the app assembly.
@@ -50,7 +49,6 @@ namespace StandIn
             files.Clear();
             strings.Clear();
             colors.Clear();
-            arrays.Clear();
             AddConstants(typeof(Android.Resource), "android:");
             var resource = app.GetTypes().FirstOrDefault(t => t.Name == "Resource" && t.GetNestedTypes().Any(n => n.Name == "Id"));
             if (resource != null)
@@ -109,11 +107,6 @@ namespace StandIn
                         break;
                     case "color":
                         colors[name] = e.Value.Trim();
-                        break;
-                    case "string-array":
-                    case "integer-array":
-                    case "array":
-                        arrays[name] = e.Elements("item").Select(i => Unescape(i.Value)).ToArray();
                         break;
                 }
             }
@@ -212,15 +205,6 @@ namespace StandIn
                 return d.Name;
             }
             throw new Android.Content.Res.Resources.NotFoundException("String resource ID #0x" + id.ToString("x"));
-        }
-
-        /// <summary>
-        /// Gets a string array by id.
-        /// </summary>
-        public static string[] GetArray(int id)
-        {
-            var d = Describe(id);
-            return d != null && arrays.TryGetValue(d.Value.Name, out var a) ? a.Select(ResolveText).ToArray() : throw new Android.Content.Res.Resources.NotFoundException("Array resource ID #0x" + id.ToString("x"));
         }
 
         /// <summary>

@@ -235,11 +235,6 @@ namespace StandIn
             {
                 return idName + " is disabled";
             }
-            if (view is Android.Support.V7.Widget.Toolbar toolbar)
-            {
-                toolbar.PerformNavigationClick();
-                return null;
-            }
             if (view is EditText)
             {
                 view.RequestFocus();
@@ -290,7 +285,7 @@ namespace StandIn
             foreach (char c in text)
             {
                 var key = c == '.' ? Keycode.Period : Keycode.Unknown;
-                if (view.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, key)))
+                if (view.DispatchKeyEvent(new KeyEvent(key)))
                 {
                     continue;
                 }
@@ -317,13 +312,6 @@ namespace StandIn
                     spinner.PerformClick();
                     spinner.SetSelection(position);
                     WindowFocusBack(spinner);
-                    return null;
-                case AdapterView list:
-                    if (position < 0 || position >= list.ChildCount)
-                    {
-                        return idName + " has no row " + position;
-                    }
-                    list.PerformItemClick(list.GetChildAt(position), position, position);
                     return null;
                 case RecyclerView recycler:
                     if (position < 0 || position >= recycler.ChildCount)
@@ -382,7 +370,7 @@ namespace StandIn
             {
                 if (dialog.Cancelable)
                 {
-                    dialog.Cancel();
+                    dialog.Dismiss();
                 }
                 return null;
             }
@@ -402,7 +390,6 @@ namespace StandIn
         {
             var data = new Dictionary<string, string>();
             string body = null;
-            string title = null;
             string key = null;
             foreach (var token in rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
             {
@@ -415,10 +402,6 @@ namespace StandIn
                     {
                         body = value;
                     }
-                    else if (key == "title")
-                    {
-                        title = value;
-                    }
                     else
                     {
                         data[key] = value;
@@ -427,10 +410,6 @@ namespace StandIn
                 else if (key == "body")
                 {
                     body += " " + token;
-                }
-                else if (key == "title")
-                {
-                    title += " " + token;
                 }
                 else if (key != null)
                 {
@@ -441,7 +420,7 @@ namespace StandIn
                 ?? throw new DeviceException("the app has no FirebaseMessagingService that receives messages");
             var service = (Firebase.Messaging.FirebaseMessagingService)Activator.CreateInstance(type, true);
             service.OnCreate();
-            service.OnMessageReceived(new Firebase.Messaging.RemoteMessage(data, title, body));
+            service.OnMessageReceived(new Firebase.Messaging.RemoteMessage(data, body));
             return null;
         }
 
@@ -461,7 +440,7 @@ namespace StandIn
         private string Web(string url)
         {
             var web = Roots().SelectMany(Shown).OfType<Android.Webkit.WebView>().FirstOrDefault() ?? throw new DeviceException("no web view on the screen");
-            web.Navigate(url);
+            web.LoadUrl(url);
             return null;
         }
 
@@ -554,7 +533,7 @@ namespace StandIn
             }
             if (view is ViewGroup group)
             {
-                bool list = view is RecyclerView || view is AbsListView;
+                bool list = view is RecyclerView;
                 int index = 0;
                 foreach (var child in group.ShownChildren.ToList())
                 {
@@ -601,9 +580,6 @@ namespace StandIn
                     break;
                 case RecyclerView r:
                     parts.Add(r.ChildCount + " rows");
-                    break;
-                case AbsListView l:
-                    parts.Add(l.ChildCount + " rows");
                     break;
                 case SwipeRefreshLayout sr:
                     if (sr.Refreshing)

@@ -44,11 +44,6 @@ namespace StandIn
         public static List<string> Events { get; } = new List<string>();
 
         /// <summary>
-        /// Gets the intents that left the app (views, dials, store links), in order.
-        /// </summary>
-        public static List<Intent> ExternalIntents { get; } = new List<Intent>();
-
-        /// <summary>
         /// Gets the posted notifications, in order.
         /// </summary>
         public static List<Notification> Notifications { get; } = new List<Notification>();
@@ -57,11 +52,6 @@ namespace StandIn
         /// Gets the permissions granted so far (normal ones always are).
         /// </summary>
         public static HashSet<string> Granted { get; } = new HashSet<string>();
-
-        /// <summary>
-        /// Gets or sets whether permission requests are granted.
-        /// </summary>
-        public static bool GrantRequests { get; set; } = true;
 
         /// <summary>
         /// Gets the snackbar shown last, if it is still showing (its action can be pressed).
@@ -81,7 +71,6 @@ namespace StandIn
             Receivers.Clear();
             Dialogs.Clear();
             Events.Clear();
-            ExternalIntents.Clear();
             Notifications.Clear();
             Granted.Clear();
             Snackbar = null;
@@ -92,7 +81,6 @@ namespace StandIn
         {
             if (intent.Component == null)
             {
-                ExternalIntents.Add(intent);
                 Events.Add("outside the app: " + intent);
                 return;
             }
@@ -106,14 +94,6 @@ namespace StandIn
             var existing = Activities.LastOrDefault(a => a.GetType() == type && !a.IsFinishing);
             bool clearTop = intent.Flags.HasFlag(ActivityFlags.ClearTop);
             bool singleTop = intent.Flags.HasFlag(ActivityFlags.SingleTop) || attribute?.LaunchMode == LaunchMode.SingleTop;
-            if (intent.Flags.HasFlag(ActivityFlags.ClearTask))
-            {
-                foreach (var a in Activities.ToList())
-                {
-                    Remove(a, false);
-                }
-                existing = null;
-            }
             if (clearTop && existing != null)
             {
                 foreach (var a in Activities.Skip(Activities.IndexOf(existing) + 1).ToList())
@@ -149,13 +129,9 @@ namespace StandIn
             {
                 activity.PerformResume();
             }
-            if (top != null && top != Top)
+            if (top != null && top != Top && top.GetType().GetCustomAttribute<ActivityAttribute>()?.NoHistory == true)
             {
-                top.PerformStop();
-                if (top.GetType().GetCustomAttribute<ActivityAttribute>()?.NoHistory == true || top.Intent?.Flags.HasFlag(ActivityFlags.NoHistory) == true)
-                {
-                    Finish(top);
-                }
+                Finish(top);
             }
         }
 
@@ -189,18 +165,15 @@ namespace StandIn
             {
                 activity.PerformPause();
             }
-            activity.PerformStop();
             Activities.Remove(activity);
             foreach (var d in Dialogs.Where(d => d.Owner == activity).ToList())
             {
                 Dialogs.Remove(d);
             }
-            activity.PerformDestroy();
             activity.IsDestroyed = true;
             var next = Activities.LastOrDefault();
             if (resumeNext && wasTop && next != null && !next.IsResumed && !next.IsFinishing)
             {
-                next.PerformStart();
                 next.PerformResume();
             }
         }
@@ -230,15 +203,9 @@ namespace StandIn
         {
             MainLoop.Post(() =>
             {
-                var results = permissions.Select(p => GrantRequests || Check(p) == Permission.Granted ? Permission.Granted : Permission.Denied).ToArray();
-                for (int i = 0; i < permissions.Length; i++)
-                {
-                    if (results[i] == Permission.Granted)
-                    {
-                        Granted.Add(permissions[i]);
-                    }
-                }
-                Events.Add("permission " + (GrantRequests ? "granted: " : "denied: ") + string.Join(", ", permissions));
+                var results = permissions.Select(p => Permission.Granted).ToArray();
+                Granted.UnionWith(permissions);
+                Events.Add("permission granted: " + string.Join(", ", permissions));
                 if (fragment != null)
                 {
                     fragment.OnRequestPermissionsResult(requestCode, permissions, results);

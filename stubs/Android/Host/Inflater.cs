@@ -27,27 +27,7 @@ namespace StandIn
         /// </summary>
         public static View Inflate(Context context, int layoutId, ViewGroup root, bool attachToRoot)
         {
-            var d = AppResources.Describe(layoutId);
-            if (d != null && d.Value.Kind == "android:Layout")
-            {
-                var text = new TextView(context) { Id = Android.Resource.Id.Text1 };
-                if (root != null && attachToRoot)
-                {
-                    root.AddView(text);
-                    return root;
-                }
-                return text;
-            }
             var element = XDocument.Parse(AppResources.FileXml(layoutId)).Root;
-            if (element.Name.LocalName == "merge")
-            {
-                if (root == null || !attachToRoot)
-                {
-                    throw new Android.Views.InflateException("<merge /> can be used only with a valid ViewGroup root and attachToRoot=true");
-                }
-                AddChildren(context, element, root);
-                return root;
-            }
             var view = Build(context, element);
             if (root != null && attachToRoot)
             {
@@ -60,21 +40,6 @@ namespace StandIn
         private static View Build(Context context, XElement element)
         {
             var attrs = new XmlAttributes(element);
-            if (element.Name.LocalName == "include")
-            {
-                int layout = AppResources.Lookup("Layout", (attrs.Get(null, "layout") ?? string.Empty).Replace("@layout/", string.Empty));
-                var included = Inflate(context, layout, null, false);
-                string includeId = attrs.Android("id");
-                if (includeId != null)
-                {
-                    included.Id = AppResources.ResolveId(includeId);
-                }
-                if (attrs.Android("visibility") != null)
-                {
-                    included.Visibility = Visibility(attrs.Android("visibility"));
-                }
-                return included;
-            }
             var type = Resolve(element.Name.LocalName, element.HasElements);
             View view;
             var ctor = type.GetConstructor(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(Context), typeof(IAttributeSet) }, null);
@@ -93,8 +58,7 @@ namespace StandIn
             {
                 view = (View)Activator.CreateInstance(type, context);
             }
-            view.XmlTag = element.Name.LocalName;
-            Apply(context, view, attrs);
+            Apply(view, attrs);
             if (view is ViewGroup group)
             {
                 AddChildren(context, element, group);
@@ -110,21 +74,11 @@ namespace StandIn
         {
             foreach (var child in element.Elements())
             {
-                string tag = child.Name.LocalName;
-                if (tag == "requestFocus" || tag == "tag")
-                {
-                    continue;
-                }
-                if (tag == "merge")
-                {
-                    AddChildren(context, child, group);
-                    continue;
-                }
                 group.AddView(Build(context, child));
             }
         }
 
-        private static void Apply(Context context, View view, XmlAttributes attrs)
+        private static void Apply(View view, XmlAttributes attrs)
         {
             var lp = new ViewGroup.MarginLayoutParams(Size(attrs.Android("layout_width")), Size(attrs.Android("layout_height")));
             lp.Gravity = Gravity(attrs.Android("layout_gravity"));
@@ -141,18 +95,6 @@ namespace StandIn
             {
                 view.Enabled = false;
             }
-            if (attrs.Android("clickable") == "true")
-            {
-                view.Clickable = true;
-            }
-            if (attrs.Android("tag") is string tag)
-            {
-                view.Tag = AppResources.ResolveText(tag);
-            }
-            if (attrs.Android("contentDescription") is string description)
-            {
-                view.ContentDescription = AppResources.ResolveText(description);
-            }
             if (view is TextView text)
             {
                 if (attrs.Android("text") is string value)
@@ -168,22 +110,9 @@ namespace StandIn
                     text.InputType = Android.Text.InputTypes.TextVariationPassword;
                 }
             }
-            if (view is CompoundButton compound && attrs.Android("checked") == "true")
-            {
-                compound.Checked = true;
-            }
             if (view is ImageView image && attrs.Android("src") is string src)
             {
                 image.SetImageResource(AppResources.Lookup("Drawable", src.Substring(src.IndexOf('/') + 1)));
-            }
-            if (view is Android.Support.Design.Widget.TextInputLayout input && attrs.Android("hint") is string inputHint)
-            {
-                input.Hint = AppResources.ResolveText(inputHint);
-            }
-            if (view is Android.Widget.Spinner spinner && attrs.Android("entries") is string entries)
-            {
-                var adapter = new ArrayAdapter(context, Android.Resource.Layout.SimpleSpinnerItem, AppResources.GetArray(AppResources.Lookup("Array", entries.Replace("@array/", string.Empty))));
-                spinner.Adapter = adapter;
             }
             string menu = attrs.App("menu");
             if (menu != null)
@@ -215,10 +144,6 @@ namespace StandIn
             {
                 return 0;
             }
-            if (value.Contains("start") || value.Contains("left"))
-            {
-                return (int)GravityFlags.Start;
-            }
             if (value.Contains("end") || value.Contains("right"))
             {
                 return (int)GravityFlags.End;
@@ -238,10 +163,6 @@ namespace StandIn
         /// </summary>
         private static Type Resolve(string tag, bool hasChildren)
         {
-            if (tag == "view")
-            {
-                return typeof(View);
-            }
             if (typeCache.TryGetValue(tag, out var cached))
             {
                 return cached;
@@ -281,21 +202,13 @@ namespace StandIn
     {
         public static readonly XNamespace AndroidNs = "http://schemas.android.com/apk/res/android";
         private readonly List<XAttribute> attributes;
-        private readonly XElement element;
 
         public XmlAttributes(XElement element)
         {
-            this.element = element;
             attributes = element.Attributes().Where(a => !a.IsNamespaceDeclaration).ToList();
         }
 
-        internal string Get(string namespaceUri, string name)
-        {
-            var a = string.IsNullOrEmpty(namespaceUri) ? attributes.FirstOrDefault(x => x.Name.LocalName == name && x.Name.Namespace == XNamespace.None) : attributes.FirstOrDefault(x => x.Name.LocalName == name && x.Name.NamespaceName == namespaceUri);
-            return a?.Value;
-        }
-
-        internal string Android(string name) => Get(AndroidNs.NamespaceName, name);
+        internal string Android(string name) => attributes.FirstOrDefault(x => x.Name.LocalName == name && x.Name.Namespace == AndroidNs)?.Value;
 
         internal string App(string name) => attributes.FirstOrDefault(x => x.Name.LocalName == name && x.Name.Namespace != AndroidNs && x.Name.Namespace != XNamespace.None)?.Value;
     }
@@ -317,21 +230,21 @@ namespace StandIn
         /// </summary>
         public static void Fill(Menu menu, int menuRes)
         {
-            Add(menu, XDocument.Parse(AppResources.FileXml(menuRes)).Root, 0);
+            Add(menu, XDocument.Parse(AppResources.FileXml(menuRes)).Root);
         }
 
-        private static void Add(Menu menu, XElement element, int group)
+        private static void Add(Menu menu, XElement element)
         {
             foreach (var e in element.Elements())
             {
                 var attrs = new XmlAttributes(e);
                 if (e.Name.LocalName == "group")
                 {
-                    Add(menu, e, AppResources.ResolveId(attrs.Android("id")));
+                    Add(menu, e);
                 }
                 else if (e.Name.LocalName == "item")
                 {
-                    var item = new MenuItem(AppResources.ResolveId(attrs.Android("id")), group, AppResources.ResolveText(attrs.Android("title")));
+                    var item = new MenuItem(AppResources.ResolveId(attrs.Android("id")), AppResources.ResolveText(attrs.Android("title")));
                     item.Owner = menu;
                     item.SetVisible(attrs.Android("visible") != "false");
                     item.SetChecked(attrs.Android("checked") == "true");
@@ -340,7 +253,7 @@ namespace StandIn
                     if (sub != null)
                     {
                         item.Sub = new Menu();
-                        Add(item.Sub, sub, 0);
+                        Add(item.Sub, sub);
                     }
                 }
             }
@@ -367,10 +280,9 @@ namespace StandIn
     /// </summary>
     public class MenuItem : Java.Lang.Object, IMenuItem
     {
-        internal MenuItem(int id, int group, string title)
+        internal MenuItem(int id, string title)
         {
             ItemId = id;
-            GroupId = group;
             Title = title;
         }
 
@@ -379,8 +291,6 @@ namespace StandIn
         internal Menu Owner { get; set; }
 
         public int ItemId { get; }
-
-        public int GroupId { get; }
 
         public string Title { get; private set; }
 

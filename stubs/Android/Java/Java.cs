@@ -1,6 +1,6 @@
 // Stand-in for the Java runtime bindings of Mono.Android: Java.Lang (Object, Throwable, Exception,
-// ICharSequence, Class), Java.IO (File, streams) and Android.Runtime (IJavaObject, JniHandleOwnership,
-// GeneratedEnumAttribute). Plain .NET objects; no JNI.
+// ICharSequence, Class), Java.IO (File, FileOutputStream) and Android.Runtime (IJavaObject,
+// JniHandleOwnership, GeneratedEnumAttribute). Plain .NET objects; no JNI.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -142,12 +142,9 @@ namespace Java.Lang
         private Class(string name)
         {
             Name = name;
-            SimpleName = name.Substring(name.LastIndexOf('.') + 1);
         }
 
         public string Name { get; }
-
-        public string SimpleName { get; }
 
         public static Class FromType(Type type)
         {
@@ -184,30 +181,9 @@ namespace Java.IO
     }
 
     /// <summary>
-    /// java.io.OutputStream.
-    /// </summary>
-    public abstract class OutputStream : Java.Lang.Object
-    {
-        public abstract void Write(byte[] buffer);
-
-        public virtual void Flush()
-        {
-        }
-
-        public virtual void Close()
-        {
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            Close();
-        }
-    }
-
-    /// <summary>
     /// java.io.FileOutputStream writing a real file.
     /// </summary>
-    public class FileOutputStream : OutputStream
+    public class FileOutputStream : Java.Lang.Object
     {
         private System.IO.FileStream stream;
 
@@ -217,20 +193,25 @@ namespace Java.IO
             stream = new System.IO.FileStream(file.Path, System.IO.FileMode.Create);
         }
 
-        public override void Write(byte[] buffer)
+        public void Write(byte[] buffer)
         {
             stream.Write(buffer, 0, buffer.Length);
         }
 
-        public override void Flush()
+        public void Flush()
         {
             stream?.Flush();
         }
 
-        public override void Close()
+        public void Close()
         {
             stream?.Dispose();
             stream = null;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            Close();
         }
     }
 }

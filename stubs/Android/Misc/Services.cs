@@ -57,15 +57,6 @@ namespace Android
         {
             public const int Content = 16908290;
             public const int Message = 16908299;
-            public const int Text1 = 16908308;
-        }
-
-        /// <summary>
-        /// Framework layouts (rows of one text).
-        /// </summary>
-        public static class Layout
-        {
-            public const int SimpleSpinnerItem = 17367048;
         }
     }
 }
@@ -94,10 +85,6 @@ namespace Android.Views
     /// </summary>
     public class InflateException : Java.Lang.RuntimeException
     {
-        public InflateException(string message) : base(message)
-        {
-        }
-
         public InflateException(string message, System.Exception inner) : base(message + (inner == null ? string.Empty : " --> " + inner))
         {
         }
@@ -147,7 +134,6 @@ namespace Android.Opengl
 
 namespace Android.Webkit
 {
-    using Android.Graphics;
     using Android.Views;
 
     /// <summary>
@@ -168,8 +154,6 @@ namespace Android.Webkit
 
         public string Url { get; private set; }
 
-        public int Progress { get; private set; }
-
         public void SetWebViewClient(WebViewClient value) => client = value;
 
         public void LoadUrl(string url) => Load(url);
@@ -178,7 +162,6 @@ namespace Android.Webkit
         {
             history.Add(url);
             Url = url;
-            Progress = 0;
             // A loopback page (the replacement API's hosted pages) is fetched as a phone would; the
             // fetch is what completes a hosted payment, card update or signing.
             if (Uri.TryCreate(url, UriKind.Absolute, out Uri uri) && uri.Scheme == Uri.UriSchemeHttp && uri.IsLoopback)
@@ -190,21 +173,7 @@ namespace Android.Webkit
 
         private void Finish(string url)
         {
-            client?.OnPageStarted(this, url, null);
-            Progress = 100;
             client?.OnPageFinished(this, url);
-        }
-
-        /// <summary>
-        /// What following a link does: the client may take over; otherwise the page loads.
-        /// </summary>
-        public void Navigate(string url)
-        {
-            if (client != null && (client.ShouldOverrideUrlLoading(this, new WebResourceRequest(url)) || client.ShouldOverrideUrlLoading(this, url)))
-            {
-                return;
-            }
-            Load(url);
         }
 
         public bool CanGoBack() => history.Count > 1;
@@ -221,23 +190,6 @@ namespace Android.Webkit
     }
 
     /// <summary>
-    /// A request the client is asked about.
-    /// </summary>
-    public interface IWebResourceRequest : Runtime.IJavaObject
-    {
-    }
-
-    internal class WebResourceRequest : Java.Lang.Object, IWebResourceRequest
-    {
-        public WebResourceRequest(string url)
-        {
-            Url = Android.Net.Uri.Parse(url);
-        }
-
-        public Android.Net.Uri Url { get; }
-    }
-
-    /// <summary>
     /// Web view settings (kept, not used).
     /// </summary>
     public class WebSettings : Java.Lang.Object
@@ -250,14 +202,6 @@ namespace Android.Webkit
     /// </summary>
     public class WebViewClient : Java.Lang.Object
     {
-        public virtual bool ShouldOverrideUrlLoading(WebView view, string url) => false;
-
-        public virtual bool ShouldOverrideUrlLoading(WebView view, IWebResourceRequest request) => false;
-
-        public virtual void OnPageStarted(WebView view, string url, Bitmap favicon)
-        {
-        }
-
         public virtual void OnPageFinished(WebView view, string url)
         {
         }
@@ -353,8 +297,6 @@ namespace Firebase.Iid
     {
         public static FirebaseInstanceId Instance { get; } = new FirebaseInstanceId();
 
-        public string Id => Token.Substring(0, 11);
-
         public string Token
         {
             get
@@ -370,17 +312,14 @@ namespace Firebase.Iid
             }
         }
 
-        public Task GetInstanceId() => new Task(new Result(Id, Token));
+        public Task GetInstanceId() => new Task(new Result(Token));
 
         private class Result : Java.Lang.Object, IInstanceIdResult
         {
-            public Result(string id, string token)
+            public Result(string token)
             {
-                Id = id;
                 Token = token;
             }
-
-            public string Id { get; }
 
             public string Token { get; }
         }
@@ -400,19 +339,16 @@ namespace Firebase.Messaging
         /// <summary>
         /// Makes a message as the Device delivers it (body null for a data-only message).
         /// </summary>
-        public RemoteMessage(IDictionary<string, string> data, string title, string body, string from = "/topics/all")
+        public RemoteMessage(IDictionary<string, string> data, string body, string from = "/topics/all")
         {
             Data = data;
             From = from;
-            MessageId = Guid.NewGuid().ToString("N");
-            notification = body == null && title == null ? null : new Notification(title, body);
+            notification = body == null ? null : new Notification(body);
         }
 
         public IDictionary<string, string> Data { get; }
 
         public string From { get; }
-
-        public string MessageId { get; }
 
         public Notification GetNotification() => notification;
 
@@ -421,13 +357,10 @@ namespace Firebase.Messaging
         /// </summary>
         public class Notification : Java.Lang.Object
         {
-            internal Notification(string title, string body)
+            internal Notification(string body)
             {
-                Title = title;
                 Body = body;
             }
-
-            public string Title { get; }
 
             public string Body { get; }
         }
@@ -539,9 +472,8 @@ namespace Plugin.FilePicker.Abstractions
     /// </summary>
     public class FileData : IDisposable
     {
-        public FileData(string filePath, string fileName, Func<Stream> streamGetter)
+        public FileData(string fileName, Func<Stream> streamGetter)
         {
-            FilePath = filePath;
             FileName = fileName;
             getter = streamGetter;
         }
@@ -549,8 +481,6 @@ namespace Plugin.FilePicker.Abstractions
         private readonly Func<Stream> getter;
 
         public string FileName { get; set; }
-
-        public string FilePath { get; set; }
 
         public byte[] DataArray
         {
@@ -605,7 +535,7 @@ namespace Plugin.FilePicker
                 {
                     return Task.FromResult<FileData>(null);
                 }
-                return Task.FromResult(new FileData(path, System.IO.Path.GetFileName(path), () => File.OpenRead(path)));
+                return Task.FromResult(new FileData(System.IO.Path.GetFileName(path), () => File.OpenRead(path)));
             }
         }
     }

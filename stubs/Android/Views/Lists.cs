@@ -1,6 +1,6 @@
-// Stand-in for Android.Widget's adapter views (AdapterView, Spinner, ListView, BaseAdapter,
-// ArrayAdapter) and Android.Support.V7.Widget.RecyclerView: they ask their adapters for rows so
-// the Device can show and tap them. Selection events are posted, as Android reports them on layout.
+// Stand-in for Android.Widget's adapter views (AdapterView, Spinner, BaseAdapter) and
+// Android.Support.V7.Widget.RecyclerView: they ask their adapters for rows so the Device can show
+// and tap them. Selection events are posted, as Android reports them on layout.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -38,8 +38,6 @@ namespace Android.Widget
     {
         int Count { get; }
 
-        Java.Lang.Object GetItem(int position);
-
         long GetItemId(int position);
 
         View GetView(int position, View convertView, ViewGroup parent);
@@ -47,13 +45,6 @@ namespace Android.Widget
         void RegisterDataSetObserver(DataSetObserver observer);
 
         void UnregisterDataSetObserver(DataSetObserver observer);
-    }
-
-    /// <summary>
-    /// Rows for a list.
-    /// </summary>
-    public interface IListAdapter : IAdapter
-    {
     }
 
     /// <summary>
@@ -67,7 +58,7 @@ namespace Android.Widget
     /// <summary>
     /// The usual adapter base.
     /// </summary>
-    public abstract class BaseAdapter : Java.Lang.Object, IListAdapter, ISpinnerAdapter
+    public abstract class BaseAdapter : Java.Lang.Object, ISpinnerAdapter
     {
         //fields
         private readonly List<DataSetObserver> observers = new List<DataSetObserver>();
@@ -77,8 +68,6 @@ namespace Android.Widget
         }
 
         public abstract int Count { get; }
-
-        public abstract Java.Lang.Object GetItem(int position);
 
         public abstract long GetItemId(int position);
 
@@ -109,49 +98,6 @@ namespace Android.Widget
         }
 
         public abstract T this[int position] { get; }
-
-        public override Java.Lang.Object GetItem(int position) => this[position] as Java.Lang.Object;
-    }
-
-    /// <summary>
-    /// An adapter over a list of objects shown by their ToString in a one-text row.
-    /// </summary>
-    public class ArrayAdapter : BaseAdapter
-    {
-        //fields
-        private readonly Context context;
-        private readonly int resource;
-        private int dropDownResource;
-        private readonly List<object> items;
-
-        public ArrayAdapter(Context context, int resource, System.Collections.IList objects)
-        {
-            this.context = context;
-            this.resource = resource;
-            dropDownResource = resource;
-            items = objects.Cast<object>().ToList();
-        }
-
-        public override int Count => items.Count;
-
-        public override Java.Lang.Object GetItem(int position) => items[position] as Java.Lang.Object ?? (Java.Lang.Object)items[position]?.ToString();
-
-        public override long GetItemId(int position) => position;
-
-        public override View GetView(int position, View convertView, ViewGroup parent) => Row(resource, position, parent);
-
-        public override View GetDropDownView(int position, View convertView, ViewGroup parent) => Row(dropDownResource, position, parent);
-
-        private View Row(int layout, int position, ViewGroup parent)
-        {
-            var view = LayoutInflater.From(context).Inflate(layout, parent, false);
-            var text = view as TextView ?? view.FindViewById<TextView>(Android.Resource.Id.Text1);
-            if (text != null)
-            {
-                text.Text = items[position]?.ToString();
-            }
-            return view;
-        }
     }
 
     /// <summary>
@@ -173,13 +119,7 @@ namespace Android.Widget
         //Event
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
 
-        public event EventHandler<NothingSelectedEventArgs> NothingSelected;
-
-        public event EventHandler<ItemClickEventArgs> ItemClick;
-
         public IOnItemSelectedListener OnItemSelectedListener { get; set; }
-
-        public IOnItemClickListener OnItemClickListener { get; set; }
 
         public int SelectedItemPosition => selected;
 
@@ -201,21 +141,18 @@ namespace Android.Widget
             DataChanged();
         }
 
-        internal virtual void DataChanged()
+        private void DataChanged()
         {
             int count = Count;
-            if (this is AbsSpinner)
+            if (count == 0)
             {
-                if (count == 0)
-                {
-                    selected = -1;
-                }
-                else if (selected < 0 || selected >= count)
-                {
-                    selected = 0;
-                }
-                PostCheck();
+                selected = -1;
             }
+            else if (selected < 0 || selected >= count)
+            {
+                selected = 0;
+            }
+            PostCheck();
         }
 
         internal void Select(int position)
@@ -242,23 +179,12 @@ namespace Android.Widget
                 if (selected < 0)
                 {
                     OnItemSelectedListener?.OnNothingSelected(this);
-                    NothingSelected?.Invoke(this, new NothingSelectedEventArgs(this));
                     return;
                 }
                 var view = RawAdapter?.GetView(selected, null, this);
                 OnItemSelectedListener?.OnItemSelected(this, view, selected, selected);
-                ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, view, selected, selected));
+                ItemSelected?.Invoke(this, new ItemSelectedEventArgs(view, selected, selected));
             });
-        }
-
-        /// <summary>
-        /// A row tap (the Device's select on a list).
-        /// </summary>
-        public bool PerformItemClick(View view, int position, long id)
-        {
-            OnItemClickListener?.OnItemClick(this, view, position, id);
-            ItemClick?.Invoke(this, new ItemClickEventArgs(this, view, position, id));
-            return ItemClick != null || OnItemClickListener != null;
         }
 
         /// <summary>
@@ -272,62 +198,16 @@ namespace Android.Widget
         }
 
         /// <summary>
-        /// Handles row taps.
-        /// </summary>
-        public interface IOnItemClickListener : IJavaObject
-        {
-            void OnItemClick(AdapterView parent, View view, int position, long id);
-        }
-
-        /// <summary>
         /// A selection.
         /// </summary>
         public class ItemSelectedEventArgs : EventArgs
         {
-            public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id)
+            public ItemSelectedEventArgs(View view, int position, long id)
             {
-                Parent = parent;
                 View = view;
                 Position = position;
                 Id = id;
             }
-
-            public AdapterView Parent { get; }
-
-            public View View { get; }
-
-            public int Position { get; }
-
-            public long Id { get; }
-        }
-
-        /// <summary>
-        /// Nothing is selected.
-        /// </summary>
-        public class NothingSelectedEventArgs : EventArgs
-        {
-            public NothingSelectedEventArgs(AdapterView parent)
-            {
-                Parent = parent;
-            }
-
-            public AdapterView Parent { get; }
-        }
-
-        /// <summary>
-        /// A row tap.
-        /// </summary>
-        public class ItemClickEventArgs : EventArgs
-        {
-            public ItemClickEventArgs(AdapterView parent, View view, int position, long id)
-            {
-                Parent = parent;
-                View = view;
-                Position = position;
-                Id = id;
-            }
-
-            public AdapterView Parent { get; }
 
             public View View { get; }
 
@@ -376,25 +256,6 @@ namespace Android.Widget
         {
         }
     }
-
-    /// <summary>
-    /// A list base.
-    /// </summary>
-    public abstract class AbsListView : AdapterView<IListAdapter>
-    {
-        protected AbsListView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        internal override void DataChanged()
-        {
-            RemoveAllViews();
-            for (int i = 0; i < Count; i++)
-            {
-                AddView(RawAdapter.GetView(i, null, this));
-            }
-        }
-    }
 }
 
 namespace Android.Support.V7.Widget
@@ -426,9 +287,9 @@ namespace Android.Support.V7.Widget
             RequestRows();
         }
 
-        internal LayoutManager CurrentLayoutManager { get; private set; }
-
-        public void SetLayoutManager(LayoutManager layout) => CurrentLayoutManager = layout;
+        public void SetLayoutManager(LayoutManager layout)
+        {
+        }
 
         public void SetItemAnimator(ItemAnimator animator)
         {
@@ -471,7 +332,6 @@ namespace Android.Support.V7.Widget
             {
                 var holder = adapter.OnCreateViewHolder(this, adapter.GetItemViewType(i));
                 holder.LayoutPosition = i;
-                holder.ItemViewType = adapter.GetItemViewType(i);
                 adapter.OnBindViewHolder(holder, i);
                 holders.Add(holder);
                 if (holder.ItemView.Parent is ViewGroup old)
@@ -490,7 +350,6 @@ namespace Android.Support.V7.Widget
                 {
                     d.GetItemOffsets(new Rect(), h.ItemView, this, new State());
                 }
-                d.OnDraw(new Canvas(), this, new State());
                 d.OnDrawOver(new Canvas(), this, new State());
             }
         }
@@ -530,8 +389,6 @@ namespace Android.Support.V7.Widget
             public View ItemView { get; }
 
             public int LayoutPosition { get; internal set; } = -1;
-
-            public int ItemViewType { get; internal set; }
         }
 
         /// <summary>
@@ -542,10 +399,6 @@ namespace Android.Support.V7.Widget
             public virtual void GetItemOffsets(Rect outRect, View view, RecyclerView parent, State state)
             {
                 outRect.Set(0, 0, 0, 0);
-            }
-
-            public virtual void OnDraw(Canvas c, RecyclerView parent, State state)
-            {
             }
 
             public virtual void OnDrawOver(Canvas c, RecyclerView parent, State state)

@@ -1,7 +1,7 @@
 // Stand-in for the support-library widgets: Android.Support.V4.Widget (DrawerLayout,
 // SwipeRefreshLayout, NestedScrollView), Android.Support.V7.Widget (Toolbar, CardView, AppCompat
 // widgets), Android.Support.Design.Widget (NavigationView, BottomNavigationView,
-// FloatingActionButton, Snackbar, TextInputLayout, ...) and Android.Support.V4.View.
+// FloatingActionButton, Snackbar, ...) and Android.Support.V4.View.
 using System;
 using System.Linq;
 using Android.Content;
@@ -29,7 +29,7 @@ namespace Android.Support.V4.Widget
     using View = Android.Views.View;
 
     /// <summary>
-    /// A layout with side drawers (children with layout_gravity start/end) that open and close.
+    /// A layout with side drawers (children with a layout_gravity) that open and close.
     /// </summary>
     public class DrawerLayout : ViewGroup
     {
@@ -39,11 +39,6 @@ namespace Android.Support.V4.Widget
         public DrawerLayout(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
-
-        //Event
-        public event EventHandler<DrawerOpenedEventArgs> DrawerOpened;
-
-        public event EventHandler<DrawerClosedEventArgs> DrawerClosed;
 
         internal View OpenDrawerView { get; private set; }
 
@@ -72,62 +67,19 @@ namespace Android.Support.V4.Widget
             {
                 l.OnDrawerOpened(drawer);
             }
-            DrawerOpened?.Invoke(this, new DrawerOpenedEventArgs(drawer));
         }
 
         public void CloseDrawers()
         {
-            var drawer = OpenDrawerView;
-            if (drawer == null)
-            {
-                return;
-            }
             OpenDrawerView = null;
-            foreach (var l in listeners.ToList())
-            {
-                l.OnDrawerClosed(drawer);
-            }
-            DrawerClosed?.Invoke(this, new DrawerClosedEventArgs(drawer));
         }
 
         /// <summary>
-        /// Told when drawers move.
+        /// Told when a drawer opens.
         /// </summary>
         public interface IDrawerListener : IJavaObject
         {
-            void OnDrawerClosed(View drawerView);
-
             void OnDrawerOpened(View drawerView);
-
-            void OnDrawerSlide(View drawerView, float slideOffset);
-
-            void OnDrawerStateChanged(int newState);
-        }
-
-        /// <summary>
-        /// A drawer opened.
-        /// </summary>
-        public class DrawerOpenedEventArgs : EventArgs
-        {
-            public DrawerOpenedEventArgs(View drawerView)
-            {
-                DrawerView = drawerView;
-            }
-
-            public View DrawerView { get; }
-        }
-
-        /// <summary>
-        /// A drawer closed.
-        /// </summary>
-        public class DrawerClosedEventArgs : EventArgs
-        {
-            public DrawerClosedEventArgs(View drawerView)
-            {
-                DrawerView = drawerView;
-            }
-
-            public View DrawerView { get; }
         }
     }
 
@@ -179,22 +131,7 @@ namespace Android.Support.V7.Widget
         {
         }
 
-        //Event
-        public event EventHandler<NavigationClickEventArgs> NavigationClick;
-
         public string Title { get; set; }
-
-        /// <summary>
-        /// What the Device's tap on the navigation icon does.
-        /// </summary>
-        public void PerformNavigationClick() => NavigationClick?.Invoke(this, new NavigationClickEventArgs());
-
-        /// <summary>
-        /// A tap on the navigation icon.
-        /// </summary>
-        public class NavigationClickEventArgs : EventArgs
-        {
-        }
     }
 
     /// <summary>
@@ -283,25 +220,12 @@ namespace Android.Support.Design.Widget
             ((StandIn.Menu)Menu).CheckOnly(id);
         }
 
-        internal IOnNavigationItemSelectedListener Listener { get; private set; }
-
         /// <summary>
         /// What a user's pick does.
         /// </summary>
-        public bool Pick(IMenuItem item)
+        public void Pick(IMenuItem item)
         {
-            var args = new NavigationItemSelectedEventArgs(true, item);
-            bool handled = Listener?.OnNavigationItemSelected(item) ?? false;
-            NavigationItemSelected?.Invoke(this, args);
-            return handled || NavigationItemSelected != null;
-        }
-
-        /// <summary>
-        /// Handles picks.
-        /// </summary>
-        public interface IOnNavigationItemSelectedListener : IJavaObject
-        {
-            bool OnNavigationItemSelected(IMenuItem menuItem);
+            NavigationItemSelected?.Invoke(this, new NavigationItemSelectedEventArgs(item));
         }
 
         /// <summary>
@@ -309,13 +233,10 @@ namespace Android.Support.Design.Widget
         /// </summary>
         public class NavigationItemSelectedEventArgs : EventArgs
         {
-            public NavigationItemSelectedEventArgs(bool handled, IMenuItem menuItem)
+            public NavigationItemSelectedEventArgs(IMenuItem menuItem)
             {
-                Handled = handled;
                 MenuItem = menuItem;
             }
-
-            public bool Handled { get; set; }
 
             public IMenuItem MenuItem { get; }
         }
@@ -383,18 +304,6 @@ namespace Android.Support.Design.Widget
     }
 
     /// <summary>
-    /// A labelled text field wrapper.
-    /// </summary>
-    public class TextInputLayout : LinearLayout
-    {
-        public TextInputLayout(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        public string Hint { get; set; }
-    }
-
-    /// <summary>
     /// A bar that slides in from the bottom.
     /// </summary>
     public abstract class BaseTransientBottomBar : Java.Lang.Object
@@ -412,18 +321,15 @@ namespace Android.Support.Design.Widget
         //fields
         private Action<View> action;
 
-        private Snackbar(View parent, string text, int duration)
+        private Snackbar(View parent, string text)
         {
             var layout = new LinearLayout(parent.Context);
             layout.AddView(new TextView(parent.Context) { Id = AppResources.Lookup("Id", "snackbar_text"), Text = text });
             layout.AddView(new Button(parent.Context) { Id = AppResources.Lookup("Id", "snackbar_action"), Visibility = ViewStates.Gone });
             View = layout;
-            Duration = duration;
         }
 
         public View View { get; }
-
-        public int Duration { get; set; }
 
         /// <summary>
         /// Gets the action button's text, or null.
@@ -432,7 +338,7 @@ namespace Android.Support.Design.Widget
 
         public string Text => ((ViewGroup)View).GetChildAt(0) is TextView t ? t.Text : null;
 
-        public static Snackbar Make(View view, string text, int duration) => new Snackbar(view, text, duration);
+        public static Snackbar Make(View view, string text, int duration) => new Snackbar(view, text);
 
         public Snackbar SetAction(string text, Action<View> listener)
         {

@@ -67,7 +67,6 @@ namespace Android.Views
     public enum GravityFlags
     {
         Center = 0x11,
-        Start = 0x800003,
         End = 0x800005,
     }
 
@@ -90,25 +89,14 @@ namespace Android.Views
     }
 
     /// <summary>
-    /// Key event actions.
-    /// </summary>
-    public enum KeyEventActions
-    {
-        Down = 0,
-    }
-
-    /// <summary>
     /// A key press.
     /// </summary>
     public class KeyEvent : Java.Lang.Object
     {
-        public KeyEvent(KeyEventActions action, Keycode code)
+        public KeyEvent(Keycode code)
         {
-            Action = action;
             KeyCode = code;
         }
-
-        public KeyEventActions Action { get; }
 
         public Keycode KeyCode { get; }
     }
@@ -146,18 +134,9 @@ namespace Android.Views
 
         public event EventHandler<FocusChangeEventArgs> FocusChange;
 
-        public event EventHandler<KeyEventArgs> KeyPress;
-
         public Context Context { get; }
 
         public virtual int Id { get; set; }
-
-        public Java.Lang.Object Tag { get; set; }
-
-        /// <summary>
-        /// Gets the XML tag the inflater built this view from (for printing).
-        /// </summary>
-        internal string XmlTag { get; set; }
 
         public IViewParent Parent { get; internal set; }
 
@@ -188,8 +167,6 @@ namespace Android.Views
 
         public bool Selected { get; set; }
 
-        public bool Clickable { get; set; }
-
         public bool HasOnClickListeners => Click != null;
 
         public float Rotation { get; set; }
@@ -209,15 +186,6 @@ namespace Android.Views
         public int PaddingRight { get; private set; }
 
         public int PaddingBottom { get; private set; }
-
-        public string ContentDescription { get; set; }
-
-        public Drawable Background { get; set; }
-
-        /// <summary>
-        /// Gets the colour or resource last set as background (for printing).
-        /// </summary>
-        public int BackgroundValue { get; private set; }
 
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
 
@@ -284,16 +252,8 @@ namespace Android.Views
         /// </summary>
         public bool DispatchKeyEvent(KeyEvent e)
         {
-            if (keyListener != null && keyListener.OnKey(this, e.KeyCode, e))
-            {
-                return true;
-            }
-            var args = new KeyEventArgs(false, e.KeyCode, e);
-            KeyPress?.Invoke(this, args);
-            return args.Handled || OnKeyDefault(e);
+            return keyListener != null && keyListener.OnKey(this, e.KeyCode, e);
         }
-
-        internal virtual bool OnKeyDefault(KeyEvent e) => false;
 
         public bool RequestFocus()
         {
@@ -310,14 +270,10 @@ namespace Android.Views
 
         public void SetBackgroundColor(Color color)
         {
-            BackgroundValue = color.ToArgb();
-            Background = new ColorDrawable(color);
         }
 
         public void SetBackgroundResource(int resid)
         {
-            BackgroundValue = resid;
-            Background = resid == 0 ? null : new StandInDrawable(resid);
         }
 
         public void SetPadding(int left, int top, int right, int bottom)
@@ -330,17 +286,13 @@ namespace Android.Views
 
         public ViewPropertyAnimator Animate() => new ViewPropertyAnimator(this);
 
-        public Animations.Animation Animation { get; private set; }
-
         public void StartAnimation(Animations.Animation animation)
         {
-            Animation = animation;
             animation.Run();
         }
 
         public void ClearAnimation()
         {
-            Animation = null;
         }
 
         public virtual void OnWindowFocusChanged(bool hasWindowFocus)
@@ -373,25 +325,6 @@ namespace Android.Views
             }
 
             public bool HasFocus { get; }
-        }
-
-        /// <summary>
-        /// A key press.
-        /// </summary>
-        public class KeyEventArgs : EventArgs
-        {
-            public KeyEventArgs(bool handled, Keycode keyCode, KeyEvent e)
-            {
-                Handled = handled;
-                KeyCode = keyCode;
-                Event = e;
-            }
-
-            public bool Handled { get; set; }
-
-            public Keycode KeyCode { get; }
-
-            public KeyEvent Event { get; }
         }
     }
 
@@ -434,11 +367,6 @@ namespace Android.Views
             {
                 children.Insert(index, child);
             }
-            OnChildAdded(child);
-        }
-
-        internal virtual void OnChildAdded(View child)
-        {
         }
 
         public virtual void RemoveView(View view)
@@ -559,7 +487,8 @@ namespace Android.Views
     }
 
     /// <summary>
-    /// An activity's or dialog's window: flags, colours, the decor view that holds the content.
+    /// An activity's or dialog's window: the decor view that holds the content (flags and colours
+    /// are ignored).
     /// </summary>
     public class Window : Java.Lang.Object
     {
@@ -575,11 +504,13 @@ namespace Android.Views
 
         internal Widget.FrameLayout Content { get; }
 
-        public WindowManagerFlags Flags { get; private set; }
+        public void AddFlags(WindowManagerFlags flags)
+        {
+        }
 
-        public void AddFlags(WindowManagerFlags flags) => Flags |= flags;
-
-        public void ClearFlags(WindowManagerFlags flags) => Flags &= ~flags;
+        public void ClearFlags(WindowManagerFlags flags)
+        {
+        }
 
         public void SetStatusBarColor(Color color)
         {
@@ -656,24 +587,14 @@ namespace Android.Views.InputMethods
     }
 
     /// <summary>
-    /// The soft keyboard (there is none; calls only record its state).
+    /// The soft keyboard (there is none).
     /// </summary>
     public class InputMethodManager : Java.Lang.Object
     {
         internal static readonly InputMethodManager Instance = new InputMethodManager();
 
-        public bool IsActive { get; private set; }
+        public bool HideSoftInputFromWindow(OS.IBinder windowToken, HideSoftInputFlags flags) => true;
 
-        public bool HideSoftInputFromWindow(OS.IBinder windowToken, HideSoftInputFlags flags)
-        {
-            IsActive = false;
-            return true;
-        }
-
-        public bool ShowSoftInput(View view, ShowFlags flags)
-        {
-            IsActive = true;
-            return true;
-        }
+        public bool ShowSoftInput(View view, ShowFlags flags) => true;
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for Android.Widget's plain widgets and layouts: TextView/EditText with text watchers,
 // buttons, compound buttons (check box, radio in a group, switch), images, layouts, scroll views,
-// view switchers, progress bars and Toast.
+// view switchers and Toast.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,8 +36,6 @@ namespace Android.Widget
         //Event
         public event EventHandler<TextChangedEventArgs> BeforeTextChanged;
 
-        public event EventHandler<TextChangedEventArgs> TextChanged;
-
         public event EventHandler<AfterTextChangedEventArgs> AfterTextChanged;
 
         public virtual string Text
@@ -64,8 +62,6 @@ namespace Android.Widget
 
         public Text.InputTypes InputType { get; set; }
 
-        public int CurrentTextColor { get; private set; }
-
         public int SelectionStart { get; private set; }
 
         public int SelectionEnd { get; private set; }
@@ -76,7 +72,9 @@ namespace Android.Widget
 
         public void SetText(int resid) => Text = Context.GetString(resid);
 
-        public void SetTextColor(Color color) => CurrentTextColor = color.ToArgb();
+        public void SetTextColor(Color color)
+        {
+        }
 
         public void SetTypeface(Typeface tf, TypefaceStyle style) => Typeface = tf;
 
@@ -109,7 +107,7 @@ namespace Android.Widget
         {
             string old = text;
             int before = end - start;
-            var beforeArgs = new TextChangedEventArgs(new Chars(old), start, before, insert.Length);
+            var beforeArgs = new TextChangedEventArgs(new Chars(old), before, insert.Length);
             foreach (var w in watchers.ToList())
             {
                 w.BeforeTextChanged(new Chars(old), start, before, insert.Length);
@@ -121,7 +119,6 @@ namespace Android.Widget
             {
                 w.OnTextChanged(new Chars(text), start, before, insert.Length);
             }
-            TextChanged?.Invoke(this, new TextChangedEventArgs(new Chars(text), start, before, insert.Length));
             foreach (var w in watchers.ToList())
             {
                 w.AfterTextChanged(EditableText);
@@ -137,20 +134,6 @@ namespace Android.Widget
     {
         public EditText(Context context, IAttributeSet attrs) : base(context, attrs)
         {
-        }
-
-        internal override bool OnKeyDefault(KeyEvent e)
-        {
-            if (e.Action != KeyEventActions.Down)
-            {
-                return false;
-            }
-            if (e.KeyCode == Keycode.Del && SelectionStart > 0)
-            {
-                Replace(SelectionStart - 1, SelectionStart, string.Empty);
-                return true;
-            }
-            return false;
         }
     }
 
@@ -293,15 +276,9 @@ namespace Android.Widget
 
         public Drawable Drawable { get; private set; }
 
-        /// <summary>
-        /// Gets the resource last set (for printing).
-        /// </summary>
-        public int ImageResource { get; private set; }
-
         public void SetImageResource(int resId)
         {
-            ImageResource = resId;
-            Drawable = resId == 0 ? null : new StandInDrawable(resId);
+            Drawable = resId == 0 ? null : new StandInDrawable();
         }
     }
 
@@ -316,14 +293,6 @@ namespace Android.Widget
     }
 
     /// <summary>
-    /// Orientation of a linear layout.
-    /// </summary>
-    public enum Orientation
-    {
-        Vertical = 1,
-    }
-
-    /// <summary>
     /// Children in a row or column.
     /// </summary>
     public class LinearLayout : ViewGroup
@@ -335,8 +304,6 @@ namespace Android.Widget
         public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
-
-        public Orientation Orientation { get; set; }
     }
 
     /// <summary>
@@ -376,11 +343,6 @@ namespace Android.Widget
         {
         }
 
-        //Event
-        public event EventHandler<CheckedChangeEventArgs> CheckedChange;
-
-        public int CheckedRadioButtonId { get; private set; } = -1;
-
         internal void ChildChecked(CompoundButton button)
         {
             if (!button.Checked)
@@ -391,29 +353,6 @@ namespace Android.Widget
             {
                 other.Checked = false;
             }
-            CheckedRadioButtonId = button.Id;
-            CheckedChange?.Invoke(this, new CheckedChangeEventArgs(button.Id));
-        }
-
-        internal override void OnChildAdded(View child)
-        {
-            if (child is RadioButton r && r.Checked)
-            {
-                ChildChecked(r);
-            }
-        }
-
-        /// <summary>
-        /// The checked button of a group changed.
-        /// </summary>
-        public class CheckedChangeEventArgs : EventArgs
-        {
-            public CheckedChangeEventArgs(int checkedId)
-            {
-                CheckedId = checkedId;
-            }
-
-            public int CheckedId { get; }
         }
     }
 
@@ -479,19 +418,16 @@ namespace Android.Widget
     /// </summary>
     public class Toast : Java.Lang.Object
     {
-        private Toast(Context context, string text, ToastLength duration)
+        private Toast(Context context, string text)
         {
             var layout = new LinearLayout(context);
             layout.AddView(new TextView(context) { Id = Android.Resource.Id.Message, Text = text });
             View = layout;
-            Duration = duration;
         }
 
         public View View { get; set; }
 
-        public ToastLength Duration { get; set; }
-
-        public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast(context, text, duration);
+        public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast(context, text);
 
         public void Show()
         {

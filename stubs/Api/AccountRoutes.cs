@@ -291,14 +291,6 @@ namespace FenlanexApi
                 return ApiHost.Ok(new ResetLockoutWorkorderResponseModel { CustomerID = customer.CustomerID, CustomerTransactionID = int.Parse(charge.Reference, CultureInfo.InvariantCulture), IsWorkOrderCreated = true }, "Your lockout reset has been ordered.");
             });
 
-            Func<Call, UpdateCustomerLockoutModel, IResult> updateLockout = (call, model) =>
-            {
-                call.Customer.Account.ResetLockoutStatus = model.LockoutStatus;
-                return ApiHost.Ok(new UpdateCustomerLockoutResponseModel { ResetSuccessful = model.LockoutStatus == (int)AppConstant.ResetLockoutStatus.ResetSuccess });
-            };
-            app.Post(store, AppConstant.UPDATE_CUSTOMER_LOCKOUT, Caller.Customer, updateLockout);
-            app.Post(store, AppConstant.UPDATE_CUSTOMER_LOCKOUT.TrimEnd(':'), Caller.Customer, updateLockout);
-
             app.Post<NotificationsModel>(store, AppConstant.NOTIFICATION_LIST, Caller.Customer, (call, model) =>
                 ApiHost.Ok(new NotificationsResponseModel { CustomerID = call.Customer.CustomerID, getNotificationLists = call.Customer.Notifications.OrderBy(n => n.CreateDate).ToList() }));
 

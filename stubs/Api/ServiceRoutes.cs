@@ -24,7 +24,6 @@ namespace FenlanexApi
                 {
                     return ApiHost.Fail(AppConstant.PLEASE_CONTACT_US_ENTER_MESSAGE);
                 }
-                Keep(call, "ContactUs", model);
                 return ApiHost.Ok(new ContactUsResponseModel { IsEmailSent = true }, "Thank you for contacting us. We will get back to you shortly.");
             });
 
@@ -98,7 +97,6 @@ namespace FenlanexApi
                 {
                     return ApiHost.Fail("Please fill in every field of the report.");
                 }
-                Keep(call, "VehicleMaintenance", report);
                 return ApiHost.Ok(new ReportVehicleMaintenanceResponseModel { IsTransactionCreated = true }, "Your vehicle maintenance report has been received.");
             });
 
@@ -135,7 +133,6 @@ namespace FenlanexApi
                 {
                     return ApiHost.Fail("Please choose a file to upload.");
                 }
-                Keep(call, "Document", new { model.FileName, model.Type, model.CustomerName, Size = model.File.Length });
                 return ApiHost.Ok(new UploadDocumentResponseModel { IsEmailSent = true }, "Document uploaded successfully");
             });
 
@@ -160,14 +157,8 @@ namespace FenlanexApi
                 {
                     return ApiHost.Fail("Please give two dates and a way to contact you.");
                 }
-                Keep(call, "RemovalRequest", model);
                 return ApiHost.Ok(new DeviceRemovalConfirmationResponseModel { IsEmailSent = true }, "Your removal request has been sent to " + call.Customer.Account.SVCName + ". They will contact you to confirm the appointment.");
             });
-        }
-
-        static void Keep(Call call, string kind, object body)
-        {
-            call.Store.Received.Add(new Received { Kind = kind, CustomerID = call.Customer.CustomerID, At = DateTime.Now, Body = body });
         }
 
         /// <summary>

@@ -33,12 +33,6 @@ namespace FenlanexApi
         public Dictionary<string, Ticket> Tickets { get; } = new Dictionary<string, Ticket>();
 
         /// <summary>
-        /// Inbound items with no read-back route: contact-us messages, maintenance reports, uploaded
-        /// documents, removal requests.
-        /// </summary>
-        public List<Received> Received { get; } = new List<Received>();
-
-        /// <summary>
         /// Reads the seed file. Each customer's "Account" is laid over "AccountDefaults"; dates may
         /// be written "today", "today+N" or "today-N" (days from the start of the replacement).
         /// </summary>
@@ -382,14 +376,6 @@ namespace FenlanexApi
         public decimal Amount { get; set; }
         public bool EnrollAutoPay { get; set; }
         public CustomerLease Lease { get; set; }
-    }
-
-    public class Received
-    {
-        public string Kind { get; set; }
-        public int CustomerID { get; set; }
-        public DateTime At { get; set; }
-        public object Body { get; set; }
     }
 
     /// <summary>

@@ -1,8 +1,3 @@
-using System;
-using Android.OS;
-using Android.Views;
-using Android.Webkit;
-
 namespace FenlaNex.Droid
 {
     /// <summary>
@@ -10,84 +5,24 @@ namespace FenlaNex.Droid
     /// ends on an address containing AppConstant.URL_SUCCESS ("successfully") or URL_CANCELED
     /// ("cancelled"); either one closes the screen through ActivityMain.MakePaymentCallback.
     /// </summary>
-    public class FragmentMakePayment : Android.Support.V4.App.Fragment
+    public class FragmentMakePayment : FragmentSecurePage
     {
-        //fields
-        View _view;
-        WebView _webView;
-        bool _isFinished;
+        protected override string LoadingMessage => AppConstant.TAKINGYOU_PAYMENT;
 
-        /// <summary>
-        /// True when the web view has an earlier page to go back to.
-        /// </summary>
-        public bool CanGoback
-        {
-            get
-            {
-                return _webView != null && _webView.CanGoBack();
-            }
-        }
+        protected override string DoneUrl => AppConstant.URL_SUCCESS;
 
-        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        protected override void PageDone(bool done)
         {
-            _view = inflater.Inflate(Resource.Layout.fragment_webview, container, false);
-            return _view;
-        }
-
-        public override void OnViewCreated(View view, Bundle savedInstanceState)
-        {
-            base.OnViewCreated(view, savedInstanceState);
-            _webView = _view.FindViewById<WebView>(Resource.Id.webView);
-            _webView.Settings.JavaScriptEnabled = true;
-            _webView.SetWebViewClient(new PageFinishedWebViewClient(WebView_PageFinished));
-            string url = Arguments?.GetString(Constants.PrefUrl);
-            if (!string.IsNullOrEmpty(url))
+            if (done)
             {
-                ToastWrapper.ShowToast(Activity, AppConstant.TAKINGYOU_PAYMENT);
-                _webView.LoadUrl(url);
+                LogEvent.PayEcommercePurchase();
+                ToastWrapper.ShowToast(Activity, AppConstant.PAYMENT_WAS_SUCCESSFULLY);
             }
-        }
-
-        /// <summary>
-        /// Goes back one page; false when there is none, so the caller leaves the screen.
-        /// </summary>
-        public bool OnBackPressed()
-        {
-            if (_webView != null && _webView.CanGoBack())
+            else
             {
-                _webView.GoBack();
-                return true;
+                ToastWrapper.ShowToast(Activity, AppConstant.PAYMENT_HAS_BEEN_CANCELLED);
             }
-            return false;
-        }
-
-        //Event
-        void WebView_PageFinished(string url)
-        {
-            try
-            {
-                if (_isFinished)
-                {
-                    return;
-                }
-                if (url.Contains(AppConstant.URL_SUCCESS))
-                {
-                    _isFinished = true;
-                    LogEvent.PayEcommercePurchase();
-                    ToastWrapper.ShowToast(Activity, AppConstant.PAYMENT_WAS_SUCCESSFULLY);
-                    ((ActivityMain)Activity).MakePaymentCallback(true);
-                }
-                else if (url.Contains(AppConstant.URL_CANCELED))
-                {
-                    _isFinished = true;
-                    ToastWrapper.ShowToast(Activity, AppConstant.PAYMENT_HAS_BEEN_CANCELLED);
-                    ((ActivityMain)Activity).MakePaymentCallback(false);
-                }
-            }
-            catch (Exception ex)
-            {
-                LogWrapper.Info(ex.Message);
-            }
+            ((ActivityMain)Activity).MakePaymentCallback(done);
         }
     }
 }

@@ -80,13 +80,14 @@ namespace FenlaNex
             }
             catch (Exception)
             {
+                this._serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
             }
             finally
             {
-                // ServiceEvent is skipped when the request threw before a response and on 401. A
-                // re-send that completes raises its own event. A subscriber must be attached
-                // first, or this line throws from finally.
-                if (responseMessage != null && responseMessage.StatusCode != System.Net.HttpStatusCode.Unauthorized)
+                // ServiceEvent is skipped on 401: a re-send that completes raises its own event. A
+                // request that threw reports its failure. A subscriber must be attached first, or
+                // this line throws from finally.
+                if (responseMessage?.StatusCode != System.Net.HttpStatusCode.Unauthorized)
                 {
                     this.ServiceEvent(this, this._serviceEventArg);
                 }

@@ -67,13 +67,14 @@ namespace Fenlanex
             }
             catch (Exception)
             {
+                _serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
             }
             finally
             {
                 // ServiceEvent is not raised for a 401, because the result comes from the repeated
-                // request. It is not raised either if the call threw before any response came
-                // back. An unsubscribed event throws here.
-                if (responseMessage != null && responseMessage.StatusCode != HttpStatusCode.Unauthorized)
+                // request. A call that threw reports its failure. An unsubscribed event throws
+                // here.
+                if (responseMessage?.StatusCode != HttpStatusCode.Unauthorized)
                 {
                     ServiceEvent.Invoke(this, _serviceEventArg);
                 }

@@ -78,12 +78,13 @@ namespace FenlaNex
             }
             catch (Exception)
             {
+                this._serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
             }
             finally
             {
-                // No event when no response arrived or on 401; a completed re-send raises its own.
+                // No event on 401; a completed re-send raises its own.
                 // A subscriber must already be attached, or this invocation throws.
-                if (responseMessage != null && responseMessage.StatusCode != System.Net.HttpStatusCode.Unauthorized)
+                if (responseMessage?.StatusCode != System.Net.HttpStatusCode.Unauthorized)
                 {
                     this.ServiceEvent(this, this._serviceEventArg);
                 }

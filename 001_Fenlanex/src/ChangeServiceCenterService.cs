@@ -69,13 +69,13 @@ namespace Fenlanex
             }
             catch (Exception)
             {
+                _serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
             }
             finally
             {
                 // Skipped for a 401 so the listener hears only the repeated search. A thrown call
-                // with no response raises nothing. ServiceEvent must have a subscriber or this
-                // throws.
-                if (responseMessage != null && responseMessage.StatusCode != HttpStatusCode.Unauthorized)
+                // reports its failure. ServiceEvent must have a subscriber or this throws.
+                if (responseMessage?.StatusCode != HttpStatusCode.Unauthorized)
                 {
                     ServiceEvent.Invoke(this, _serviceEventArg);
                 }

@@ -79,12 +79,12 @@ namespace FenlaNex
             }
             catch (Exception)
             {
+                this._serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
             }
             finally
             {
-                // Skipped when the request threw before responding and on 401; a completed re-send
-                // raises its own event. Without a subscriber this invocation throws.
-                if (responseMessage != null && responseMessage.StatusCode != System.Net.HttpStatusCode.Unauthorized)
+                // Skipped on 401; a completed re-send raises its own event. Without a subscriber this invocation throws.
+                if (responseMessage?.StatusCode != System.Net.HttpStatusCode.Unauthorized)
                 {
 
                     this.ServiceEvent(this, this._serviceEventArg);

@@ -81,12 +81,12 @@ namespace FenlaNex
             }
             catch (Exception)
             {
+                this._serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
             }
             finally
             {
-                // No event when the request threw before responding or on 401. A completed re-send
-                // raises its own. A subscriber is required, or this throws.
-                if (responseMessage != null && responseMessage.StatusCode != System.Net.HttpStatusCode.Unauthorized)
+                // No event on 401. A completed re-send raises its own. A subscriber is required, or this throws.
+                if (responseMessage?.StatusCode != System.Net.HttpStatusCode.Unauthorized)
                 {
                     this.ServiceEvent(this, this._serviceEventArg);
                 }

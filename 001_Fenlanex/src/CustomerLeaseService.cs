@@ -72,13 +72,13 @@ namespace Fenlanex
             }
             catch (Exception)
             {
-
+                _serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
             }
             finally
             {
-                // No event is raised for 401 or when the request threw before a response, so
-                // listeners hear only the final outcome of a refresh and retry.
-                if (responseMessage != null && responseMessage.StatusCode != HttpStatusCode.Unauthorized)
+                // No event is raised for 401, so listeners hear only the final outcome of a refresh
+                // and retry.
+                if (responseMessage?.StatusCode != HttpStatusCode.Unauthorized)
                 {
                     ServiceEvent?.Invoke(this, _serviceEventArg);
                 }

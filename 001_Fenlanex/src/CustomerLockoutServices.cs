@@ -53,7 +53,11 @@ namespace FenlaNex
             }
             catch (Exception)
             {
-
+                _serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
+                if (responseMessage == null)
+                {
+                    ServiceEvent(this, _serviceEventArg);
+                }
             }
             finally
             {
@@ -62,7 +66,7 @@ namespace FenlaNex
                     if (responseMessage.StatusCode != HttpStatusCode.Unauthorized)
                     {
                         // Skipped for 401 because the retry raises its own event; an exception
-                        // thrown before any response raises none at all.
+                        // thrown before any response is raised in catch.
                         ServiceEvent(this, _serviceEventArg);
                     }
                 }

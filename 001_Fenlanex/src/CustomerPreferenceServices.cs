@@ -54,7 +54,11 @@ namespace FenlaNex
             }
             catch (Exception)
             {
-
+                _serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
+                if (responseMessage == null)
+                {
+                    ServiceEvent(this, _serviceEventArg);
+                }
             }
             finally
             {
@@ -63,7 +67,7 @@ namespace FenlaNex
                     if (responseMessage.StatusCode != HttpStatusCode.Unauthorized)
                     {
                         // No event for 401, since the resend reports its own result; a thrown
-                        // exception with no response reports nothing.
+                        // exception with no response reports in catch.
                         ServiceEvent(this, _serviceEventArg);
                     }
                 }

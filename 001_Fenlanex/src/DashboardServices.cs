@@ -61,7 +61,11 @@ namespace FenlaNex
             }
             catch (Exception)
             {
-                //ignored
+                _serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
+                if (responseMessage == null)
+                {
+                    ServiceEvent(this, _serviceEventArg);
+                }
             }
             finally
             {

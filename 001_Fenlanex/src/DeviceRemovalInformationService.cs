@@ -66,13 +66,12 @@ namespace Fenlanex
             }
             catch (Exception)
             {
-
+                _serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
             }
             finally
             {
-                // Skips the event on 401 or when no response arrived, leaving the report to the
-                // retried call.
-                if (responseMessage != null && responseMessage.StatusCode != HttpStatusCode.Unauthorized)
+                // Skips the event on 401, leaving the report to the retried call.
+                if (responseMessage?.StatusCode != HttpStatusCode.Unauthorized)
                 {
                     ServiceEvent?.Invoke(this, _serviceEventArg);
                 }

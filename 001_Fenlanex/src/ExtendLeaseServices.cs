@@ -53,7 +53,11 @@ namespace FenlaNex
             }
             catch (Exception)
             {
-
+                _serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
+                if (responseMessage == null)
+                {
+                    ServiceEvent(this, _serviceEventArg);
+                }
             }
             finally
             {
@@ -61,8 +65,8 @@ namespace FenlaNex
                 {
                     if (responseMessage.StatusCode != HttpStatusCode.Unauthorized)
                     {
-                        // Not raised for 401, where the resend reports instead; nothing is raised
-                        // if the call throws before a response.
+                        // Not raised for 401, where the resend reports instead; a call that throws
+                        // before a response raises it in catch.
                         ServiceEvent(this, _serviceEventArg);
                     }
                 }

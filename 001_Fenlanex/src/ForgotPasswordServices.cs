@@ -53,7 +53,11 @@ namespace FenlaNex
             }
             catch (Exception)
             {
-
+                _serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
+                if (responseMessage == null)
+                {
+                    ServiceEvent(this, _serviceEventArg);
+                }
             }
             finally
             {
@@ -62,7 +66,7 @@ namespace FenlaNex
                     if (responseMessage.StatusCode != HttpStatusCode.Unauthorized)
                     {
                         // Left out for 401, where the resend reports; a failure before any
-                        // response reports nothing.
+                        // response reports in catch.
                         ServiceEvent(this, _serviceEventArg);
                     }
                 }

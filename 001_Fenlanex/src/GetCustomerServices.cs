@@ -66,13 +66,12 @@ namespace Fenlanex
             }
             catch (Exception)
             {
-
+                _serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
             }
             finally
             {
-                // Skipped on 401 or when no response arrived, so listeners see only the final
-                // attempt.
-                if (responseMessage != null && responseMessage.StatusCode != HttpStatusCode.Unauthorized)
+                // Skipped on 401, so listeners see only the final attempt.
+                if (responseMessage?.StatusCode != HttpStatusCode.Unauthorized)
                 {
                     ServiceEvent?.Invoke(this, _serviceEventArg);
                 }

@@ -71,13 +71,13 @@ namespace FenlaNex
             }
             catch (Exception exception)
             {
+                _serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
                 return ApiResponse;
             }
             finally
             {
-                // The event is skipped when there is no response, for example after an exception,
-                // and also on 401. In those cases any retry outcome comes from the replayed call.
-                if (responseMessage != null && responseMessage.StatusCode != HttpStatusCode.Unauthorized)
+                // The event is skipped on 401: any retry outcome comes from the replayed call.
+                if (responseMessage?.StatusCode != HttpStatusCode.Unauthorized)
                 {
                     ServiceEvent.Invoke(this, _serviceEventArg);
                 }

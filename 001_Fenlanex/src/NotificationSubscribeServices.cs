@@ -70,15 +70,15 @@ namespace FenlaNex
             }
             catch (Exception exception)
             {
+                _serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
                 return;
             }
             finally
             {
-                // This is the only place the event is raised. It is skipped when no response
-                // exists or when the status is 401.
-                if (responseMessage != null && responseMessage.StatusCode != HttpStatusCode.Unauthorized)
+                // This is the only place the event is raised. It is skipped when the status is 401.
+                if (responseMessage?.StatusCode != HttpStatusCode.Unauthorized)
                 {
-                    ServiceEvent.Invoke(this, _serviceEventArg);
+                    ServiceEvent?.Invoke(this, _serviceEventArg);
                 }
             }
         }

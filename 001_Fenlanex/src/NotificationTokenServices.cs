@@ -70,13 +70,13 @@ namespace FenlaNex
             }
             catch (Exception exception)
             {
+                _serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
                 return ApiResponse;
             }
             finally
             {
-                // An exception before a response arrives leaves responseMessage null, so no event
-                // is raised. A 401 also raises none.
-                if (responseMessage != null && responseMessage.StatusCode != HttpStatusCode.Unauthorized)
+                // A 401 raises no event; an exception raises the failure set in catch.
+                if (responseMessage?.StatusCode != HttpStatusCode.Unauthorized)
                 {
                     ServiceEvent.Invoke(this, _serviceEventArg);
                 }

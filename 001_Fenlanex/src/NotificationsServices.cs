@@ -70,13 +70,13 @@ namespace FenlaNex
             }
             catch (Exception exception)
             {
+                _serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
                 return ApiResponse;
             }
             finally
             {
-                // No event is raised when no response arrived, such as when the call threw. None
-                // is raised on 401 either, which leaves the outcome to the retry path.
-                if (responseMessage != null && responseMessage.StatusCode != HttpStatusCode.Unauthorized)
+                // No event is raised on 401, which leaves the outcome to the retry path.
+                if (responseMessage?.StatusCode != HttpStatusCode.Unauthorized)
                 {
                     ServiceEvent.Invoke(this, _serviceEventArg);
                 }

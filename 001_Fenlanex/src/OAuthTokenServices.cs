@@ -20,7 +20,7 @@ namespace FenlaNex
         private readonly ApiHelper _apiHelper;
         private readonly OAuth _oAuth;
         private readonly Fenlanex.ServiceStatus _serviceStatus;
-        private readonly int _callTokenType;
+        private int _callTokenType;
         private FormUrlEncodedContent _formUrlEncodedContentTokendata;
         private static readonly string BaseApiURL = Api.BASE_ADDRESS + AppConstant.OAUTH_TOKEN;
 
@@ -37,6 +37,7 @@ namespace FenlaNex
 
         public async Task PostOAuthToken(FormUrlEncodedContent formUrlEncodedContentTokendata, int tokenCallingType)
         {
+            _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
 
             try
@@ -73,12 +74,13 @@ namespace FenlaNex
             }
             catch (Exception exception)
             {
+                _serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
                 return;
             }
             finally
             {
-                // No event is raised without a response or on 401.
-                if (responseMessage != null && responseMessage.StatusCode != HttpStatusCode.Unauthorized)
+                // No event is raised on 401.
+                if (responseMessage?.StatusCode != HttpStatusCode.Unauthorized)
                 {
                     ServiceEvent.Invoke(this, _serviceEventArg);
                 }

@@ -72,12 +72,13 @@ namespace FenlaNex
             }
             catch (Exception exception)
             {
+                _serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
                 return;
             }
             finally
             {
-                // The event is raised only when a response exists and the status is not 401.
-                if (responseMessage != null && responseMessage.StatusCode != HttpStatusCode.Unauthorized)
+                // The event is raised unless the status is 401.
+                if (responseMessage?.StatusCode != HttpStatusCode.Unauthorized)
                 {
                     ServiceEvent.Invoke(this, _serviceEventArg);
                 }
@@ -90,7 +91,7 @@ namespace FenlaNex
             {
                 // Data is saved only when DATA is present and the inner status is true. That case
                 // gives Result 0 with the server's message.
-                if (ApiResponse.DATA != null && ApiResponse.ApiResponse.Status)
+                if (ApiResponse.DATA != null && ApiResponse.ApiResponse?.Status == true)
                 {
                     _profileDB.SaveProfileData(ApiResponse.DATA);
 

@@ -65,13 +65,12 @@ namespace Fenlanex
             }
             catch (Exception)
             {
-
+                _serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
             }
             finally
             {
-                // Suppressed on 401 and when no response exists, so only the final attempt
-                // reports.
-                if (responseMessage != null && responseMessage.StatusCode != HttpStatusCode.Unauthorized)
+                // Suppressed on 401, so only the final attempt reports.
+                if (responseMessage?.StatusCode != HttpStatusCode.Unauthorized)
                 {
                     ServiceEvent?.Invoke(this, _serviceEventArg);
                 }

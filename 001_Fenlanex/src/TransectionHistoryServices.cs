@@ -62,11 +62,10 @@ namespace FenlaNex {
 					_serviceEventArg = _serviceStatus.CheckStatusCode (responseMessage, _serviceEventArg, tokenCallingType);
 				}
 			} catch (Exception) {
-
+				_serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
 			} finally {
-				// Skipped on exception, where responseMessage is null, and on 401, because the
-				// retry after renewal raises the event instead.
-				if (responseMessage != null && responseMessage.StatusCode != HttpStatusCode.Unauthorized) {
+				// Skipped on 401, because the retry after renewal raises the event instead.
+				if (responseMessage?.StatusCode != HttpStatusCode.Unauthorized) {
 					ServiceEvent.Invoke (this, _serviceEventArg);
 				}
 			}

@@ -60,10 +60,10 @@ namespace FenlaNex {
 					_serviceEventArg = _serviceStatus.CheckStatusCode (responseMessage, _serviceEventArg, tokenCallingType);
 				}
 			} catch (Exception) {
-
+				_serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
 			} finally {
-				// No event after an exception or a 401; in the 401 case the resend raises it.
-				if (responseMessage != null && responseMessage.StatusCode != HttpStatusCode.Unauthorized) {
+				// No event after a 401; the resend raises it.
+				if (responseMessage?.StatusCode != HttpStatusCode.Unauthorized) {
 					ServiceEvent.Invoke (this, _serviceEventArg);
 				}
 			}

@@ -60,11 +60,10 @@ namespace FenlaNex {
 					_serviceEventArg = _serviceStatus.CheckStatusCode (responseMessage, _serviceEventArg, tokenCallingType);
 				}
 			} catch (Exception) {
-
+				_serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
 			} finally {
-				// Only raised when a response exists and is not 401; after a 401 the retry raises
-				// it.
-				if (responseMessage != null && responseMessage.StatusCode != HttpStatusCode.Unauthorized) {
+				// Not raised on 401; after a 401 the retry raises it.
+				if (responseMessage?.StatusCode != HttpStatusCode.Unauthorized) {
 					ServiceEvent.Invoke (this, _serviceEventArg);
 				}
 			}

@@ -59,10 +59,10 @@ namespace FenlaNex {
 					_serviceEventArg = _serviceStatus.CheckStatusCode (responseMessage, _serviceEventArg, tokenCallingType);
 				}
 			} catch (Exception) {
-
+				_serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
 			} finally {
-				// Skips the event when the post threw or returned 401; the retry path handles 401.
-				if (responseMessage != null && responseMessage.StatusCode != HttpStatusCode.Unauthorized) {
+				// Skips the event when the post returned 401; the retry path handles 401.
+				if (responseMessage?.StatusCode != HttpStatusCode.Unauthorized) {
 					ServiceEvent.Invoke (this, _serviceEventArg);
 				}
 			}

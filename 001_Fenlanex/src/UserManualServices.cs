@@ -59,11 +59,10 @@ namespace FenlaNex {
 					_serviceEventArg = _serviceStatus.CheckStatusCode (responseMessage, _serviceEventArg, tokenCallingType);
 				}
 			} catch (Exception) {
-
+				_serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
 			} finally {
-				// A thrown request leaves responseMessage null, so no event; on 401 the retry
-				// raises it.
-				if (responseMessage != null && responseMessage.StatusCode != HttpStatusCode.Unauthorized) {
+				// No event on 401; the retry raises it.
+				if (responseMessage?.StatusCode != HttpStatusCode.Unauthorized) {
 					ServiceEvent.Invoke (this, _serviceEventArg);
 				}
 			}

@@ -65,12 +65,12 @@ namespace Fenlanex
             }
             catch (Exception)
             {
-
+                _serviceEventArg = new ServiceEventArgs { Message = AppConstant.DEFUAULT_SERVICES_MESSAGE, Result = 1 };
             }
             finally
             {
-                // No event on 401 or on a missing response; the retried call reports instead.
-                if (responseMessage != null && responseMessage.StatusCode != HttpStatusCode.Unauthorized)
+                // No event on 401; the retried call reports instead.
+                if (responseMessage?.StatusCode != HttpStatusCode.Unauthorized)
                 {
                     ServiceEvent?.Invoke(this, _serviceEventArg);
                 }

@@ -43,6 +43,22 @@ namespace Fenlanex.Tests
         }
 
         [Fact]
+        public void TheStartReportsAServerItCannotReachAndRetries()
+        {
+            Device device = AppDevice.Start();
+            ApiFixture.Stop();
+            try
+            {
+                Assert.Contains("\"Something went wrong!\"", device.Execute("launch"));
+            }
+            finally
+            {
+                ApiFixture.Restart();
+            }
+            Assert.Contains("== LoginActivity", device.Execute("dialog positive"));
+        }
+
+        [Fact]
         public void SignInRemembersTheUserAndStaysSignedInAcrossStarts()
         {
             Device device = AppDevice.Start();

@@ -65,6 +65,14 @@ namespace Fenlanex.Tests
             _app.StartAsync().GetAwaiter().GetResult();
         }
 
+        /// <summary>
+        /// Stops the replacement: requests get no response until the next Restart.
+        /// </summary>
+        public static void Stop()
+        {
+            _app.StopAsync().GetAwaiter().GetResult();
+        }
+
         private static Task Record(HttpContext http, Func<Task> next)
         {
             lock (Requests)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading.Tasks;
 using FenlaNex;
 using Xunit;
 
@@ -63,6 +64,80 @@ namespace Fenlanex.Tests
             Assert.Equal(("second", "bearer", "r2", 3600), (token.Access_token, token.Token_type, token.Refresh_token, token.Expires_in));
             ResponseCodeEventArgs report = Assert.Single(reports);
             Assert.Equal(((int)DbResponse.success, (int)CodeDataLayer.Fetch), (report.Result, report.Code));
+        }
+
+        /// <summary>
+        /// A request that gets no response (the server is down) reaches the caller as a failure,
+        /// through each service's ServiceEvent.
+        /// </summary>
+        [Fact]
+        public async Task EachServiceReportsARequestThatGotNoResponse()
+        {
+            List<(object Service, Func<Task> Post)> calls = new List<(object, Func<Task>)>();
+            void Add<T>(T service, Func<T, Task> post) => calls.Add((service, () => post(service)));
+            Add(new AppVersionServices(), s => s.PostAppVersion(new AppVersionModel(), 1));
+            Add(new CalibrationMessageService(), s => s.PostCalibrationMessage(new CalibrationMessageModel(), 2));
+            Add(new ChangePasswordService(), s => s.PostChangePassword(new ChangePasswordModel(), 2));
+            Add(new ChangeServiceCenterService(), s => s.PostChangeServiceCenter(new ChangeServiceCenterModel(), 2));
+            Add(new ContactUsServices(), s => s.PostContactUs(new ContactUsModel(), 2));
+            Add(new CreateAccountServices(), s => s.PostCreateAccount(new CreateAccountModel(), 1));
+            Add(new CustomerLeaseService(), s => s.PostCustomerLease(new CustomerLeaseModel(), 2));
+            Add(new CustomerLockoutServices(), s => s.PostCustomerLockout(new CustomerLockoutModel(), 2));
+            Add(new CustomerPreferenceServices(), s => s.PostCustomerPrefrence(new NotificationSubscribeModel(), 2));
+            Add(new DashboardServices(), s => s.PostDashboard(new DashboardModel(), 2));
+            Add(new DeInstallService(), s => s.PostDeinstall(new DeInstallModel(), 2));
+            Add(new DeviceRemovalInformationService(), s => s.PostDeviceRemovalconfirmation(new DeviceRemovalConfirmationModel(), 2));
+            Add(new ExtendLeaseServices(), s => s.PostExtendLease(new ExtendLeaseModel(), 2));
+            Add(new ForgotPasswordServices(), s => s.PostForgotPassword(new ForgotPasswordModel(), 1));
+            Add(new GetCustomerServices(), s => s.GetCustomerID(new GetCustomerIDModel(), 1));
+            Add(new InfoTilesServices(), s => s.PostInfoTiles(new InfoTileModel(), 2));
+            Add(new InsertServiceCenterService(), s => s.PostInsertServiceCenter(new InsertServiceCenterModel(), 2));
+            Add(new LastShippinginfoService(), s => s.PostLastShippinginfo(new LastShippinginfoModel(), 2));
+            Add(new LockoutFeeService(), s => s.PostLockoutFee(new LockoutFeeModel(), 2));
+            Add(new LoginServices(), s => s.PostLoginServiceToken(new OAuth().SetLoginTokenParams("jane.doe@example.com", "Secret123!"), 1));
+            Add(new NotificationStatusServices(), s => s.PostNotificationStatus(new List<NotificationStatusModel>(), 2));
+            Add(new NotificationSubscribeServices(), s => s.PostNotificationSubscribe(new NotificationSubscribeModel(), 2));
+            Add(new NotificationTokenServices(), s => s.PostNotificationToken(new NotificationTokenModel(), 2));
+            Add(new NotificationsServices(), s => s.PostNotifications(new NotificationsModel(), 2));
+            Add(new OAuthTokenServices(), s => s.PostOAuthToken(new OAuth().SetAccessTokenParams(), 1));
+            Add(new PaymentServices(), s => s.PostPayment(new PaymentModel(), 2));
+            Add(new ProfileServices(), s => s.PostProfile(new ProfileModel(), 2));
+            Add(new RecalInformationServices(), s => s.PostRecalInformation(new RecalInformationModel(), 2));
+            Add(new RecalOrderServices(), s => s.PostRecalOrder(new RecalOrderModel(), 2));
+            Add(new ReportVehicleMaintenanceService(), s => s.PostReportVehicleMaintenance(new ReportVehicleMaintenanceModel(), 2));
+            Add(new ResendEmailValidationServices(), s => s.PostResendEmailValidation(new ResendEmailValidationModel(), 1));
+            Add(new ResetLockoutWorkorderService(), s => s.PostResetLockoutWorkorder(new ResetLockoutWorkorderModel(), 2));
+            Add(new SertifiLeaseServices(), s => s.PostSertifiLease(new SertifiLeaseModel(), 2));
+            Add(new SignUpServices(), s => s.PostSignUp(new SignUpModel(), 1));
+            Add(new TransectionHistoryServices(), s => s.PostTransectionHistory(new TransactionHistotryModel(), 2));
+            Add(new UpdateCustomerLockoutServices(), s => s.PostUpdateCustomerLockout(new UpdateCustomerLockoutModel(), 2));
+            Add(new UpdateDuiContactServices(), s => s.PostDUIContact(new UpdateDuiContactModel(), 2));
+            Add(new UpdateProfileAddressServices(), s => s.PutCustomerAddress(new UpdateProfileAddressModel(), 2));
+            Add(new UpdatePyamentServices(), s => s.PostUpdatePyament(new UpdatePaymentModel(), 2));
+            Add(new UploadDocumentService(), s => s.PostUploadDocument(new UploadDocumentsModel(), 2));
+            Add(new UserManualServices(), s => s.PostUserManual(new UserManualModel(), 2));
+            Add(new VehicleMaintenanceDocumentServices(), s => s.PostReportVehicleMaintenance(new VehicleMaintenanceDocumentModel(), 2));
+            Add(new ViewLeaseServices(), s => s.PostProfile(new CustomerLease(), 2));
+            List<string> silent = new List<string>();
+            ApiFixture.Stop();
+            try
+            {
+                foreach ((object service, Func<Task> post) in calls)
+                {
+                    ServiceEventArgs outcome = null;
+                    service.GetType().GetEvent("ServiceEvent").AddEventHandler(service, new EventHandler<ServiceEventArgs>((sender, e) => outcome = e));
+                    await post();
+                    if (outcome?.Result != 1 || outcome.Message != AppConstant.DEFUAULT_SERVICES_MESSAGE)
+                    {
+                        silent.Add(service.GetType().Name);
+                    }
+                }
+            }
+            finally
+            {
+                ApiFixture.Restart();
+            }
+            Assert.Empty(silent);
         }
 
         private static string NewDatabasePath()

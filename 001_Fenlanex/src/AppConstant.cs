@@ -78,9 +78,11 @@ namespace FenlaNex
 
         /// <summary>
         /// Sent with the user name below as API credentials; changing either must match the server.
+        /// Settings: the environment variables FENLANEX_API_PASSWORD and FENLANEX_API_USER_NAME, else
+        /// the values below.
         /// </summary>
-        public static readonly string API_AUTHENTICATION_PASSWORD = "YOUR_API_PASSWORD";
-        public static readonly string API_AUTHENTICATION_USER_NAME = "admin";
+        public static readonly string API_AUTHENTICATION_PASSWORD = Environment.GetEnvironmentVariable("FENLANEX_API_PASSWORD") ?? "YOUR_API_PASSWORD";
+        public static readonly string API_AUTHENTICATION_USER_NAME = Environment.GetEnvironmentVariable("FENLANEX_API_USER_NAME") ?? "admin";
         public static readonly string APP_JSON = "application/json";
 
         /// <summary>

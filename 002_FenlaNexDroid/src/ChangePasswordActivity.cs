@@ -119,7 +119,7 @@ namespace FenlaNex.Droid
             string message = string.Empty;
             try
             {
-                _preferences.Edit().PutString(Constants.PrefPassword, _control.EditTextNewPassword.Text.Trim()).Apply();
+                _preferences.Edit().PutString(Constants.PrefPassword, PasswordCipher.Encrypt(_control.EditTextNewPassword.Text.Trim())).Apply();
                 DialogFragmentAttention();
             }
             catch (System.Exception ex)

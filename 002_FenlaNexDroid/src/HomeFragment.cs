@@ -222,7 +222,7 @@ namespace FenlaNex.Droid
                 var request = new LoginModel()
                 {
                     UserName = _preferences.GetString(Constants.PrefEmail, ""),
-                    Password = _preferences.GetString(Constants.PrefPassword, ""),
+                    Password = PasswordCipher.Decrypt(_preferences.GetString(Constants.PrefPassword, "")),
                     DeviceID = _preferences.GetString(Constants.PrefDeviceID, ""),
                 };
                 _viewModelDashboard.CallDashboardAsync(request);

@@ -334,7 +334,7 @@ namespace FenlaNex.Droid
         private void SetPrefrencedata(string androidId)
         {
             _preferences.Edit().PutString(Constants.PrefEmail, _control.UserNameEditText.Text.Trim()).Apply();
-            _preferences.Edit().PutString(Constants.PrefPassword, (_control.PasswordEditText.Text.Trim()).ToString()).Apply();
+            _preferences.Edit().PutString(Constants.PrefPassword, PasswordCipher.Encrypt((_control.PasswordEditText.Text.Trim()).ToString())).Apply();
             _preferences.Edit().PutString(Constants.PrefDeviceID, androidId).Apply();
         }
         private void SetAnaliticEventForLoginButton()
@@ -430,9 +430,9 @@ namespace FenlaNex.Droid
         {
             _preferences.Edit().PutBoolean(Constants.PrefIsFingerRegistered, true).Apply();
             _preferences.Edit().PutString(Constants.PrefFingerBindedId, _control.UserNameEditText.Text.Trim()).Apply();
-            _preferences.Edit().PutString(Constants.PrefFingerBindedPassword, _control.PasswordEditText.Text.Trim()).Apply();
+            _preferences.Edit().PutString(Constants.PrefFingerBindedPassword, PasswordCipher.Encrypt(_control.PasswordEditText.Text.Trim())).Apply();
             _control.UserNameEditText.Text = _preferences.GetString(Constants.PrefFingerBindedId, string.Empty);
-            _control.PasswordEditText.Text = _preferences.GetString(Constants.PrefFingerBindedPassword, string.Empty);
+            _control.PasswordEditText.Text = PasswordCipher.Decrypt(_preferences.GetString(Constants.PrefFingerBindedPassword, string.Empty));
             _control.LoginButton.PerformClick();
         }
 
@@ -460,7 +460,7 @@ namespace FenlaNex.Droid
             if (_preferences.GetBoolean(Constants.PrefIsRemember, false))
             {
                 _control.UserNameEditText.Text = _preferences.GetString(Constants.PrefEmail, string.Empty);
-                _control.PasswordEditText.Text = _preferences.GetString(Constants.PrefPassword, string.Empty);
+                _control.PasswordEditText.Text = PasswordCipher.Decrypt(_preferences.GetString(Constants.PrefPassword, string.Empty));
                 _control.RememberMeCheckBox.Checked = true;
             }
         }

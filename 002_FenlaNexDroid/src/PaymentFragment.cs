@@ -722,7 +722,7 @@ namespace FenlaNex.Droid
         LoginModel loginModel = new LoginModel()
         {
           UserName = _preferences.GetString(Constants.PrefEmail, ""),
-          Password = _preferences.GetString(Constants.PrefPassword, ""),
+          Password = PasswordCipher.Decrypt(_preferences.GetString(Constants.PrefPassword, "")),
           DeviceID = _preferences.GetString(Constants.PrefDeviceID, "")
         };
 

@@ -72,6 +72,7 @@ namespace Fenlanex.Tests
             device.Execute("tap rememberMeCheckBox");
             Assert.Contains("ActivityGetStarted", device.Execute("tap buttonLogin"));
             Assert.Contains("HomeFragment", device.Execute("tap textview_skip"));
+            Assert.DoesNotContain(AppDevice.Password, AppDevice.Preferences());
 
             device = Device.Start(typeof(FenlaNex.Droid.SplashActivity).Assembly, Host.DataFolder);
             Assert.Equal("ActivityMain", device.CurrentActivity.GetType().Name);
@@ -110,6 +111,7 @@ namespace Fenlanex.Tests
             device.Execute("type editTextNewPassword NewPass12!");
             device.Execute("type editTextConfirmPassword NewPass12!");
             Assert.Contains("Your password reset is successful.", device.Execute("tap buttonReset"));
+            Assert.DoesNotContain("NewPass12!", AppDevice.Preferences());
             device.Execute("tap imageViewDialogClose");
             Assert.Equal("LoginActivity", device.CurrentActivity.GetType().Name);
 

@@ -27,6 +27,14 @@ namespace Fenlanex.Tests
         }
 
         /// <summary>
+        /// What the app's preference files on the device hold, as text.
+        /// </summary>
+        public static string Preferences()
+        {
+            return string.Concat(Array.ConvertAll(Directory.GetFiles(Path.Combine(Host.DataFolder, "shared_prefs")), File.ReadAllText));
+        }
+
+        /// <summary>
         /// Starts the app and signs the user in from the login screen; skips the welcome screen.
         /// </summary>
         public static Device SignIn(string email, string password = Password)

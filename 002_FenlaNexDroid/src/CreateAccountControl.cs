@@ -30,7 +30,7 @@ namespace FenlaNex.Droid
             EditTextConfirmPassword = _context.FindViewById<EditText>(Resource.Id.editTextComfirmPassword);
             ButtonCreateAccount = _context.FindViewById<Button>(Resource.Id.buttonCreateAccount);
             TextViewStartOver = _context.FindViewById<TextView>(Resource.Id.textViewStartOver);
-            TextViewStartOver.PaintFlags = PaintFlags.UnderlineText;
+            TextViewStartOver.PaintFlags |= PaintFlags.UnderlineText;
         }
     }
 }

@@ -29,8 +29,8 @@ namespace FenlaNex.Droid
             TextViewSignIn = _context.FindViewById<TextView>(Resource.Id.textViewsignIn);
             TextViewSignUp = _context.FindViewById<TextView>(Resource.Id.textViewsignUp);
 
-            TextViewSignIn.PaintFlags = PaintFlags.UnderlineText;
-            TextViewSignUp.PaintFlags = PaintFlags.UnderlineText;
+            TextViewSignIn.PaintFlags |= PaintFlags.UnderlineText;
+            TextViewSignUp.PaintFlags |= PaintFlags.UnderlineText;
         }
     }
 }

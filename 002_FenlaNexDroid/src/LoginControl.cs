@@ -23,11 +23,11 @@ namespace FenlaNex.Droid
         public void SetReference()
         {
             ForgotPasswordTextView = (TextView)_appCompatActivity.FindViewById(Resource.Id.textViewForgotpassword);
-            ForgotPasswordTextView.PaintFlags = PaintFlags.UnderlineText;
+            ForgotPasswordTextView.PaintFlags |= PaintFlags.UnderlineText;
             SignUpTextView = (TextView)_appCompatActivity.FindViewById(Resource.Id.textViewsignUp);
-            SignUpTextView.PaintFlags = PaintFlags.UnderlineText;
+            SignUpTextView.PaintFlags |= PaintFlags.UnderlineText;
             GetQuoteTextView = _appCompatActivity.FindViewById<TextView>(Resource.Id.getaquote_tv);
-            GetQuoteTextView.PaintFlags = PaintFlags.UnderlineText;
+            GetQuoteTextView.PaintFlags |= PaintFlags.UnderlineText;
             ErrorTextView = _appCompatActivity.FindViewById<TextView>(Resource.Id.textViewError);
 
             UserNameEditText = (EditText)_appCompatActivity.FindViewById(Resource.Id.editTextemail);

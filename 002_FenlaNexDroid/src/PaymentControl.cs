@@ -105,9 +105,7 @@ namespace FenlaNex.Droid
               ViewRef.FindViewById<TextView>(Resource.Id.textViewCreditAmountCent);
             TextViewChangeCard=
               ViewRef.FindViewById<TextView>(Resource.Id.textViewChangeCard);
-            // This assignment replaces all existing paint flags with only the underline flag, so
-            // any other flags set on the control are cleared.
-            TextViewChangeCard.PaintFlags = PaintFlags.UnderlineText;
+            TextViewChangeCard.PaintFlags |= PaintFlags.UnderlineText;
             TextViewErrorMessage = 
                 ViewRef.FindViewById<TextView>(Resource.Id.textViewErrorMessage);
             TextViewCard =

@@ -32,7 +32,7 @@ namespace FenlaNex.Droid
             EditTextSSN = _context.FindViewById<EditText>(Resource.Id.editTextSSN);
             EditTextBillingZipCode = _context.FindViewById<EditText>(Resource.Id.editTextBillingzipcode);
             EditTextDob = _context.FindViewById<EditText>(Resource.Id.editTextDob);
-            TextViewSignIN.PaintFlags = PaintFlags.UnderlineText;
+            TextViewSignIN.PaintFlags |= PaintFlags.UnderlineText;
             ButtonSignUp = _context.FindViewById<Button>(Resource.Id.buttonSignUp);
             TextViewError = _context.FindViewById<TextView>(Resource.Id.textViewError);
             ButtonGetCustomerID = _context.FindViewById<Button>(Resource.Id.btnCuid);

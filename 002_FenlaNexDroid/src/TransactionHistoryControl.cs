@@ -30,9 +30,7 @@ namespace FenlaNex.Droid
 
             this.ImageViewDropDown = this.ViewRef.FindViewById<ImageView>(Resource.Id.image_view_dropdown);
             this.TextViewRequestFullStatement = this.ViewRef.FindViewById<TextView>(Resource.Id.textview_request_full_statement);
-            // Assigning the flags replaces any existing paint flags, such as anti-aliasing,
-            // leaving only the underline.
-            this.TextViewRequestFullStatement.PaintFlags = PaintFlags.UnderlineText;
+            this.TextViewRequestFullStatement.PaintFlags |= PaintFlags.UnderlineText;
             this.SpinnerDays = this.ViewRef.FindViewById<CustomSpinner>(Resource.Id.spinner_days);
             this.ViewSwitcher = this.ViewRef.FindViewById<ViewSwitcher>(Resource.Id.viewSwitcher_list_empty);
         }

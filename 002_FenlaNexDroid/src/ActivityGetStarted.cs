@@ -22,7 +22,7 @@ namespace FenlaNex.Droid
                 Window.AddFlags(Android.Views.WindowManagerFlags.DrawsSystemBarBackgrounds);
                 var decor = Window.DecorView;
                 var flags = (int)decor.SystemUiVisibility;
-                flags = (int)Android.Views.SystemUiFlags.LightNavigationBar;
+                flags |= (int)Android.Views.SystemUiFlags.LightNavigationBar;
                 flags |= (int)Android.Views.SystemUiFlags.LightStatusBar;
                 decor.SystemUiVisibility = (Android.Views.StatusBarVisibility)flags;
             }

@@ -46,7 +46,7 @@ namespace FenlaNex.Droid
         {
             base.OnResume();
             ResetErrorTextView();
-            LogEvent.SetCurrentScreen(this, AnalyticsConst.ScreenName.ForgotPassword, null);
+            LogEvent.SetCurrentScreen(this, AnalyticsConst.ScreenName.CustomerID, null);
         }
 
         void SetRightAndReservedText()

@@ -361,15 +361,12 @@ namespace FenlaNex.Droid
 
         private string GetCalibrationDaysAndMessage()
         {
-            string calibrationMessageToShow = string.Empty;
             var orignalcalibrationMessage = _viewModelDashboard.CalibrationDaysAndMessage();
-            // The message is split on "<br>" and empty pieces are dropped. At least four pieces
-            // are then indexed. With fewer pieces, the index throws and the exception goes to the
-            // catch in ServiceResponseOnCode, so no review dialog is shown.
+            string calibrationMessageToShow = orignalcalibrationMessage;
+            // The message is split on "<br>" and empty pieces are dropped. Only a message of at
+            // least four pieces is reformatted; a shorter one is shown as it is.
             var _calibrationDivideMessageArray = orignalcalibrationMessage.Split(new[] { "<br>" }, StringSplitOptions.RemoveEmptyEntries);
-            // This checks the message length, not the piece count. A non-empty message with fewer
-            // than four "<br>" segments still reaches the indexing below.
-            if (_calibrationDivideMessageArray != null && orignalcalibrationMessage.Length > 0)
+            if (_calibrationDivideMessageArray != null && _calibrationDivideMessageArray.Length >= 4)
             {
                 var _message1 = _calibrationDivideMessageArray[0];
                 var _mesage2 = _calibrationDivideMessageArray[1];

@@ -812,8 +812,8 @@ namespace FenlaNex.Droid
 		}
 
 		/// <summary>
-		/// Opening contacts closes the other sections. Closing it restores the read-only field
-		/// state through CloseDUI.
+		/// Opening contacts closes the other sections. Closing it restores the saved values and the
+		/// read-only field state through CloseDUI.
 		/// </summary>
 		void LinearLayoutImportantDUIContacts_Click(object sender, EventArgs e)
 		{
@@ -847,6 +847,7 @@ namespace FenlaNex.Droid
 			_control.ImageViewImportantDUIContacts.Animate().Rotation(0);
 			SlideUp(Activity, _control.LinearLayoutImportantDUIContacts);
 			_control.LinearLayoutImportantDUIContacts.Visibility = ViewStates.Gone;
+			BindDUIContact();
 			DisableEditTextDUI();
 		}
 

@@ -131,7 +131,7 @@ namespace FenlaNex
             SignInAPIResponse = _dashboardServices.ApiResponse;
 
             // Without at least one account, sign-in is reported as a failure even if the service
-            // returned success.
+            // returned success. A failed call keeps the service's own message.
             if (IsAccountDataAvailable())
             {
                 SetSignInResponse();
@@ -139,7 +139,7 @@ namespace FenlaNex
             }
             else
             {
-                EventInvoke.Instance.SetViewModelEventArg(OpeartaionEvent, AppConstant.ACCOUNT_DATA_NOT_FOUND, 1, 1);
+                EventInvoke.Instance.SetViewModelEventArg(OpeartaionEvent, e.Result != 0 && !string.IsNullOrEmpty(e.Message) ? e.Message : AppConstant.ACCOUNT_DATA_NOT_FOUND, 1, 1);
             }
         }
 
@@ -176,12 +176,13 @@ namespace FenlaNex
         private string SetSignInResponse()
         {
             string displayMessage = string.Empty;
+            // Reset first, so a reused instance does not keep an earlier sign-in's values.
+            IsEmailValidated = false;
+            IsPasswordChangeRequired = false;
             try
             {
                 if (SignInAPIResponse.DATA != null)
                 {
-                    // The flags only change from false to true and are never reset, so a reused
-                    // instance keeps earlier values.
                     if (SignInAPIResponse.DATA.AuthenticateUserResponse.IsEmailValidated == true)
                     {
                         IsEmailValidated = true;

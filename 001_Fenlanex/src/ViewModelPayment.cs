@@ -156,11 +156,11 @@ namespace FenlaNex
                         // The warning window is the last month up to the expiry. For example, with
                         // expiry 31 Aug it runs from 31 Jul to 31 Aug inclusive; after that the
                         // expired message is shown.
-                        if (DateTime.Now >= minusOneMonthDate && DateTime.Now <= cardExpirationDate)
+                        if (DateTime.Today >= minusOneMonthDate && DateTime.Today <= cardExpirationDate)
                         {
                             return "Card expires on " + cardExpirationDate.ToString(AppConstant.DATEFORMAT_MMYYYY) + ". Please update.";
                         }
-                        else if (DateTime.Now > cardExpirationDate)
+                        else if (DateTime.Today > cardExpirationDate)
                         {
                             return "Expired or declined auto-pay card on file. Please update.";
                         }

@@ -149,13 +149,13 @@ namespace FenlaNex
 
                     }
                 }
-                // Inside the try block, so if saving or reformatting throws, the page is never
-                // notified.
+                // If saving or reformatting throws, the catch reports the call as failed.
                 EventInvoke.Instance.SetViewModelEventArg(OpeartaionEvent, e.Message, 1, e.Result);
             }
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                EventInvoke.Instance.SetViewModelEventArg(OpeartaionEvent, AppConstant.DEFUAULT_SERVICES_MESSAGE, 1, 1);
             }
         }
 

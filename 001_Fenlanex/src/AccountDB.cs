@@ -116,8 +116,8 @@ namespace FenlaNex
         }
 
         /// <summary>
-        /// Alert codes 3 and 7 give "3,7". No alerts give an empty string. A null StopSignAlerts
-        /// list throws in the foreach.
+        /// Alert codes 3 and 7 give "3,7". No alerts, or a null StopSignAlerts list, give an empty
+        /// string.
         /// </summary>
         private string SaveAlertCode(Account account)
         {
@@ -125,7 +125,7 @@ namespace FenlaNex
             string alertCode = string.Empty;
 
             // alert codes.
-            foreach (StopSignAlert stopSignAlert in account.StopSignAlerts)
+            foreach (StopSignAlert stopSignAlert in account.StopSignAlerts ?? Enumerable.Empty<StopSignAlert>())
             {
                 stringBuilder.Append(stopSignAlert.AlertCode.ToString() + ",");
             }

@@ -40,6 +40,11 @@ namespace FenlaNex
                 {
                     AccountDetails = accountDetailslist.Where(rc => rc.UserID == UserId).ToList();
                 }
+                else
+                {
+                    // No stored records: drop those of an earlier call, so the user is sent to login.
+                    AccountDetails = null;
+                }
                 string sql1 = GetSelectQueryString.GetQuery("Accounts");
 
                 Accountlist = dataLayer.Fetch<Account>(new Fetch(sql1));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using FenlaNex;
 using Xunit;
 
@@ -63,6 +64,33 @@ namespace Fenlanex.Tests
             Assert.Equal(("second", "bearer", "r2", 3600), (token.Access_token, token.Token_type, token.Refresh_token, token.Expires_in));
             ResponseCodeEventArgs report = Assert.Single(reports);
             Assert.Equal(((int)DbResponse.success, (int)CodeDataLayer.Fetch), (report.Result, report.Code));
+        }
+
+        [Fact]
+        public void AccountWithoutAnAlertListDoesNotStopTheOthersFromBeingSaved()
+        {
+            SharedAppDataConfig.LocalDatabasePath = NewDatabasePath();
+            new AccountDB().SaveAcccountData(SignedIn("lib-alerts", new Account { CustomerID = 1 }, new Account { CustomerID = 2, StopSignAlerts = new List<StopSignAlert> { new StopSignAlert { AlertCode = 7 } } }));
+
+            List<Account> accounts = new DataLayer().Fetch<Account>(new Fetch(GetSelectQueryString.GetQuery("Accounts")));
+            Assert.Equal("1:, 2:7", string.Join(", ", accounts.OrderBy(a => a.CustomerID).Select(a => a.CustomerID + ":" + a.StopSignAlertsCode)));
+            Assert.Equal(2, new DataLayer().Fetch<AccountDetails>(new Fetch(GetSelectQueryString.GetQuery("AccountDetails"))).Count);
+        }
+
+        [Fact]
+        public void NoStoredAccountDetailsGiveNoAccount()
+        {
+            SharedAppDataConfig.LocalDatabasePath = NewDatabasePath();
+            new AccountDB().SaveAcccountData(SignedIn("lib-details", new Account { CustomerID = 3, StopSignAlerts = new List<StopSignAlert>() }));
+            Assert.Equal(3, AccountData.Instance.SetAccount("lib-details").CustomerID);
+
+            new DataLayer().ClearTable(new ClearTabel(), "AccountDetails");
+            Assert.Null(AccountData.Instance.SetAccount("lib-details"));
+        }
+
+        private static DashboardResponseModel SignedIn(string userID, params Account[] accounts)
+        {
+            return new DashboardResponseModel { AuthenticateUserResponse = new AuthenticateAppUserResponse { UserID = userID, Accounts = accounts.ToList() } };
         }
 
         private static string NewDatabasePath()

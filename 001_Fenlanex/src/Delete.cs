@@ -29,9 +29,8 @@ namespace FenlaNex
         /// </returns>
         public int Execute(IDatabaseconnection _Idatabaseconnection)
         {
-            // ExecuteScalar yields the first column of the first result row, or 0 when the
-            // statement returns no rows.
-            return _Idatabaseconnection.SQLiteConnection.ExecuteScalar<int>(this._Query);
+            // Returns the number of rows the statement deleted.
+            return _Idatabaseconnection.SQLiteConnection.Execute(this._Query);
         }
     }
 }

@@ -88,6 +88,14 @@ namespace Fenlanex.Tests
             Assert.Null(AccountData.Instance.SetAccount("lib-details"));
         }
 
+        [Fact]
+        public void DeleteReturnsTheNumberOfRowsDeleted()
+        {
+            SharedAppDataConfig.LocalDatabasePath = NewDatabasePath();
+            new AccountDB().SaveAcccountData(SignedIn("lib-delete", new Account { CustomerID = 4, StopSignAlerts = new List<StopSignAlert>() }, new Account { CustomerID = 5, StopSignAlerts = new List<StopSignAlert>() }));
+            Assert.Equal(2, new Delete("delete from Accounts").Execute(DatabaseConnection.Instance));
+        }
+
         private static DashboardResponseModel SignedIn(string userID, params Account[] accounts)
         {
             return new DashboardResponseModel { AuthenticateUserResponse = new AuthenticateAppUserResponse { UserID = userID, Accounts = accounts.ToList() } };

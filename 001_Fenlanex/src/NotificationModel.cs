@@ -113,25 +113,21 @@ namespace FenlaNex
 		public string NotificationID { get; set; }
 
 		//Create Date
-		[PrimaryKey]
 		[Column("createdate")]
 		[JsonProperty("CreateDate")]
 		public DateTime CreateDate { get; set; }
 
 		//Is Read or not already read.
-		[PrimaryKey]
 		[Column("isread")]
 		[JsonProperty("IsRead")]
 		public bool IsRead { get; set; }
 
 		//Body of the notification.
-		[PrimaryKey]
 		[Column("body")]
 		[JsonProperty("Body")]
 		public string Body { get; set; }
 
 		//Title of the notification.
-		[PrimaryKey]
 		[Column("title")]
 		[JsonProperty("Title")]
 		public string Title { get; set; }

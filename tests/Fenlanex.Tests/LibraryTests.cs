@@ -96,6 +96,18 @@ namespace Fenlanex.Tests
             Assert.Equal(2, new Delete("delete from Accounts").Execute(DatabaseConnection.Instance));
         }
 
+        [Fact]
+        public void NotificationStatusDetailsTableIsCreatedAndKeepsItsRows()
+        {
+            SharedAppDataConfig.LocalDatabasePath = NewDatabasePath();
+            DataLayer dataLayer = new DataLayer();
+            dataLayer.CreateTabel<NotificationStatusDetails>(new CreateTabel());
+            dataLayer.Save(new Save<NotificationStatusDetails>(new NotificationStatusDetails { NotificationID = "n1", Title = "Calibration", Body = "Due soon" }));
+
+            NotificationStatusDetails row = Assert.Single(dataLayer.Fetch<NotificationStatusDetails>(new Fetch(GetSelectQueryString.GetQuery(ConstNotificationStatusDetails.TableName))));
+            Assert.Equal(("n1", "Calibration", "Due soon"), (row.NotificationID, row.Title, row.Body));
+        }
+
         private static DashboardResponseModel SignedIn(string userID, params Account[] accounts)
         {
             return new DashboardResponseModel { AuthenticateUserResponse = new AuthenticateAppUserResponse { UserID = userID, Accounts = accounts.ToList() } };

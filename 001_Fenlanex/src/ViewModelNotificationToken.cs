@@ -7,8 +7,8 @@ namespace FenlaNex
     {
         #region Event
         /// <summary>
-        /// This class raises the event through its own helper instead of EventInvoke, so the event
-        /// must have a subscriber before any call.
+        /// This class raises the event through its own helper instead of EventInvoke; a result that
+        /// arrives with no subscriber is dropped.
         /// </summary>
         public event EventHandler<OperationEventArgs> opeartaionEvent;
         #endregion
@@ -68,9 +68,8 @@ namespace FenlaNex
                 Opeartaion = operationValue,
                 Result = result
             };
-            // Invoked directly without a null check; with no subscriber this throws
-            // NullReferenceException.
-            opeartaionEvent(this, operationEventArgs);
+            // With no subscriber the result is dropped.
+            opeartaionEvent?.Invoke(this, operationEventArgs);
         }
     }
 }

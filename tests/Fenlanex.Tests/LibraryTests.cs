@@ -108,6 +108,20 @@ namespace Fenlanex.Tests
             Assert.Equal(("n1", "Calibration", "Due soon"), (row.NotificationID, row.Title, row.Body));
         }
 
+        [Fact]
+        public void NotificationTokenResultWithNoListenerIsDroppedQuietly()
+        {
+            Plugin.Connectivity.CrossConnectivity.NetworkOn = false;
+            try
+            {
+                new ViewModelNotificationToken().CreateAccountValidationAsync(new NotificationTokenModel());
+            }
+            finally
+            {
+                Plugin.Connectivity.CrossConnectivity.NetworkOn = true;
+            }
+        }
+
         private static DashboardResponseModel SignedIn(string userID, params Account[] accounts)
         {
             return new DashboardResponseModel { AuthenticateUserResponse = new AuthenticateAppUserResponse { UserID = userID, Accounts = accounts.ToList() } };

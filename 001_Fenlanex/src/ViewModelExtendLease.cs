@@ -170,7 +170,7 @@ namespace FenlaNex
                 else
                 {
                     MonthValue = month;
-                    return ExtendedenewLeaseEndDate;
+                    return EndDate.AddMonths(month);
                 }
             }
             catch (Exception e)

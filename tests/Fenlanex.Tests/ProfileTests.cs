@@ -243,6 +243,7 @@ namespace Fenlanex.Tests
         [InlineData(10, 1, 1)]
         [InlineData(10, 12, 12)]
         [InlineData(100, 1, 4)]
+        [InlineData(-100, 3, 3)]
         public void NewLeaseEndDateFromTheMonthsChosen(int daysSinceEnd, int months, int monthsUsed)
         {
             DateTime end = DateTime.Today.AddDays(-daysSinceEnd);

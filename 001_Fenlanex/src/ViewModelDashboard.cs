@@ -468,7 +468,7 @@ namespace FenlaNex
 
         void BindInfoTile()
         {
-            if (InfoTileAPIResponse != null)
+            if (InfoTileAPIResponse != null && InfoTileAPIResponse.DATA != null)
             {
                 if (InfoTileAPIResponse.DATA.infoTiles != null)
                 {

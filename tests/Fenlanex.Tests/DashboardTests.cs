@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using FenlaNex;
 using Xunit;
 
@@ -238,6 +239,29 @@ namespace Fenlanex.Tests
 
             Assert.Equal(expected, string.Join(", ", viewModel.DashboardActionModels.Select(a => a.Id + " " + a.Action)));
             Assert.Equal(statusCode == 503, viewModel.IsActiveUser());
+        }
+
+        /// <summary>
+        /// A failed info-tile call (here a 204: the app-level token names no user) still reaches the
+        /// screen, which goes on with the next call of the dashboard's chain.
+        /// </summary>
+        [Fact]
+        public async Task FailedInfoTileCallIsReported()
+        {
+            ApiFixture.UseNewDatabase();
+            OAuthTokenViewModel tokenViewModel = new OAuthTokenViewModel();
+            TaskCompletionSource<OperationEventArgs> tokenDone = new TaskCompletionSource<OperationEventArgs>();
+            tokenViewModel.OperationEvent += (sender, e) => tokenDone.TrySetResult(e);
+            tokenViewModel.GetOAuthTokenAsync(AppConstant.GETTOKEN);
+            Assert.Equal(0, (await tokenDone.Task.WaitAsync(TimeSpan.FromSeconds(15))).Result);
+
+            ViewModelDashboard viewModel = new ViewModelDashboard();
+            TaskCompletionSource<DashbordOpeartaionEventArgs> done = new TaskCompletionSource<DashbordOpeartaionEventArgs>();
+            viewModel.OpeartaionEvent += (sender, e) => done.TrySetResult(e);
+            viewModel.InfoTilesServiceCallAsync();
+            DashbordOpeartaionEventArgs result = await done.Task.WaitAsync(TimeSpan.FromSeconds(15));
+
+            Assert.Equal((1, (int)APIConstant.INFO_TILES, AppConstant.INVALID_USER), (result.Result, result.ServiceNameCode, result.Message));
         }
 
         [Theory]

@@ -30,7 +30,7 @@ public class ValidationPayment
 		{
 			SetValidationEventArg(AppConstant.PLEASE_ENTER_AMOUNT, 1);
 		}
-		else if (paymentModelData.PayOtherAmount && !string.IsNullOrEmpty(paymentModelData.Amount) && Convert.ToDecimal(paymentModelData.Amount) == decimal.Zero)
+		else if (paymentModelData.PayOtherAmount && !string.IsNullOrEmpty(paymentModelData.Amount) && (!decimal.TryParse(paymentModelData.Amount, out decimal amount) || amount == decimal.Zero))
 		{
 			SetValidationEventArg(AppConstant.PLEASE_ENTER_VALID_AMOUNT, 1);
 		}

@@ -156,6 +156,7 @@ namespace Fenlanex.Tests
         [InlineData("Please select payment amount and option.")]
         [InlineData("Please enter amount", "tap linearLayoutPayOtherAmount")]
         [InlineData("Please enter valid amount", "tap linearLayoutPayOtherAmount", "type edittextPayAmount 0")]
+        [InlineData("Please enter valid amount", "tap linearLayoutPayOtherAmount", "type edittextPayAmount .")]
         [InlineData("Please select payment option.", "tap linearLayoutPayinFull")]
         [InlineData("Please select option for pay with a diffrent card.", "tap linearLayoutPayinFull", "tap linearLayoutPaywithdifercard")]
         [InlineData("Please select the correct amount to proceed further", "tap linearLayoutPayinFull", "tap linearLayoutPayWithExistCard",

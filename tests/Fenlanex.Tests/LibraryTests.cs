@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using FenlaNex;
 using Xunit;
@@ -138,6 +139,67 @@ namespace Fenlanex.Tests
                 ApiFixture.Restart();
             }
             Assert.Empty(silent);
+        }
+
+        [Fact]
+        public void AccountWithoutAnAlertListDoesNotStopTheOthersFromBeingSaved()
+        {
+            SharedAppDataConfig.LocalDatabasePath = NewDatabasePath();
+            new AccountDB().SaveAcccountData(SignedIn("lib-alerts", new Account { CustomerID = 1 }, new Account { CustomerID = 2, StopSignAlerts = new List<StopSignAlert> { new StopSignAlert { AlertCode = 7 } } }));
+
+            List<Account> accounts = new DataLayer().Fetch<Account>(new Fetch(GetSelectQueryString.GetQuery("Accounts")));
+            Assert.Equal("1:, 2:7", string.Join(", ", accounts.OrderBy(a => a.CustomerID).Select(a => a.CustomerID + ":" + a.StopSignAlertsCode)));
+            Assert.Equal(2, new DataLayer().Fetch<AccountDetails>(new Fetch(GetSelectQueryString.GetQuery("AccountDetails"))).Count);
+        }
+
+        [Fact]
+        public void NoStoredAccountDetailsGiveNoAccount()
+        {
+            SharedAppDataConfig.LocalDatabasePath = NewDatabasePath();
+            new AccountDB().SaveAcccountData(SignedIn("lib-details", new Account { CustomerID = 3, StopSignAlerts = new List<StopSignAlert>() }));
+            Assert.Equal(3, AccountData.Instance.SetAccount("lib-details").CustomerID);
+
+            new DataLayer().ClearTable(new ClearTabel(), "AccountDetails");
+            Assert.Null(AccountData.Instance.SetAccount("lib-details"));
+        }
+
+        [Fact]
+        public void DeleteReturnsTheNumberOfRowsDeleted()
+        {
+            SharedAppDataConfig.LocalDatabasePath = NewDatabasePath();
+            new AccountDB().SaveAcccountData(SignedIn("lib-delete", new Account { CustomerID = 4, StopSignAlerts = new List<StopSignAlert>() }, new Account { CustomerID = 5, StopSignAlerts = new List<StopSignAlert>() }));
+            Assert.Equal(2, new Delete("delete from Accounts").Execute(DatabaseConnection.Instance));
+        }
+
+        [Fact]
+        public void NotificationStatusDetailsTableIsCreatedAndKeepsItsRows()
+        {
+            SharedAppDataConfig.LocalDatabasePath = NewDatabasePath();
+            DataLayer dataLayer = new DataLayer();
+            dataLayer.CreateTabel<NotificationStatusDetails>(new CreateTabel());
+            dataLayer.Save(new Save<NotificationStatusDetails>(new NotificationStatusDetails { NotificationID = "n1", Title = "Calibration", Body = "Due soon" }));
+
+            NotificationStatusDetails row = Assert.Single(dataLayer.Fetch<NotificationStatusDetails>(new Fetch(GetSelectQueryString.GetQuery(ConstNotificationStatusDetails.TableName))));
+            Assert.Equal(("n1", "Calibration", "Due soon"), (row.NotificationID, row.Title, row.Body));
+        }
+
+        [Fact]
+        public void NotificationTokenResultWithNoListenerIsDroppedQuietly()
+        {
+            Plugin.Connectivity.CrossConnectivity.NetworkOn = false;
+            try
+            {
+                new ViewModelNotificationToken().CreateAccountValidationAsync(new NotificationTokenModel());
+            }
+            finally
+            {
+                Plugin.Connectivity.CrossConnectivity.NetworkOn = true;
+            }
+        }
+
+        private static DashboardResponseModel SignedIn(string userID, params Account[] accounts)
+        {
+            return new DashboardResponseModel { AuthenticateUserResponse = new AuthenticateAppUserResponse { UserID = userID, Accounts = accounts.ToList() } };
         }
 
         private static string NewDatabasePath()

@@ -203,13 +203,13 @@ namespace FenlaNex.Droid
 
                 if (_viewModelNotifications.ListItemNotifications != null && _viewModelNotifications.ListItemNotifications.Count > 0)
                 {
-                    // The adapter is only rebuilt when switching away from the empty view. If the
-                    // list view is already showing, new data is not re-bound here.
+                    // Switches away from the empty view if it shows; the adapter is rebuilt on
+                    // every load, so a refresh shows the new data.
                     if (_control.viewSwitchernotification.CurrentView == _control.linearLayoutNoNotification)
                     {
                         _control.viewSwitchernotification.ShowPrevious();
-                        SetAdapterData();
                     }
+                    SetAdapterData();
                 }
                 else if (_control.viewSwitchernotification.CurrentView == _control.linearLayoutNotificationList)
                 {
@@ -230,7 +230,7 @@ namespace FenlaNex.Droid
         /// </summary>
         private void SetAdapterData()
         {
-            // A new adapter and layout manager are created on each switch, so the scroll position
+            // A new adapter and layout manager are created on each load, so the scroll position
             // is not kept.
             _notificationListAdapter = new NotificationListAdapter(_viewModelNotifications.ListItemNotifications);
             _notificationListAdapter.ItemClick += NotificationListAdapter_ItemClick;

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using Android.Preferences;
 using FenlaNex;
 using FenlaNex.Droid;
@@ -53,6 +54,32 @@ namespace Fenlanex.Tests
             screen = device.Execute("select rvNotification 1");
             Assert.Contains("[FragmentNewsWebView]", screen);
             Assert.Contains("url: https://example.com/info", screen);
+        }
+
+        /// <summary>
+        /// A pull shows what came in since the list was opened: here the lockout reset that
+        /// finishes meanwhile (its two calls made as the dashboard makes them).
+        /// </summary>
+        [Fact]
+        public async Task PullingTheListShowsNotificationsThatCameSince()
+        {
+            string seed = Path.Combine(Path.GetTempPath(), "fenlanex-tests", "seed-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"RecipientName\": \"Lee Hart\" } ] },",
+                "\"RecipientName\": \"Lee Hart\" } ], \"Notifications\": [ { \"NotificationQueueID\": 9401, \"Title\": \"Lockout\", \"Description\": \"Your device is in a lockout.\", \"CreateDate\": \"today-2\", \"StatusCode\": 3 } ] },"));
+            Device device = AppDevice.Start(seed);
+            device.Execute("type editTextemail lee.lockout@example.com");
+            device.Execute("type editTextpassword " + AppDevice.Password);
+            device.Execute("tap buttonLogin");
+            device.Execute("tap textview_skip");
+            Assert.Contains("rvNotification RecyclerView 2 rows", device.Execute("tap imageViewNotification"));
+
+            CustomerLockoutServices lockout = new CustomerLockoutServices();
+            lockout.ServiceEvent += (sender, e) => { };
+            await lockout.PostCustomerLockout(new CustomerLockoutModel(), AppConstant.SERVICE_TYPE);
+            await lockout.PostCustomerLockout(new CustomerLockoutModel(), AppConstant.SERVICE_TYPE);
+            string screen = device.Execute("refresh SwipeRefreshLayout");
+            Assert.Contains("rvNotification RecyclerView 4 rows", screen);
+            Assert.Contains("Your lockout reset was successful.", screen);
         }
 
         [Fact]

@@ -225,7 +225,7 @@ namespace FenlaNex.Droid
                     LogEvent.CE_SignUpFormSubmit();
                     AppManager.getInstance().hideKeyBoard(this);
                     _progress.Show();
-                    _signUpModel.CustomerID = !string.IsNullOrEmpty(_control.EditTextCustomerId.Text) ? Convert.ToInt32(_control.EditTextCustomerId.Text) : -1;
+                    _signUpModel.CustomerID = int.TryParse(_control.EditTextCustomerId.Text, out int customerId) ? customerId : -1;
                     _signUpModel.Last4SSN = !string.IsNullOrEmpty(_control.EditTextSSN.Text) ? _control.EditTextSSN.Text : "0000";
                     _signUpModel.PostalCode = _control.EditTextBillingZipCode.Text;
                     _signUpModel.DOB = _control.EditTextDob.Text;

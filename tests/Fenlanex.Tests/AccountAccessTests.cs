@@ -210,6 +210,7 @@ namespace Fenlanex.Tests
         [InlineData("type editTextpassword Wrong1234!|type editTextemail jane.doe@example.com|tap buttonLogin", "The user name or password is incorrect.")]
         [InlineData("type editTextpassword Secret123!|type editTextemail jane.doe@example.com|airplane on|tap buttonLogin", "Not connected to internet")]
         [InlineData("tap textViewsignUp|type editTextCustomerId 200101|type editTextDob 12/31/2099|tap buttonSignUp", "Input date is not valid. Please enter correct date.")]
+        [InlineData("tap textViewsignUp|type editTextCustomerId 20010100000|type editTextDob 04/12/1985|tap buttonSignUp", "Please enter customer id")]
         [InlineData("tap textViewsignUp|type editTextCustomerId 200101|type editTextDob 04/12/1985|tap buttonSignUp|type editTextpassword NewUser1!|type editTextComfirmPassword NewUser2!|tap buttonCreateAccount", "Password does not match the confirm password!")]
         public void ChecksShowTheirMessage(string commands, string message)
         {

@@ -304,9 +304,9 @@ namespace FenlaNex.Droid
         LogEvent.CE_PayNowClick();
         LogEvent.CE_PayFormSubmit();
         LogEvent.PayFormSubmitClick();
-        _progress.Show();
         if (_account != null)
         {
+          _progress.Show();
           _paymentModel = new PaymentModel();
           SetPaymentAmount(_paymentModel);
           SetPaymentType(_paymentModel);
@@ -315,6 +315,7 @@ namespace FenlaNex.Droid
       }
       catch (System.Exception ex)
       {
+        _progress.Dismiss();
         Console.WriteLine(ex.Message);
       }
     }

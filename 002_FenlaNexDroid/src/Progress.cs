@@ -34,6 +34,9 @@ namespace FenlaNex.Droid {
         {
             try
             {
+                // One still showing from an earlier Show is closed first, so Dismiss reaches the
+                // one on screen.
+                Dismiss();
                 // Not cancelable, so back presses and outside taps never close it; only Dismiss
                 // does.
                 AlertDialog.Builder dialog = new AlertDialog.Builder(mContext);
@@ -58,6 +61,7 @@ namespace FenlaNex.Droid {
         {
             try
             {
+                Dismiss();
                 AlertDialog.Builder dialog = new AlertDialog.Builder(mContext);
                 LayoutInflater inflater = (LayoutInflater)mContext.GetSystemService(Context.LayoutInflaterService);
                 View view = inflater.Inflate(Resource.Layout.custom_layout_progress, null);

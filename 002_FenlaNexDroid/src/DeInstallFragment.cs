@@ -719,14 +719,14 @@ namespace FenlaNex.Droid
         }
 
         /// <summary>
-        /// Treated as granted only when exactly one result comes back and it is granted. The stored
-        /// FileActionType then decides what resumes.
+        /// Treated as granted when the first result, read storage (the one checked before the
+        /// request), is granted. The stored FileActionType then decides what resumes.
         /// </summary>
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
             if (requestCode == REQUEST_STORAGE)
             {
-                if (grantResults.Length == 1 && grantResults[0] == Permission.Granted)
+                if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                 {
                     Snackbar.Make(_view, "Storage permission is granted.", Snackbar.LengthShort).Show();
                     CheckPermissionType(FileActionType);

@@ -25,9 +25,9 @@ namespace FenlaNex.Droid {
                 {
                     Toast t = Toast.MakeText(mContext, message, ToastLength.Long);
                     // Accessing the message of toast
-                    TextView v = (TextView)t.View.FindViewById(Android.Resource.Id.Message);
-                    // A toast without the standard message view is still shown, just without
-                    // centred text.
+                    TextView v = (TextView)t.View?.FindViewById(Android.Resource.Id.Message);
+                    // A toast without the standard message view, or with no view at all (Android
+                    // 11 and later), is still shown, just without centred text.
                     if (v != null) v.Gravity = GravityFlags.Center;
                     t.Show();
                 }

@@ -90,6 +90,13 @@ namespace FenlaNex.Droid.Adapter
                 textView.SetTextColor(Color.ParseColor(context.GetString(Resource.Color.customColorblack)));
                 layout.SetBackgroundColor(Color.ParseColor(context.GetString(Resource.Color.customgreyColorTranslucent)));
             }
+            else
+            {
+                // Recycled rows are reset, so an earlier highlight does not stay.
+                view.Selected = false;
+                textView.SetTextColor(Color.ParseColor(context.GetString(Resource.Color.customColorblack)));
+                layout.SetBackgroundColor(Color.Transparent);
+            }
             return view;
         }
 

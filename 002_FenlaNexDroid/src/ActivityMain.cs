@@ -127,11 +127,10 @@ namespace FenlaNex.Droid
                 var uiOptions = (int)decorView.SystemUiVisibility;
                 var newUiOptions = uiOptions;
 
-                // Assigning here, rather than OR-ing into uiOptions, throws away any existing
-                // system UI flags and keeps only the light navigation bar and light status bar
-                // flags. LightNavigationBar only takes effect on API 26 and later, and
+                // The light navigation bar and light status bar flags are added to the existing
+                // system UI flags. LightNavigationBar only takes effect on API 26 and later, and
                 // LightStatusBar on API 23 and later.
-                newUiOptions = (int)Android.Views.SystemUiFlags.LightNavigationBar;
+                newUiOptions |= (int)Android.Views.SystemUiFlags.LightNavigationBar;
                 newUiOptions |= (int)Android.Views.SystemUiFlags.LightStatusBar;
 
                 decorView.SystemUiVisibility = (Android.Views.StatusBarVisibility)newUiOptions;

@@ -246,9 +246,7 @@ namespace Fenlanex.Tests
         /// </summary>
         private static string Seed(string latest, string minimum)
         {
-            string seed = Path.Combine(Path.GetTempPath(), "fenlanex-tests", "seed-" + Guid.NewGuid().ToString("N") + ".json");
-            File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"Latest\": \"1.0\", \"Minimum\": \"1.0\"", "\"Latest\": \"" + latest + "\", \"Minimum\": \"" + minimum + "\""));
-            return seed;
+            return ApiFixture.Seed("\"Latest\": \"1.0\", \"Minimum\": \"1.0\"", "\"Latest\": \"" + latest + "\", \"Minimum\": \"" + minimum + "\"");
         }
     }
 }

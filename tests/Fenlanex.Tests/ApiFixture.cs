@@ -66,6 +66,16 @@ namespace Fenlanex.Tests
         }
 
         /// <summary>
+        /// Writes a copy of seed.json with the given text replaced and returns its path, for Restart.
+        /// </summary>
+        public static string Seed(string text, string replacement)
+        {
+            string seed = Path.Combine(Path.GetTempPath(), "fenlanex-tests", "seed-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace(text, replacement));
+            return seed;
+        }
+
+        /// <summary>
         /// Stops the replacement: requests get no response until the next Restart.
         /// </summary>
         public static void Stop()

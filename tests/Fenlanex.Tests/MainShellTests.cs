@@ -63,10 +63,8 @@ namespace Fenlanex.Tests
         [Fact]
         public async Task PullingTheListShowsNotificationsThatCameSince()
         {
-            string seed = Path.Combine(Path.GetTempPath(), "fenlanex-tests", "seed-" + Guid.NewGuid().ToString("N") + ".json");
-            File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"RecipientName\": \"Lee Hart\" } ] },",
+            Device device = AppDevice.Start(ApiFixture.Seed("\"RecipientName\": \"Lee Hart\" } ] },",
                 "\"RecipientName\": \"Lee Hart\" } ], \"Notifications\": [ { \"NotificationQueueID\": 9401, \"Title\": \"Lockout\", \"Description\": \"Your device is in a lockout.\", \"CreateDate\": \"today-2\", \"StatusCode\": 3 } ] },"));
-            Device device = AppDevice.Start(seed);
             device.Execute("type editTextemail lee.lockout@example.com");
             device.Execute("type editTextpassword " + AppDevice.Password);
             device.Execute("tap buttonLogin");

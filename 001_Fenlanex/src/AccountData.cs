@@ -32,10 +32,10 @@ namespace FenlaNex
             DataLayer dataLayer = new DataLayer();
             try
             {
-                string sql = GetSelectQueryString.GetQuery("AccountDetails");
+                string accountDetailsQuery = GetSelectQueryString.GetQuery("AccountDetails");
 
                 // Check to see if the account details table is there
-                List<AccountDetails> accountDetailslist = dataLayer.Fetch<AccountDetails>(new Fetch(sql));
+                List<AccountDetails> accountDetailslist = dataLayer.Fetch<AccountDetails>(new Fetch(accountDetailsQuery));
                 if (accountDetailslist != null && accountDetailslist.Count > 0)
                 {
                     AccountDetails = accountDetailslist.Where(rc => rc.UserID == UserId).ToList();
@@ -45,9 +45,9 @@ namespace FenlaNex
                     // No stored records: drop those of an earlier call, so the user is sent to login.
                     AccountDetails = null;
                 }
-                string sql1 = GetSelectQueryString.GetQuery("Accounts");
+                string accountsQuery = GetSelectQueryString.GetQuery("Accounts");
 
-                Accountlist = dataLayer.Fetch<Account>(new Fetch(sql1));
+                Accountlist = dataLayer.Fetch<Account>(new Fetch(accountsQuery));
 
                 if (AccountDetails != null && AccountDetails.Count > 0)
                 {

@@ -18,7 +18,7 @@ namespace FenlaNex
         private readonly ApiHelper _apiHelper;
         private static readonly string BaseApiURL = string.Concat(Api.BASE_ADDRESS, AppConstant.SIGN_IN_SERVICES);
         private int _callTokenType;
-        private DashboardModel _signInModel;
+        private DashboardModel _dashboardModel;
         private readonly ServiceStatus _serviceStatus;
         public Response<DashboardResponseModel> ApiResponse { get; set; }
         private readonly DashboardDB _dashboardDB;
@@ -34,17 +34,17 @@ namespace FenlaNex
             _serviceEventArg = new ServiceEventArgs();
         }
 
-        public async Task PostDashboard(DashboardModel signInModel, int tokenCallingType)
+        public async Task PostDashboard(DashboardModel dashboardModel, int tokenCallingType)
         {
             _callTokenType = tokenCallingType;
             HttpResponseMessage responseMessage = null;
             try
             {
-                _signInModel = signInModel;
+                _dashboardModel = dashboardModel;
                 // Unlike the other services this does not set Status to false, so the failure
                 // value comes from the type's default.
                 ApiResponse = new Response<DashboardResponseModel>();
-                responseMessage = await _apiHelper.InvokePostAPI<DashboardModel>(BaseApiURL, signInModel);
+                responseMessage = await _apiHelper.InvokePostAPI<DashboardModel>(BaseApiURL, dashboardModel);
                 if (responseMessage.StatusCode == HttpStatusCode.OK)
                 {
                     Console.WriteLine("Check_Token_Dashbord_serice : Service Call Success Response.");
@@ -116,16 +116,16 @@ namespace FenlaNex
             {
                 // Stored request from the last PostDashboard; without it the renewal result is
                 // ignored.
-                if (_signInModel != null)
+                if (_dashboardModel != null)
                 {
                     Console.WriteLine("Check_Token_Dashbord_serice : Token Service Call for Prelogin after expier");
-                    await ReServiceCallAsync(_signInModel);
+                    await ReServiceCallAsync(_dashboardModel);
                 }
             }
         }
-        private async Task ReServiceCallAsync(DashboardModel signInModel)
+        private async Task ReServiceCallAsync(DashboardModel dashboardModel)
         {
-            await PostDashboard(signInModel, _callTokenType);
+            await PostDashboard(dashboardModel, _callTokenType);
         }
     }
 }

@@ -47,7 +47,7 @@ public class AccountDetailsDB
 			List<AccountDetails> accountDBList = GetAccountDetails();
 			if (accountDBList != null && accountDBList.Count > 0)
 			{
-				ClearData(accountDBList, accounts, UserId);
+				SaveMissingAccountDetails(accountDBList, accounts, UserId);
 			}
 			else
 			{
@@ -63,7 +63,7 @@ public class AccountDetailsDB
 	/// Adds only accounts missing from the table and never removes or reselects rows that already
 	/// exist. The first account in the list is marked selected only if it is new.
 	/// </summary>
-	private void ClearData(List<AccountDetails> accountDBList, List<Account> accounts, string UserId)
+	private void SaveMissingAccountDetails(List<AccountDetails> accountDBList, List<Account> accounts, string UserId)
 	{
 		int Id = GetCustomerId(accounts);
 		foreach (var item in accounts)

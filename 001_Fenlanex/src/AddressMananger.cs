@@ -19,8 +19,7 @@ namespace Fenlanex
                     ServiceCenter serviceCenter = serviceCenterList[serviceCenterCount];
                     if (serviceCenter != null)
                     {
-                        string servicAddress = SetServiceCenterAddress(serviceCenter.AddressLine1, serviceCenter.AddressLine2, serviceCenter.City, serviceCenter.StateCode, serviceCenter.PostalCode);
-                        serviceCenter.FullAddress = servicAddress;
+                        serviceCenter.FullAddress = SetServiceCenterAddress(serviceCenter.AddressLine1, serviceCenter.AddressLine2, serviceCenter.City, serviceCenter.StateCode, serviceCenter.PostalCode);
                     }
                     serviceCenterList[serviceCenterCount] = serviceCenter;
                 }

@@ -109,10 +109,8 @@ namespace Fenlanex
 
             if (coldWeatherDetailsModels != null && coldWeatherDetailsModels.Count > 0)
             {
-                ColdWeatherDetailsModel cold = coldWeatherDetailsModels.Where(
+                return coldWeatherDetailsModels.Where(
                     rc => rc.CustomerID == CustomerID && rc.MessageID == MessageID).FirstOrDefault();
-
-                return cold;
 
             }
 

@@ -27,7 +27,7 @@ namespace FenlaNex {
 
 		async Task ServiceCallAsync (AppVersionModel appVersionModel) {
 			// Token calling type 1 is passed, as in account creation.
-			await _appVersionServices.PostAppVersion (appVersionModel, 1);
+			await _appVersionServices.PostAppVersion (appVersionModel, AppConstant.GETTOKEN);
 		}
 
 		void AppVersionServices_ServiceEvent (object sender, ServiceEventArgs e) {

@@ -44,7 +44,7 @@ namespace FenlaNex {
 
 		async Task ServiceCallAsync () {
 			// Token calling type 2 is passed, as for the other signed-in requests.
-			await _changePasswordService.PostChangePassword (_changePasswordModel, 2);
+			await _changePasswordService.PostChangePassword (_changePasswordModel, AppConstant.SERVICE_TYPE);
 		}
 
 		void ChangePasswordService_ServiceEvent (object sender, ServiceEventArgs e) {

@@ -42,7 +42,7 @@ namespace FenlaNex
             // Result 0 means valid; validation failures are raised with type 0 and result 1.
             if (e.Result == 0)
             {
-                await _createAccountServices.PostCreateAccount(_createAccountModel, 1);
+                await _createAccountServices.PostCreateAccount(_createAccountModel, AppConstant.GETTOKEN);
             }
             else
             {

@@ -71,7 +71,7 @@ namespace FenlaNex
             ForgotPasswordSuccess(e.Result);
 
             // The service result is passed as the third argument, with 1 in the result position.
-            EventInvoke.Instance.SetViewModelEventArg(OpeartaionEvent, e.Message, 1, (int)e.Result);
+            EventInvoke.Instance.SetViewModelEventArg(OpeartaionEvent, e.Message, 1, e.Result);
         }
 
         private void ForgotPasswordSuccess(int Success)

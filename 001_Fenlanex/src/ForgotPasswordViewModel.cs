@@ -61,7 +61,7 @@ namespace FenlaNex
         {
             // Sends the model stored in ForgotPasswordServiceCall, so this has to follow a
             // successful validation.
-            await _forgotPasswordServices.PostForgotPassword(_forgotPasswordModel, 1);
+            await _forgotPasswordServices.PostForgotPassword(_forgotPasswordModel, AppConstant.GETTOKEN);
         }
 
         private void ForgotPasswordServices_serviceEvent(object sender, ServiceEventArgs e)

@@ -138,7 +138,7 @@ namespace FenlaNex
                 {
                     // Both branches do the same thing, so the calling type does not change the
                     // resend.
-                    if (_callTokenType == 1)
+                    if (_callTokenType == AppConstant.GETTOKEN)
                     {
                         if (_formUrlEncodedContentTokendata != null)
                         {

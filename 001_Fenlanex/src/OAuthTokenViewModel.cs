@@ -58,7 +58,7 @@ namespace FenlaNex
         {
             // A CallTokenType of 1 requests an access token. Any other value requests a refresh
             // token, and the type is also passed through to the service.
-            if (CallTokenType == 1)
+            if (CallTokenType == AppConstant.GETTOKEN)
             {
                 await _oAuthTokenServices.PostOAuthToken(_oAuth.SetAccessTokenParams(),CallTokenType);
             }

@@ -117,7 +117,7 @@ namespace FenlaNex
             DashboardModel dashboardModel = new DashboardModel();
             // Depends on _loginModel, which was set in SingInServiceCall before the token call.
             dashboardModel.DeviceID = _loginModel.DeviceID;
-            await _dashboardServices.PostDashboard(dashboardModel, 2);
+            await _dashboardServices.PostDashboard(dashboardModel, AppConstant.SERVICE_TYPE);
         }
 
 

@@ -654,14 +654,14 @@ namespace FenlaNex
                         if (account.NextCalibrationDate != null
                             && account.NextCalibrationDate.Date != DateTime.MinValue.Date)
                         {
-                            DateTime d1 = DateTime.Now;
-                            DateTime d2 = account.NextCalibrationDate;
-                            if (d1.Date == d2.Date)
+                            DateTime currentDate = DateTime.Now;
+                            DateTime nextCalibrationDate = account.NextCalibrationDate;
+                            if (currentDate.Date == nextCalibrationDate.Date)
                             {
                                 AddCompleteCalibration();
                                 IsGreenStatuswithActionCard = true;
                             }
-                            else if (d1.Date > d2.Date)
+                            else if (currentDate.Date > nextCalibrationDate.Date)
                             {
                                 IsRescheduleCalibration = true;
                                 IsGreenStatuswithActionCard = false;
@@ -1074,10 +1074,10 @@ namespace FenlaNex
                     // signed. This returns false until DateTimeSignLease plus 2 minutes has
                     // passed. An empty value returns true, and so does a value that cannot be
                     // parsed, through the catch.
-                    DateTime resetTime = DateTime.Parse(DateTimeSignLease).AddMinutes(2);
+                    DateTime signLeaseTime = DateTime.Parse(DateTimeSignLease).AddMinutes(2);
 
                     DateTime current = DateTime.Now;
-                    if (resetTime > current)
+                    if (signLeaseTime > current)
                     {
                         return false;
                     }

@@ -475,10 +475,10 @@ namespace FenlaNex
                     else
                     {
                         // Newest begin date first, so the latest received extension wins.
-                        var lease1 = CustomerLeaseList.OrderByDescending(x => x.LeaseBeginDate).FirstOrDefault(rc => rc.IsLeaseReceived == true && rc.LeaseDescription == AppConstant.LEASE_EXTENSION);
-                        if (lease1 != null)
+                        var extensionLease = CustomerLeaseList.OrderByDescending(x => x.LeaseBeginDate).FirstOrDefault(rc => rc.IsLeaseReceived == true && rc.LeaseDescription == AppConstant.LEASE_EXTENSION);
+                        if (extensionLease != null)
                         {
-                            var startDate = lease1.LeaseBeginDate;
+                            var startDate = extensionLease.LeaseBeginDate;
                             days = (DateTime.Now - startDate).Days;
                         }
                     }

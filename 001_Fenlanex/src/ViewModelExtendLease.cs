@@ -193,8 +193,8 @@ namespace FenlaNex
                     // Without an Account, nothing is requested and no event is raised.
                     if (Account != null)
                     {
-                        ProfileModel customerLeaseModel = new ProfileModel();
-                        Console.WriteLine(ServiceCallProfileAsync(customerLeaseModel));
+                        ProfileModel profileModel = new ProfileModel();
+                        Console.WriteLine(ServiceCallProfileAsync(profileModel));
                     }
                 }
                 else

@@ -24,7 +24,7 @@ namespace FenlaNex
         public ViewModelNotificationStatus()
         {
             _notificationStatusServices = new NotificationStatusServices();
-          _notificationStatusServices.ServiceEvent += NotificationSubscribeServices_ServiceEvent;
+          _notificationStatusServices.ServiceEvent += NotificationStatusServices_ServiceEvent;
         }
 
         /// <summary>
@@ -42,11 +42,11 @@ namespace FenlaNex
         }
 
         /// <summary>
-        /// NotificationSubscribeServices_ServiceEvent
+        /// NotificationStatusServices_ServiceEvent
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void NotificationSubscribeServices_ServiceEvent(object sender, ServiceEventArgs e)
+        private void NotificationStatusServices_ServiceEvent(object sender, ServiceEventArgs e)
         {
             // The response is stored whatever the result is, so callers must check it before using
             // it.

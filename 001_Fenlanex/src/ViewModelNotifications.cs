@@ -136,8 +136,8 @@ namespace FenlaNex
                         var notificationsList = notificationsResponseData.getNotificationLists.OrderBy(x => x.CreateDate.Date);
                         // Holds each distinct calendar date once. For example, items dated 3 May
                         // 09:00, 3 May 17:00 and 4 May give the headings 3 May and 4 May.
-                        var igNotification = notificationsList.Select(x => x.CreateDate.Date).Distinct().ToList();
-                        foreach (var item in igNotification)
+                        var notificationDates = notificationsList.Select(x => x.CreateDate.Date).Distinct().ToList();
+                        foreach (var item in notificationDates)
                         {
                             //add the heading
                             notifications.Add(new NotificationHeading() { heading = item });

@@ -229,7 +229,7 @@ namespace FenlaNex
                     {
                         FillNewsData();
                         IsDisplayColdWeatherPopUp = false;
-                        SetViewModelEventArg(string.Empty, 0, 2);
+                        SetViewModelEventArg(string.Empty, 0, (int)APIConstant.INFO_TILES);
                     }
                 }
                 else
@@ -346,7 +346,7 @@ namespace FenlaNex
                 // cast throws and is only logged, and then no event is raised.
                 switch (e.ServiceNameCode)
                 {
-                    case 0:
+                    case (int)APIConstant.Login:
                         {
                             signInAPIResponse = (Response<DashboardResponseModel>)e.ServiceResponse;
                             // A sign-in response reloads the stored account before saving the
@@ -356,48 +356,48 @@ namespace FenlaNex
                             SaveAndUpdateColdWeatherDetails();
                             break;
                         }
-                    case 13:
+                    case (int)APIConstant.CUSTOMER_LEASE:
                         {
                             CustomerleaseAPIResponse = (Response<CustomerLeaseResponse>)e.ServiceResponse;
                             break;
                         }
-                    case 2:
+                    case (int)APIConstant.INFO_TILES:
                         {
                             InfoTileAPIResponse = (Response<InfoTileResponseModel>)e.ServiceResponse;
                             BindInfoTile();
                             break;
                         }
-                    case 3:
+                    case (int)APIConstant.RECAL_INFORMATION:
                         {
                             RecalInformationAPIResponse = (Response<RecalInformationResponseModel>)e.ServiceResponse;
                             break;
                         }
-                    case 4:
+                    case (int)APIConstant.RECAL_ORDER:
                         {
                             RecalOrderAPIResponse = (Response<RecalOrderResponseModel>)e.ServiceResponse;
                             break;
                         }
-                    case 6:
+                    case (int)APIConstant.GET_TOKEN_SERTIFI:
                         {
                             SertifiLeaseAPIResponse = (Response<SertifiLeaseResponseModel>)e.ServiceResponse;
                             break;
                         }
-                    case 7:
+                    case (int)APIConstant.CUSTOMER_LOCKOUT:
                         {
                             CustomerLockoutAPIResponse = (Response<CustomerResetLockoutResponseModel>)e.ServiceResponse;
                             break;
                         }
-                    case 9:
+                    case (int)APIConstant.LOCKOUT_FEE:
                         {
                             LockoutFeeAPIResponse = (Response<LockoutFeeResponseModel>)e.ServiceResponse;
                             break;
                         }
-                    case 11:
+                    case (int)APIConstant.RESET_LOCKOUT_WORKORDER:
                         {
                             ResetLockoutWorkorderAPIResponse = (Response<ResetLockoutWorkorderResponseModel>)e.ServiceResponse;
                             break;
                         }
-                    case 14:
+                    case (int)APIConstant.CALIBRATION_MESSAGE:
                         {
                             CalibrationMessageAPIResponse = (Response<CalibrationMessageResponseModel>)e.ServiceResponse;
                             break;
@@ -940,7 +940,7 @@ namespace FenlaNex
         private void NotificationTokenServices_ServiceEvent(object sender, ServiceEventArgs e)
         {
             // Notification-token results are reported with service code 20.
-            SetViewModelEventArg(e.Message, e.Result, 20);
+            SetViewModelEventArg(e.Message, e.Result, (int)APIConstant.FcmNotificationToken);
         }
         #endregion
 

@@ -124,7 +124,7 @@ namespace FenlaNex
         private void ViewModelSignIn_OpeartaionEvent(object sender, OperationEventArgs e)
         {
             var signInAPIResponse = _viewModelSignIn.SignInAPIResponse;
-            SetViewModelEventArg(e.Message, e.Result, 0, signInAPIResponse);
+            SetViewModelEventArg(e.Message, e.Result, (int)APIConstant.Login, signInAPIResponse);
         }
 
         #endregion

@@ -98,7 +98,7 @@ namespace Fenlanex
 		{
 			Response<DeInstallResponseModel> _deinstallAPIResponse = _deInstallServices.ApiResponse;
 			// De-install replies use ServiceNameCode 15.
-			SetViewModelEventArg(e.Message, e.Result, 15, _deinstallAPIResponse);
+			SetViewModelEventArg(e.Message, e.Result, (int)APIConstant.DeInstall, _deinstallAPIResponse);
 		}
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace Fenlanex
 		{
 			Response<DashboardResponseModel> signInAPIResponse = _viewModelSignIn.SignInAPIResponse;
 			// Passes the sign-in view model's stored dashboard response along with its result.
-			SetViewModelEventArg(e.Message, e.Result, 0, signInAPIResponse);
+			SetViewModelEventArg(e.Message, e.Result, (int)APIConstant.Login, signInAPIResponse);
 		}
 
         /// <summary>
@@ -176,7 +176,7 @@ namespace Fenlanex
 		{
 			Response<UploadDocumentResponseModel> uploadDocumentAPIResponse = _uploadDocumentService.ApiResponse;
 			// Document upload replies use ServiceNameCode 16.
-			SetViewModelEventArg(e.Message, e.Result, 16, uploadDocumentAPIResponse);
+			SetViewModelEventArg(e.Message, e.Result, (int)APIConstant.DeinstallUploadDocument, uploadDocumentAPIResponse);
 		}
         /// <summary>
         /// Lastshippingis the nfo service call.
@@ -214,7 +214,7 @@ namespace Fenlanex
 		{
 			Response<LastShippinginfoResponseModel> lastShippinginfoAPIResponse = _lastShippinginfoService.ApiResponse;
 			// Last shipping info replies use ServiceNameCode 18.
-			SetViewModelEventArg(e.Message, e.Result, 18, lastShippinginfoAPIResponse);
+			SetViewModelEventArg(e.Message, e.Result, (int)APIConstant.DeInstallLastShippingInfo, lastShippinginfoAPIResponse);
 		}
         /// <summary>
         /// Devices the removal information service call.
@@ -251,7 +251,7 @@ namespace Fenlanex
 		{
 			Response<DeviceRemovalConfirmationResponseModel> deviceRemovalconfirmationAPIResponse = _deviceRemovalInformationService.ApiResponse;
 			// Device removal confirmation replies use ServiceNameCode 17.
-			SetViewModelEventArg(e.Message, e.Result, 17, deviceRemovalconfirmationAPIResponse);
+			SetViewModelEventArg(e.Message, e.Result, (int)APIConstant.DeInstallDeviceRemovalConfiration, deviceRemovalconfirmationAPIResponse);
 		}
 
         #region LeaseSign
@@ -306,7 +306,7 @@ namespace Fenlanex
             }
             else
             {
-                SetViewModelEventArg(e.Message, e.Result, 6, null);
+                SetViewModelEventArg(e.Message, e.Result, (int)APIConstant.GET_TOKEN_SERTIFI, null);
             }
         }
 
@@ -370,7 +370,7 @@ namespace Fenlanex
             Response<SertifiLeaseResponseModel> _sertifileaseResponse = _sertifiLeaseServices.ApiResponse;
             // Both lease steps share ServiceNameCode 6, but only this final step carries a
             // response object.
-            SetViewModelEventArg(e.Message, e.Result, 6, _sertifileaseResponse);
+            SetViewModelEventArg(e.Message, e.Result, (int)APIConstant.GET_TOKEN_SERTIFI, _sertifileaseResponse);
         }
         #endregion
 		/// <summary>
@@ -409,7 +409,7 @@ namespace Fenlanex
 			Response<PaymentResponseModel> paymentAPIResponse = _paymentServices.ApiResponse;
             // Payment replies use ServiceNameCode 19. The response is passed to the event but not
             // stored in PaymentAPIResponse here.
-            SetViewModelEventArg(e.Message, e.Result, 19, paymentAPIResponse);
+            SetViewModelEventArg(e.Message, e.Result, (int)APIConstant.Payment, paymentAPIResponse);
 		}
         #endregion
 

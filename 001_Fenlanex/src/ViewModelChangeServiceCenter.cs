@@ -126,7 +126,7 @@ namespace Fenlanex
         {
             // Posts the change request. The reply arrives through ServiceEvent, not through this
             // Task.
-            await _changeServiceCenterService.PostChangeServiceCenter(changeServiceCenterModel, 2);
+            await _changeServiceCenterService.PostChangeServiceCenter(changeServiceCenterModel, AppConstant.SERVICE_TYPE);
         }
 
         /// <summary>

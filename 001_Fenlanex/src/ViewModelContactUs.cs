@@ -46,7 +46,7 @@ namespace FenlaNex {
 		async void ValidationContactUs_validationEventAsync (object sender, ValidationEventArgs e) {
 			// Posts only when validation returns 0; otherwise the message is raised with type 0.
 			if (e.Result == 0) {
-				await _contactUsServices.PostContactUs (_contactUsModel, 2);
+				await _contactUsServices.PostContactUs (_contactUsModel, AppConstant.SERVICE_TYPE);
 			} else {
 				EventInvoke.Instance.SetViewModelEventArg (OperationEvent, e.Message, 0, 1);
 			}

@@ -36,7 +36,7 @@ namespace FenlaNex
         public async Task ServiceCallAsync(CustomerLockoutModel customerLockoutModel)
         {
             // Token calling type 2 is passed to the service.
-            await _customerLockoutServices.PostCustomerLockout(customerLockoutModel, 2);
+            await _customerLockoutServices.PostCustomerLockout(customerLockoutModel, AppConstant.SERVICE_TYPE);
         }
 
         void CustomerLockoutServices_ServiceEvent(object sender, ServiceEventArgs e)

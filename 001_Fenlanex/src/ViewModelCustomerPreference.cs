@@ -44,7 +44,7 @@ namespace FenlaNex
         public async Task ServiceCallAsync(NotificationSubscribeModel notificationSubscribeModel)
         {
             // Token calling type 2 is passed to the service.
-            await _customerPreferenceServices.PostCustomerPrefrence(notificationSubscribeModel, 2);
+            await _customerPreferenceServices.PostCustomerPrefrence(notificationSubscribeModel, AppConstant.SERVICE_TYPE);
         }
 
         void CustomerPreferenceServices_ServiceEvent(object sender, ServiceEventArgs e)

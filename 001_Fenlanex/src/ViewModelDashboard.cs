@@ -335,7 +335,7 @@ namespace FenlaNex
             _notificationTokenServices = new NotificationTokenServices();
             _notificationTokenServices.ServiceEvent += NotificationTokenServices_ServiceEvent;
             // The value 2 is passed through unchanged to PostNotificationToken.
-            await _notificationTokenServices.PostNotificationToken(notificationToken, 2);
+            await _notificationTokenServices.PostNotificationToken(notificationToken, AppConstant.SERVICE_TYPE);
         }
 
         void ViewModelDashboardServices_OpeartaionEvent(object sender, DashbordServiceOpeartaionEventArgs e)

@@ -86,7 +86,7 @@ namespace Fenlanex
         /// <param name="deInstallModel">De install model.</param>
         async System.Threading.Tasks.Task ServiceCallAsync(DeInstallModel deInstallModel)
 		{
-			await _deInstallServices.PostDeinstall(deInstallModel, 2);
+			await _deInstallServices.PostDeinstall(deInstallModel, AppConstant.SERVICE_TYPE);
 		}
 
         /// <summary>
@@ -164,7 +164,7 @@ namespace Fenlanex
         /// <param name="uploadDocumentsModel">Upload documents model.</param>
         async System.Threading.Tasks.Task ServiceCallUploadDocumentsAsync(UploadDocumentsModel uploadDocumentsModel)
 		{
-			await _uploadDocumentService.PostUploadDocument(uploadDocumentsModel, 2);
+			await _uploadDocumentService.PostUploadDocument(uploadDocumentsModel, AppConstant.SERVICE_TYPE);
 		}
 
         /// <summary>
@@ -202,7 +202,7 @@ namespace Fenlanex
         /// <param name="lastShippinginfoModel">Last shippinginfo model.</param>
         async System.Threading.Tasks.Task ServiceCallLastShippinginfoServiceAsync(LastShippinginfoModel lastShippinginfoModel)
 		{
-			await _lastShippinginfoService.PostLastShippinginfo(lastShippinginfoModel, 2);
+			await _lastShippinginfoService.PostLastShippinginfo(lastShippinginfoModel, AppConstant.SERVICE_TYPE);
 		}
 
         /// <summary>
@@ -239,7 +239,7 @@ namespace Fenlanex
         /// <param name="deviceRemovalConfirmationModel">Device removal confirmation model.</param>
         async System.Threading.Tasks.Task ServiceCallDeviceRemovalInformationAsync(DeviceRemovalConfirmationModel deviceRemovalConfirmationModel)
 		{
-			await _deviceRemovalInformationService.PostDeviceRemovalconfirmation(deviceRemovalConfirmationModel, 2);
+			await _deviceRemovalInformationService.PostDeviceRemovalconfirmation(deviceRemovalConfirmationModel, AppConstant.SERVICE_TYPE);
 		}
 
         /// <summary>
@@ -287,7 +287,7 @@ namespace Fenlanex
         /// <param name="customerLeaseModel">Customer lease model.</param>
         async void ServiceCallLeaseAsync(CustomerLeaseModel customerLeaseModel)
         {
-            await _customerLeaseService.PostCustomerLease(customerLeaseModel, 2);
+            await _customerLeaseService.PostCustomerLease(customerLeaseModel, AppConstant.SERVICE_TYPE);
         }
 
         /// <summary>
@@ -357,7 +357,7 @@ namespace Fenlanex
         /// <param name="sertifiLeaseModel">Sertifi lease model.</param>
         async System.Threading.Tasks.Task ServiceCallSertifiLeaseAsync(SertifiLeaseModel sertifiLeaseModel)
         {
-            await _sertifiLeaseServices.PostSertifiLease(sertifiLeaseModel, 1);
+            await _sertifiLeaseServices.PostSertifiLease(sertifiLeaseModel, AppConstant.GETTOKEN);
         }
 
         /// <summary>
@@ -396,7 +396,7 @@ namespace Fenlanex
         /// <param name="paymentModelData">Payment model data.</param>
 		async System.Threading.Tasks.Task PaymentServiceCallAsync(PaymentModel paymentModelData)
 		{
-			await _paymentServices.PostPayment(paymentModelData, 2);
+			await _paymentServices.PostPayment(paymentModelData, AppConstant.SERVICE_TYPE);
 		}
 
         /// <summary>

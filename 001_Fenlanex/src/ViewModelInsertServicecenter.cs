@@ -65,7 +65,7 @@ namespace Fenlanex
         /// <param name="insertServiceCenterModel">Insert service center model.</param>
         async void ServiceCallAsync(InsertServiceCenterModel insertServiceCenterModel)
         {
-            await _insertServiceCenterService.PostInsertServiceCenter(insertServiceCenterModel, 1);
+            await _insertServiceCenterService.PostInsertServiceCenter(insertServiceCenterModel, AppConstant.GETTOKEN);
         }
 
         /// <summary>

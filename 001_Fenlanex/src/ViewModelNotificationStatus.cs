@@ -70,7 +70,7 @@ namespace FenlaNex
         /// <returns></returns>
         public async Task ServiceCallAsync(List<NotificationStatusModel> notificationStatusModels)
         {
-            await _notificationStatusServices.PostNotificationStatus(notificationStatusModels, 2);
+            await _notificationStatusServices.PostNotificationStatus(notificationStatusModels, AppConstant.SERVICE_TYPE);
         }
     }
 }

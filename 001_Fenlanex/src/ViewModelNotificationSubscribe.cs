@@ -57,7 +57,7 @@ namespace FenlaNex
         /// <returns></returns>
         public async Task ServiceCallAsync(NotificationSubscribeModel notificationSubscribeModel)
         {
-            await _notificationSubscribeServices.PostNotificationSubscribe(notificationSubscribeModel, 2);
+            await _notificationSubscribeServices.PostNotificationSubscribe(notificationSubscribeModel, AppConstant.SERVICE_TYPE);
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace FenlaNex
 
         public async Task ServiceCallAsync(NotificationTokenModel notificationTokenModel)
         {
-            await notificationTokenServices.PostNotificationToken(notificationTokenModel, 2);
+            await notificationTokenServices.PostNotificationToken(notificationTokenModel, AppConstant.SERVICE_TYPE);
         }
 
         /// <summary>

@@ -74,7 +74,7 @@ namespace FenlaNex
         /// <returns></returns>
         public async Task ServiceCallAsync(NotificationsModel notificationsModel)
         {
-            await _notificationsServices.PostNotifications(notificationsModel, 2);
+            await _notificationsServices.PostNotifications(notificationsModel, AppConstant.SERVICE_TYPE);
         }
 
 

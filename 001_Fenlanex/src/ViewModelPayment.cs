@@ -91,7 +91,7 @@ namespace FenlaNex
         /// <returns></returns>
         public async Task ServiceCallAsync()
         {
-            await _paymentServices.PostPayment(_paymentModel, 2);
+            await _paymentServices.PostPayment(_paymentModel, AppConstant.SERVICE_TYPE);
         }
 
         /// <summary>

@@ -121,7 +121,7 @@ namespace FenlaNex
         /// <returns></returns>
         public async Task ServiceCallAsync(ProfileModel profileData)
         {
-            await _profileServices.PostProfile(profileData, 2);
+            await _profileServices.PostProfile(profileData, AppConstant.SERVICE_TYPE);
         }
 
         /// <summary>
@@ -248,7 +248,7 @@ namespace FenlaNex
 
         public async Task UpdateDUIServiceCallAsync()
         {
-            await _updateDUIContactServices.PostDUIContact(_updateDUIContactModel, 2);
+            await _updateDUIContactServices.PostDUIContact(_updateDUIContactModel, AppConstant.SERVICE_TYPE);
         }
 
         private void UpdateDUIContactServices_ServiceEvent(object sender, ServiceEventArgs e)

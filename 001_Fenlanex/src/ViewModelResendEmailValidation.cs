@@ -51,7 +51,7 @@ namespace FenlaNex
         public async Task ServiceCallAsync()
         {
             // This passes 1 where the other services pass 2, unlike every other call here.
-            await _resendEmailValidationServices.PostResendEmailValidation(_resendEmailValidationModel, 1);
+            await _resendEmailValidationServices.PostResendEmailValidation(_resendEmailValidationModel, AppConstant.GETTOKEN);
         }
 
         /// <summary>

@@ -512,7 +512,7 @@ namespace FenlaNex
         {
             if (account != null)
             {
-                if (account.DeviceType == 812)
+                if (account.DeviceType == (int)AppConstant.DeviceType.Legacy)
                 {
                     return true;
                 }
@@ -571,7 +571,7 @@ namespace FenlaNex
 
                     // DeviceType 812 is the value IsDeviceTypeLegacy also checks. These devices
                     // use the legacy lockout flag instead of ResetLockoutStatus.
-                    if (account.DeviceType == 812)
+                    if (account.DeviceType == (int)AppConstant.DeviceType.Legacy)
                     {
                         if (account.IsLegacyLockoutExists)
                         {
@@ -584,17 +584,17 @@ namespace FenlaNex
                         // produce a reset-lockout, in-progress or failed action.
                         switch (account.ResetLockoutStatus)
                         {
-                            case -1:
+                            case (int)AppConstant.ResetLockoutStatus.CustomerNotInLockout:
                                 break;
-                            case 0:
+                            case (int)AppConstant.ResetLockoutStatus.InLockout:
                                 AddResetLockout();
                                 break;
-                            case 1:
+                            case (int)AppConstant.ResetLockoutStatus.Pending:
                                 AddResetInProgress();
                                 break;
-                            case 4:
+                            case (int)AppConstant.ResetLockoutStatus.ConnectedToDevice:
                                 break;
-                            case 3:
+                            case (int)AppConstant.ResetLockoutStatus.Cancelled:
                                 AddLockoutResetFailed();
                                 break;
                             default:
@@ -770,7 +770,7 @@ namespace FenlaNex
             {
                 DashboardActionModels.Add(new DashboardActionModel()
                 {
-                    Id = 1,
+                    Id = (int)AppConstant.ActionType.PaymentOverDue,
                     ActionName = AppConstant.NeedAction.NEEDACTION_PAYMENT_OVERDUE,
                     Action = AppConstant.NeedActionButtons.PAY
                 });
@@ -781,7 +781,7 @@ namespace FenlaNex
         {
             DashboardActionModels.Add(new DashboardActionModel()
             {
-                Id = 2,
+                Id = (int)AppConstant.ActionType.LeaseNotSigned,
                 ActionName = AppConstant.NeedAction.NEEDACTION_LEASE_NOT_SIGNED,
                 Action = AppConstant.NeedActionButtons.SIGN
             });
@@ -793,7 +793,7 @@ namespace FenlaNex
             {
                 DashboardActionModels.Add(new DashboardActionModel()
                 {
-                    Id = 3,
+                    Id = (int)AppConstant.ActionType.ResetLockout,
                     ActionName = AppConstant.NeedAction.NEEDACTION_RESET_LOCKOUT,
                     Action = AppConstant.NeedActionButtons.RESET
                 });
@@ -806,7 +806,7 @@ namespace FenlaNex
             {
                 DashboardActionModels.Add(new DashboardActionModel()
                 {
-                    Id = 4,
+                    Id = (int)AppConstant.ActionType.OrderCalibration,
                     ActionName = AppConstant.NeedAction.NEEDACTION_ORDER_CALIBERATION,
                     Action = AppConstant.NeedActionButtons.ORDER
                 });
@@ -819,7 +819,7 @@ namespace FenlaNex
             {
                 DashboardActionModels.Add(new DashboardActionModel()
                 {
-                    Id = 5,
+                    Id = (int)AppConstant.ActionType.RescheduleCalibration,
                     ActionName = AppConstant.NeedAction.NEEDACTION_CALIBRATION_PAST_DUE,
                     Action = AppConstant.NeedActionButtons.REVIEW
                 });
@@ -833,7 +833,7 @@ namespace FenlaNex
             {
                 DashboardActionModels.Add(new DashboardActionModel()
                 {
-                    Id = 9,
+                    Id = (int)AppConstant.ActionType.CompleteCalibration,
                     ActionName = AppConstant.NeedAction.NEEDACTION_COMPLETE_CALIBRATION + account.NextCalibrationDate.ToString(AppConstant.DATEFORMAT_MMDDYYYY),
                     Action = AppConstant.NeedActionButtons.CALL
                 });
@@ -848,7 +848,7 @@ namespace FenlaNex
             {
                 DashboardActionModels.Add(new DashboardActionModel()
                 {
-                    Id = 10,
+                    Id = (int)AppConstant.ActionType.CalibrationPastDue,
                     ActionName = AppConstant.NeedAction.NEEDACTION_CALIBRATION_PAST_DUE,
                     Action = action
                 });
@@ -861,7 +861,7 @@ namespace FenlaNex
             {
                 DashboardActionModels.Add(new DashboardActionModel()
                 {
-                    Id = 6,
+                    Id = (int)AppConstant.ActionType.ResetInProgress,
                     ActionName = AppConstant.NeedAction.NEEDACTION_RESET_IN_PROGRESS,
                     Action = AppConstant.NeedActionButtons.REFRESH
                 });
@@ -874,7 +874,7 @@ namespace FenlaNex
             {
                 DashboardActionModels.Add(new DashboardActionModel()
                 {
-                    Id = 12,
+                    Id = (int)AppConstant.ActionType.ResetInProgressForLegacyDevice,
                     ActionName = AppConstant.NeedAction.NEEDACTION_SCHEDULE_YOUR_RESET_LOCKOUT,
                     Action = AppConstant.NeedActionButtons.SCHEDULE
                 });
@@ -889,7 +889,7 @@ namespace FenlaNex
             {
                 DashboardActionModels.Add(new DashboardActionModel()
                 {
-                    Id = 8,
+                    Id = (int)AppConstant.ActionType.LockoutResetFailed,
                     ActionName = AppConstant.NeedAction.NEEDACTION_RESET_FAILED,
                     Action = AppConstant.NeedActionButtons.SUPPORT
                 });
@@ -904,7 +904,7 @@ namespace FenlaNex
             {
                 DashboardActionModels.Add(new DashboardActionModel()
                 {
-                    Id = 11,
+                    Id = (int)AppConstant.ActionType.LeaseExpired,
                     ActionName = AppConstant.NeedAction.NEEDACTION_LEASE_EXPIRED,
                     Action = AppConstant.NeedActionButtons.EXTEND
                 });
@@ -915,7 +915,7 @@ namespace FenlaNex
         {
             DashboardActionModels.Add(new DashboardActionModel()
             {
-                Id = 13,
+                Id = (int)AppConstant.ActionType.ScheduleInstallation,
                 ActionName = AppConstant.NeedAction.NEEDACTION_SCHEDULE_INSTALLATION,
                 Action = AppConstant.NeedActionButtons.SCHEDULE
             });
@@ -926,7 +926,7 @@ namespace FenlaNex
         {
             DashboardActionModels.Add(new DashboardActionModel()
             {
-                Id = 14,
+                Id = (int)AppConstant.ActionType.OverdueEquipment,
                 ActionName = AppConstant.NeedAction.NEEDACTION_OVERDUE_EQUIPMENT,
                 Action = AppConstant.NeedActionButtons.SUPPORT
             });
@@ -1100,11 +1100,11 @@ namespace FenlaNex
             // 1 means a complete or reschedule calibration card (Id 9 or 5) is present. 2 means
             // the legacy schedule-reset card (Id 12) is present. The calibration check comes
             // first, so it wins when both are present.
-            if (DashboardActionModels.Find(x => x.Id == 9 || x.Id == 5) != null)
+            if (DashboardActionModels.Find(x => x.Id == (int)AppConstant.ActionType.CompleteCalibration || x.Id == (int)AppConstant.ActionType.RescheduleCalibration) != null)
             {
                 return 1;
             }
-            else if (DashboardActionModels.Find(x => x.Id == 12) != null)
+            else if (DashboardActionModels.Find(x => x.Id == (int)AppConstant.ActionType.ResetInProgressForLegacyDevice) != null)
             {
                 return 2;
             }

@@ -228,29 +228,29 @@ namespace FenlaNex.Droid
                 // leaves navigation unchanged.
                 switch (NotificstionTemID)
                 {
-                    case 1:
-                    case 2:
-                    case 4:
-                    case 5:
-                    case 6:
-                    case 7:
-                    case 8:
-                    case 10:
-                    case 18:
-                    case 19:
-                    case 20:
+                    case (int)EnumNotificationType.RecalDue2Day:
+                    case (int)EnumNotificationType.RecalDue5Day:
+                    case (int)EnumNotificationType.Lease_Expired:
+                    case (int)EnumNotificationType.LockoutFail:
+                    case (int)EnumNotificationType.LockoutProgress:
+                    case (int)EnumNotificationType.Lockout_Success:
+                    case (int)EnumNotificationType.Install2DayPre:
+                    case (int)EnumNotificationType.LockoutElert:
+                    case (int)EnumNotificationType.RecalMissed1DayPost:
+                    case (int)EnumNotificationType.RecalMissed2DayPost:
+                    case (int)EnumNotificationType.InstalledNowSignlease:
                         this.ReplaceToDashboard();
                         break;
-                    case 11:
-                    case 12:
-                    case 13:
-                    case 14:
-                    case 15:
-                    case 16:
-                    case 17:
+                    case (int)EnumNotificationType.PaymentMissedPost1Day:
+                    case (int)EnumNotificationType.PaymentMissedPost3Day:
+                    case (int)EnumNotificationType.PaymentConfirmed:
+                    case (int)EnumNotificationType.PaymentDay:
+                    case (int)EnumNotificationType.PaymentDeclined:
+                    case (int)EnumNotificationType.Payment3DayPre:
+                    case (int)EnumNotificationType.NormalPayment3DayPre:
                         this.ReplaceToPayment();
                         break;
-                    case 3:
+                    case (int)EnumNotificationType.DUIContact:
                         this.ReplaceToProfile();
                         break;
                 }
@@ -1639,7 +1639,7 @@ namespace FenlaNex.Droid
                 switch (PDFFileCode)
                 {
                     //PDFFileCode ==0 for UserManual in PDF view
-                    case 0:
+                    case (int)EnmPdfFileCode.PDFViewer:
                         // After convert base64 string to a PDF file And open in app
                         if (!string.IsNullOrEmpty(PDFViewer.base64string))
                         {
@@ -1648,14 +1648,14 @@ namespace FenlaNex.Droid
                         break;
 
                     //PDFFileCode ==2 for DeInstall in DeInstallFragment
-                    case 2:
+                    case (int)EnmPdfFileCode.DeInstall:
                         // After convert base64 string to a PDF file And open in app
                         if (!string.IsNullOrEmpty(DeInstallFragment.base64string))
                         {
                             this.ConverBase64ToPdf(DeInstallFragment.base64string, DeInstallFragment.FileName, false);
                         }
                         break;
-                    case 1:
+                    case (int)EnmPdfFileCode.FragmentUserManual:
                         if (FragmentUserManual.base64stringUserManual != null && FragmentUserManual.base64stringUserManual.Length != 0 && !FragmentUserManual.IsFileExist)
                         {
                             this.ConverBase64ToPdfForUserManual(FragmentUserManual.base64stringUserManual, FragmentUserManual.StateName);

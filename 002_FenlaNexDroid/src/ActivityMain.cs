@@ -118,7 +118,7 @@ namespace FenlaNex.Droid
         {
             // Minimum API 21 is required for DrawsSystemBarBackgrounds. Translucent status is
             // cleared so the app draws its own bar colour.
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 21)
+            if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.Lollipop)
             {
                 Window.ClearFlags(Android.Views.WindowManagerFlags.TranslucentStatus);
                 Window.AddFlags(Android.Views.WindowManagerFlags.DrawsSystemBarBackgrounds);

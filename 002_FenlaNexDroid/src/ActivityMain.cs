@@ -191,21 +191,18 @@ namespace FenlaNex.Droid
         {
             try
             {
-                var bundle = intent;
-
-                if (bundle != null && bundle.Extras != null)
+                if (intent != null && intent.Extras != null)
                 {
-                    var notificationId = bundle.GetStringExtra("NotificationId");
+                    var notificationId = intent.GetStringExtra("NotificationId");
                     if (notificationId != null)
                     {
                         this.SetNotificationStatusServiceCallAsync(notificationId);
                     }
 
-                    var notificationTemplateId = bundle.GetStringExtra("NotificationTemplateId");
+                    var notificationTemplateId = intent.GetStringExtra("NotificationTemplateId");
                     if (notificationTemplateId != null)
                     {
-                        int TemplateIDValue = Convert.ToInt32(notificationTemplateId);
-                        this.SetNavigationScreenOnTempletID(TemplateIDValue);
+                        this.SetNavigationScreenOnTempletID(Convert.ToInt32(notificationTemplateId));
                     }
                 }
             }

@@ -67,10 +67,10 @@ namespace FenlaNex.Droid
         void UIClickevent()
         {
 
-            _control.ButtonReset.Click += ButtonSend_Click;
+            _control.ButtonReset.Click += ButtonReset_Click;
         }
 
-        void ButtonSend_Click(object sender, EventArgs e)
+        void ButtonReset_Click(object sender, EventArgs e)
         {
             try
             {

@@ -284,17 +284,17 @@ namespace FenlaNex.Droid
                     EnableButtonSetDefault();
                     for (int i = 0; i < _changeServiceCenterAdapter.listServiceCenter.Count; i++)
                     {
-                        var action = _changeServiceCenterAdapter.listServiceCenter[i];
+                        var serviceCenter = _changeServiceCenterAdapter.listServiceCenter[i];
                         if (i == e.Position)
                         {
-                            _serviceCenterName = action.ServiceCenterName;
-                            action.IsSelected = true;
+                            _serviceCenterName = serviceCenter.ServiceCenterName;
+                            serviceCenter.IsSelected = true;
                         }
                         else
                         {
-                            action.IsSelected = false;
+                            serviceCenter.IsSelected = false;
                         }
-                        _changeServiceCenterAdapter.listServiceCenter[i] = action;
+                        _changeServiceCenterAdapter.listServiceCenter[i] = serviceCenter;
                     }
                     _changeServiceCenterAdapter.NotifyDataSetChanged();
                 }
@@ -323,10 +323,10 @@ namespace FenlaNex.Droid
                     }
                     _control.RecyclerViewServiceCenter.SetLayoutManager(new Android.Support.V7.Widget.LinearLayoutManager(Activity));
                     _control.RecyclerViewServiceCenter.SetItemAnimator(new Android.Support.V7.Widget.DefaultItemAnimator());
-                    var dividerItemDecoration = Activity.GetDrawable(Resource.Drawable.divider);
+                    var divider = Activity.GetDrawable(Resource.Drawable.divider);
                     // Each call adds another divider decoration, so calling this more than once
                     // stacks dividers.
-                    _control.RecyclerViewServiceCenter.AddItemDecoration(new DividerItemDecoration(dividerItemDecoration));
+                    _control.RecyclerViewServiceCenter.AddItemDecoration(new DividerItemDecoration(divider));
                     _changeServiceCenterAdapter = new ChangeServiceCenterAdapter(Activity, ServiceCenterList);
                     _control.RecyclerViewServiceCenter.SetAdapter(_changeServiceCenterAdapter);
                     _changeServiceCenterAdapter.ItemClick += ChangeServiceCenterAdapter_ItemClick; ;

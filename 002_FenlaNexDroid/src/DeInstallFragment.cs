@@ -962,36 +962,36 @@ namespace FenlaNex.Droid
             textViewPastDueEquipment = _viewQuestionRemoveDate.FindViewById<TextView>(Resource.Id.textViewPastDueEquipment);
             textViewTotalAmountToRemove = _viewQuestionRemoveDate.FindViewById<TextView>(Resource.Id.textViewTotalAmountToRemove);
             textViewQuestion6.Text = deInstallQuestionAnswerDetail.DeInstallQuestionDescription;
-            var value = _viewModelDeInstall.DeInstallAPIResponse.DATA.GetAccountBalanceResponse.CurrentBalanceDue;
+            var currentBalanceDue = _viewModelDeInstall.DeInstallAPIResponse.DATA.GetAccountBalanceResponse.CurrentBalanceDue;
             // Zero or negative amounts show as "$0". For example, -12.50 shows "$0" and 45.5 shows
             // "$45.5" with no added decimal places.
-            textViewCurrentBalanceDue.Text = value <= 0.0 ? "$0" : "$" + value;
+            textViewCurrentBalanceDue.Text = currentBalanceDue <= 0.0 ? "$0" : "$" + currentBalanceDue;
 
-            var val1 = _viewModelDeInstall.DeInstallAPIResponse.DATA.GetAccountBalanceResponse.AdminClosingFee;
-            textViewAdminClosingFee.Text = val1 <= 0.0M ? "$0" : "$" + val1;
+            var adminClosingFee = _viewModelDeInstall.DeInstallAPIResponse.DATA.GetAccountBalanceResponse.AdminClosingFee;
+            textViewAdminClosingFee.Text = adminClosingFee <= 0.0M ? "$0" : "$" + adminClosingFee;
 
-            var val2 = _viewModelDeInstall.DeInstallAPIResponse.DATA.GetAccountBalanceResponse.DPFFee;
-            textViewDataProcessingFee.Text = val2 <= 0.0M ? "$0" : "$" + val2;
+            var dataProcessingFee = _viewModelDeInstall.DeInstallAPIResponse.DATA.GetAccountBalanceResponse.DPFFee;
+            textViewDataProcessingFee.Text = dataProcessingFee <= 0.0M ? "$0" : "$" + dataProcessingFee;
 
-            var val3 = _viewModelDeInstall.DeInstallAPIResponse.DATA.GetAccountBalanceResponse.ARSFee;
-            textViewAuthorizedReturnShipment.Text = val3 <= 0.0M ? "$0" : "$" + val3;
+            var authorizedReturnShipmentFee = _viewModelDeInstall.DeInstallAPIResponse.DATA.GetAccountBalanceResponse.ARSFee;
+            textViewAuthorizedReturnShipment.Text = authorizedReturnShipmentFee <= 0.0M ? "$0" : "$" + authorizedReturnShipmentFee;
 
-            var val4 = _viewModelDeInstall.DeInstallAPIResponse.DATA.GetAccountBalanceResponse.ETFFee;
-            textViewEarlyCancellationFee.Text = val4 <= 0.0M ? "$0" : "$" + val4;
+            var earlyCancellationFee = _viewModelDeInstall.DeInstallAPIResponse.DATA.GetAccountBalanceResponse.ETFFee;
+            textViewEarlyCancellationFee.Text = earlyCancellationFee <= 0.0M ? "$0" : "$" + earlyCancellationFee;
 
-            var val5 = _viewModelDeInstall.DeInstallAPIResponse.DATA.GetAccountBalanceResponse.DepositCredit;
-            textViewDeposit.Text = val5 <= 0.0M ? "$0" : "$" + val5;
+            var depositCredit = _viewModelDeInstall.DeInstallAPIResponse.DATA.GetAccountBalanceResponse.DepositCredit;
+            textViewDeposit.Text = depositCredit <= 0.0M ? "$0" : "$" + depositCredit;
 
-            var val6 = _viewModelDeInstall.DeInstallAPIResponse.DATA.GetAccountBalanceResponse.PastDueEquipment;
-            textViewPastDueEquipment.Text = val6 <= 0.0M ? "$0" : "$" + val6;
+            var pastDueEquipment = _viewModelDeInstall.DeInstallAPIResponse.DATA.GetAccountBalanceResponse.PastDueEquipment;
+            textViewPastDueEquipment.Text = pastDueEquipment <= 0.0M ? "$0" : "$" + pastDueEquipment;
 
 
-            var val7 = _viewModelDeInstall.DeInstallAPIResponse.DATA.GetAccountBalanceResponse.YouOwe;
-            textViewTotalAmountToRemove.Text = val7 <= 0.0M ? "$0" : "$" + val7;
+            var youOwe = _viewModelDeInstall.DeInstallAPIResponse.DATA.GetAccountBalanceResponse.YouOwe;
+            textViewTotalAmountToRemove.Text = youOwe <= 0.0M ? "$0" : "$" + youOwe;
 
             // When nothing is owed, the pay button becomes a removal request. ButtonPayNow_Click
             // checks for the word "Request" in this label.
-            if (val7 <= 0.0M)
+            if (youOwe <= 0.0M)
             {
                 buttonPayNow.Text = "Request Removal";
             }

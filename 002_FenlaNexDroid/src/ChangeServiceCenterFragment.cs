@@ -378,8 +378,7 @@ namespace FenlaNex.Droid
                 // and the navigation query is then sent with no address.
                 if (_changeServiceCenterAdapter.listServiceCenter != null && _changeServiceCenterAdapter.listServiceCenter.Count > 0)
                 {
-                    ServiceCenter obServiceCenter = _changeServiceCenterAdapter.listServiceCenter[postion];
-                    address = obServiceCenter.FullAddress;
+                    address = _changeServiceCenterAdapter.listServiceCenter[postion].FullAddress;
                 }
             }
             catch (Exception ex)
@@ -479,8 +478,7 @@ namespace FenlaNex.Droid
 
         private string SetUpdateMaessage()
         {
-            var message = "Your service center has been updated to " + _serviceCenterName + ".You can find directions on the home screen.";
-            return message;
+            return "Your service center has been updated to " + _serviceCenterName + ".You can find directions on the home screen.";
         }
 
         public void AlertMessageOk(string StrErrorMessage )

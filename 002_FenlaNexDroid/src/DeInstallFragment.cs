@@ -164,8 +164,7 @@ namespace FenlaNex.Droid
         void DeInstallServicecall()
         {
             _waitIndicator.Show();
-            bool value = _preferences.GetBoolean(AppConstant.DEINSTALL_SIGNLEASE, false);
-            if (value)
+            if (_preferences.GetBoolean(AppConstant.DEINSTALL_SIGNLEASE, false))
             {
                 _viewModelDeInstall.IsSignLeaseNavigation = true;
             }

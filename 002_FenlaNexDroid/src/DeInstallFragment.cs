@@ -525,7 +525,7 @@ namespace FenlaNex.Droid
         /// </summary>
         void CreatePDF(byte[] base64BinaryStr)
         {
-            ActivityMain.PDFFileCode = 2;
+            ActivityMain.PDFFileCode = (int)EnmPdfFileCode.DeInstall;
             if ((int)Android.OS.Build.VERSION.SdkInt >= 23)
             {
                 FileName = "GAForm";

@@ -27,7 +27,7 @@ namespace FenlaNex.Droid
             base.OnCreate(savedInstanceState);
             Window.SetBackgroundDrawableResource(Resource.Drawable.main_theme_bg);
             SetContentView(Resource.Layout.activity_customerid);
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 21)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 Window.ClearFlags(WindowManagerFlags.TranslucentStatus);
                 Window.AddFlags(WindowManagerFlags.DrawsSystemBarBackgrounds);

@@ -62,21 +62,21 @@ namespace FenlaNex.Droid
 
         /// <summary>
         /// Service codes the dashboard view model reports in ServiceNameCode; the numbers are the
-        /// library's EnumServiceName positions.
+        /// library's APIConstant positions.
         /// </summary>
         public enum WebServices
         {
-            DashboardLogin = 0,
-            DashboardInfoTiles = 2,
-            DashboardRecallInformation = 3,
-            DashboardRecalRequestOrder = 4,
-            SertifiLease = 6,
-            CustomerLockout = 7,
-            DashboardLockoutFee = 9,
-            DashboardResetLockoutWorkorder = 11,
-            DashboardLease = 13,
-            GetCalibrationDaysExpireMessage = 14,
-            DashboardFCMService = 20
+            DashboardLogin = (int)APIConstant.Login,
+            DashboardInfoTiles = (int)APIConstant.INFO_TILES,
+            DashboardRecallInformation = (int)APIConstant.RECAL_INFORMATION,
+            DashboardRecalRequestOrder = (int)APIConstant.RECAL_ORDER,
+            SertifiLease = (int)APIConstant.GET_TOKEN_SERTIFI,
+            CustomerLockout = (int)APIConstant.CUSTOMER_LOCKOUT,
+            DashboardLockoutFee = (int)APIConstant.LOCKOUT_FEE,
+            DashboardResetLockoutWorkorder = (int)APIConstant.RESET_LOCKOUT_WORKORDER,
+            DashboardLease = (int)APIConstant.CUSTOMER_LEASE,
+            GetCalibrationDaysExpireMessage = (int)APIConstant.CALIBRATION_MESSAGE,
+            DashboardFCMService = (int)APIConstant.FcmNotificationToken
         }
 
         /// <summary>

@@ -6,7 +6,7 @@ namespace FenlaNex.Droid
     /// </summary>
     public static class ServiceCode
     {
-        public const int DeviceRemovalConfiramationAndCompleteAPI = 17;
-        public const int LastShippingInfoAPI = 18;
+        public const int DeviceRemovalConfiramationAndCompleteAPI = (int)APIConstant.DeInstallDeviceRemovalConfiration;
+        public const int LastShippingInfoAPI = (int)APIConstant.DeInstallLastShippingInfo;
     }
 }

@@ -6,11 +6,11 @@ namespace FenlaNex.Droid
     /// </summary>
     public static class ServiceName
     {
-        public const int getCustomerDashboardInfoByUserID = 0;
-        public const int createSertifiLeaseDocument = 6;
-        public const int getDeinstallDeviceDetailsByInstallID = 15;
-        public const int processUploadedDeInstall = 16;
-        public const int updateDeInstallOrder = 19;
+        public const int getCustomerDashboardInfoByUserID = (int)APIConstant.Login;
+        public const int createSertifiLeaseDocument = (int)APIConstant.GET_TOKEN_SERTIFI;
+        public const int getDeinstallDeviceDetailsByInstallID = (int)APIConstant.DeInstall;
+        public const int processUploadedDeInstall = (int)APIConstant.DeinstallUploadDocument;
+        public const int updateDeInstallOrder = (int)APIConstant.Payment;
         /// <summary>
         /// No service raises this code or the next one.
         /// </summary>

@@ -775,7 +775,7 @@ namespace FenlaNex.Droid
                 if ((int)Android.OS.Build.VERSION.SdkInt >= 23)
                 {
                     FileActionType = fileAction;
-                    if ((int)ContextCompat.CheckSelfPermission(Activity, Android.Manifest.Permission.ReadExternalStorage) == (int)Permission.Granted)
+                    if (ContextCompat.CheckSelfPermission(Activity, Android.Manifest.Permission.ReadExternalStorage) == Permission.Granted)
                     {
                         CheckPermissionType(fileAction);
                     }

@@ -368,13 +368,13 @@ namespace FenlaNex.Droid
             var _calibrationDivideMessageArray = orignalcalibrationMessage.Split(new[] { "<br>" }, StringSplitOptions.RemoveEmptyEntries);
             if (_calibrationDivideMessageArray != null && _calibrationDivideMessageArray.Length >= 4)
             {
-                var _message1 = _calibrationDivideMessageArray[0];
-                var _mesage2 = _calibrationDivideMessageArray[1];
-                var _message3 = _calibrationDivideMessageArray[2].Replace("</p>", "");
-                var _message4 = _calibrationDivideMessageArray[3];
+                var firstPiece = _calibrationDivideMessageArray[0];
+                var secondPiece = _calibrationDivideMessageArray[1];
+                var thirdPiece = _calibrationDivideMessageArray[2].Replace("</p>", "");
+                var fourthPiece = _calibrationDivideMessageArray[3];
                 // The pieces are rejoined with the third "<br>" removed, and the "</p>" is moved
                 // to the end. For "a<br>b<br>c</p><br>d" the result is "a<br>b<br>cd</p>".
-                calibrationMessageToShow = _message1 + "<br>" + _mesage2 + "<br>" + _message3 + _message4 + "</p>";
+                calibrationMessageToShow = firstPiece + "<br>" + secondPiece + "<br>" + thirdPiece + fourthPiece + "</p>";
             }
             return calibrationMessageToShow;
         }
@@ -453,9 +453,9 @@ namespace FenlaNex.Droid
             // logout flag is stored before leaving.
             if (IsPasswordChangedRequired())
             {
-                var x = (ActivityMain)this.Activity;
+                var mainActivity = (ActivityMain)this.Activity;
                 _preferences.Edit().PutBoolean(Constants.PrefIsLogout, true).Apply();
-                x.GotoLogin();
+                mainActivity.GotoLogin();
             }
             else
             {
@@ -742,11 +742,11 @@ namespace FenlaNex.Droid
                     }
                     else
                     {
-                        DateTime LastCalibrationDate = _viewModelDashboard.account.NextCalibrationDate;
+                        DateTime NextCalibrationDate = _viewModelDashboard.account.NextCalibrationDate;
                         string CalibrationDate = string.Empty;
                         // DateTime.MinValue marks "no next calibration date". In that case the
                         // confirmed install date is shown instead, under the service date title.
-                        if (LastCalibrationDate.Date != DateTime.MinValue.Date)
+                        if (NextCalibrationDate.Date != DateTime.MinValue.Date)
                         {
                             _control.ImageViewInfoIcon.Visibility = ViewStates.Visible;
                             CalibrationDate = _viewModelDashboard.account.NextCalibrationDate.ToString(AppConstant.DATEFORMAT_DDDMMMDD);
@@ -761,9 +761,9 @@ namespace FenlaNex.Droid
                         // characters go to the date text and characters 8 to 10 go to the digit
                         // text. A formatted string shorter than 11 characters throws here, and the
                         // catch below leaves both date texts unchanged.
-                        var str = CalibrationDate.Substring(0, 8);
+                        var dateString = CalibrationDate.Substring(0, 8);
                         var digitString = CalibrationDate.Substring(8, 3);
-                        _control.TextViewServiceDate.Text = str.ToUpper();
+                        _control.TextViewServiceDate.Text = dateString.ToUpper();
                         _control.TextViewServiceDateDigit.Text = digitString.ToUpper();
                     }
                 }
@@ -1178,7 +1178,7 @@ namespace FenlaNex.Droid
                 {
                     _isReviewButton = false;
                 }
-                var LastCalibrationDate = _viewModelDashboard.account.NextCalibrationDate;
+                var NextCalibrationDate = _viewModelDashboard.account.NextCalibrationDate;
                 // A calibration message is fetched only for non-pending accounts with a real next
                 // date. Pending accounts get the install dialog only while no install date is
                 // confirmed.
@@ -1431,8 +1431,8 @@ namespace FenlaNex.Droid
         {
             try
             {
-                var x = (ActivityMain)this.Activity;
-                x.ReplaceToPayment();
+                var mainActivity = (ActivityMain)this.Activity;
+                mainActivity.ReplaceToPayment();
             }
             catch (Exception ex)
             {
@@ -1683,10 +1683,10 @@ namespace FenlaNex.Droid
                         if (!this.Activity.IsFinishing)
                         {
                             String message = _viewModelDashboard.CheckOtherCodeExist();
-                            String message1 = "Kindly contact support to resolve this.";
+                            String subMessage = "Kindly contact support to resolve this.";
                             Bundle args = new Bundle();
                             args.PutString(Constants.ARG_MESSAGE, message);
-                            args.PutString(Constants.ARG_MESSAGE1, message1);
+                            args.PutString(Constants.ARG_MESSAGE1, subMessage);
                             DialogFragmentResetLockoutEligibility mDialog = DialogFragmentResetLockoutEligibility.NewInstance(args);
                             mDialog.ButtonCallServiceCenterClick += DialogResetLockoutEligibility_ButtonCallServiceCenterClick;
                             mDialog.Show(ChildFragmentManager, "");
@@ -1694,8 +1694,8 @@ namespace FenlaNex.Droid
                     }
                     else
                     {
-                        string resn = GetString(Resource.String.inlock_restriction);
-                        ShowClearAllActionDialog(resn);
+                        string restrictionMessage = GetString(Resource.String.inlock_restriction);
+                        ShowClearAllActionDialog(restrictionMessage);
                     }
                 }
                 else

@@ -489,8 +489,8 @@ namespace FenlaNex.Droid
             {
                 DefultMonthValue = 13;
             }
-            int tempValue = DefultMonthValue - 1;
-            int disableIndex = tempValue - 1;
+            int monthIndex = DefultMonthValue - 1;
+            int disableIndex = monthIndex - 1;
             if (disableIndex >= 0)
             {
                 return disableIndex;

@@ -642,11 +642,11 @@ namespace FenlaNex.Droid
         {
             firebaseAnalytics.LogEvent(AnalyticsConst.Event.Payment.PayAmountOptionCustom);
         }
-        public static void CE_CardOptionClick(string labelAmountOption)
+        public static void CE_CardOptionClick(string labelCardOption)
         {
             // As with amounts, the card option chosen travels in the label, while the named events
             // below use one event per option.
-            firebaseAnalytics.LogEvent(AnalyticsConst.Category.Payment, AnalyticsConst.Action.Payment.CardOptionClick, labelAmountOption);
+            firebaseAnalytics.LogEvent(AnalyticsConst.Category.Payment, AnalyticsConst.Action.Payment.CardOptionClick, labelCardOption);
         }
 
         public static void PayCardOptionExistingClick()

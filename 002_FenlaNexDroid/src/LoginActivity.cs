@@ -400,10 +400,10 @@ namespace FenlaNex.Droid
             Intent act = new Intent(this, typeof(ActivityMain));
             if (intent != null && intent.Extras != null)
             {
-                var ntmpId = intent.GetStringExtra("NotificationTemplateId");
-                act.PutExtra("NotificationTemplateId", ntmpId);
-                var ntfId = intent.GetStringExtra("NotificationId");
-                act.PutExtra("NotificationId", ntfId);
+                var notificationTemplateId = intent.GetStringExtra("NotificationTemplateId");
+                act.PutExtra("NotificationTemplateId", notificationTemplateId);
+                var notificationId = intent.GetStringExtra("NotificationId");
+                act.PutExtra("NotificationId", notificationId);
             }
             act.SetFlags(ActivityFlags.ClearTop);
             StartActivity(act);

@@ -118,22 +118,22 @@ namespace FenlaNex.Droid
             {
                 // A non-numeric value throws here; the catch in OnMessageReceived then skips the
                 // status report.
-                int notificationId = Convert.ToInt32(message.Data["NotificationTemplateId"]);
-                if (notificationId == 7) // On Lockout
+                int notificationTemplateId = Convert.ToInt32(message.Data["NotificationTemplateId"]);
+                if (notificationTemplateId == 7) // On Lockout
                 {
-                    Intent intent1 = new Intent("com.lormelio.fenlanex.MyNotificationBroadcastReceiver");
+                    Intent intent = new Intent("com.lormelio.fenlanex.MyNotificationBroadcastReceiver");
                     // ISLOCKOUT true marks a lockout broadcast, and LOCKOUT_STATUS carries the new
                     // state.
-                    intent1.PutExtra(Constants.ISLOCKOUT, true);
-                    intent1.PutExtra(Constants.LOCKOUT_STATUS, true);
-                    this.SendBroadcast(intent1);
+                    intent.PutExtra(Constants.ISLOCKOUT, true);
+                    intent.PutExtra(Constants.LOCKOUT_STATUS, true);
+                    this.SendBroadcast(intent);
                 }
-                else if (notificationId == 5) // Off Lockout
+                else if (notificationTemplateId == 5) // Off Lockout
                 {
-                    Intent intent1 = new Intent("com.lormelio.fenlanex.MyNotificationBroadcastReceiver");
-                    intent1.PutExtra(Constants.ISLOCKOUT, true);
-                    intent1.PutExtra(Constants.LOCKOUT_STATUS, false);
-                    this.SendBroadcast(intent1);
+                    Intent intent = new Intent("com.lormelio.fenlanex.MyNotificationBroadcastReceiver");
+                    intent.PutExtra(Constants.ISLOCKOUT, true);
+                    intent.PutExtra(Constants.LOCKOUT_STATUS, false);
+                    this.SendBroadcast(intent);
                 }
             }
         }

@@ -536,7 +536,7 @@ namespace FenlaNex.Droid
                 // 812 is the Legacy device type, as noted in LegacyOrElertViewChange. For legacy
                 // devices the lockout result is shown locally as green status with a
                 // completed-calibration action, and no reload happens.
-                if (_viewModelDashboard.account.DeviceType == 812)
+                if (_viewModelDashboard.account.DeviceType == (int)Constants.DeviceType.Legacy)
                 {
                     //clear action needed for legacy
                     ShowGreenStatus();
@@ -1599,7 +1599,7 @@ namespace FenlaNex.Droid
                 _progress.Show();
                 // 812 is Legacy. Legacy devices order a reset work order; others call the lockout
                 // service directly.
-                if (_viewModelDashboard.account != null && 812 == _viewModelDashboard.account.DeviceType)
+                if (_viewModelDashboard.account != null && (int)Constants.DeviceType.Legacy == _viewModelDashboard.account.DeviceType)
                 {
                     _viewModelDashboard.ResetLockoutWorkorderServiceCallAsync();
                 }

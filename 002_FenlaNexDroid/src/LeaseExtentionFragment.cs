@@ -172,21 +172,20 @@ namespace FenlaNex.Droid
         {
             try
             {
-                int serviceResponseCode = e.ServiceNameCode;
                 // Codes 1, 6 and 12 chain the signing flow: extend (12) shows the success dialog,
                 // its sign button loads the profile (1), which requests the signing link (6).
                 // Other codes are ignored and leave the indicator showing.
-                switch (serviceResponseCode)
+                switch (e.ServiceNameCode)
                 {
-                    case 1:
+                    case (int)APIConstant.PROFILE:
                         ProfileServiceResponse();
                         break;
 
-                    case 6:
+                    case (int)APIConstant.GET_TOKEN_SERTIFI:
                         SertifiLeaseServiceResponse();
                         break;
 
-                    case 12:
+                    case (int)APIConstant.EXTEND_LEASE:
                         ExtendLeaseResponse();
                         break;
                 }

@@ -119,7 +119,7 @@ namespace FenlaNex.Droid
                 // A non-numeric value throws here; the catch in OnMessageReceived then skips the
                 // status report.
                 int notificationTemplateId = Convert.ToInt32(message.Data["NotificationTemplateId"]);
-                if (notificationTemplateId == 7) // On Lockout
+                if (notificationTemplateId == (int)EnumNotificationType.Lockout_Success) // On Lockout
                 {
                     Intent intent = new Intent("com.lormelio.fenlanex.MyNotificationBroadcastReceiver");
                     // ISLOCKOUT true marks a lockout broadcast, and LOCKOUT_STATUS carries the new
@@ -128,7 +128,7 @@ namespace FenlaNex.Droid
                     intent.PutExtra(Constants.LOCKOUT_STATUS, true);
                     this.SendBroadcast(intent);
                 }
-                else if (notificationTemplateId == 5) // Off Lockout
+                else if (notificationTemplateId == (int)EnumNotificationType.LockoutFail) // Off Lockout
                 {
                     Intent intent = new Intent("com.lormelio.fenlanex.MyNotificationBroadcastReceiver");
                     intent.PutExtra(Constants.ISLOCKOUT, true);

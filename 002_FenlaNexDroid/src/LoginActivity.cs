@@ -41,7 +41,7 @@ namespace FenlaNex.Droid
 
                 Window.SetBackgroundDrawableResource(Resource.Drawable.background);
                 SetContentView(Resource.Layout.login_layout);
-                if ((int)Android.OS.Build.VERSION.SdkInt >= (int)Android.OS.BuildVersionCodes.Lollipop)
+                if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.Lollipop)
                 {
                     Window.ClearFlags(Android.Views.WindowManagerFlags.TranslucentStatus);
                     Window.AddFlags(Android.Views.WindowManagerFlags.DrawsSystemBarBackgrounds);
@@ -334,7 +334,7 @@ namespace FenlaNex.Droid
         private void SetPrefrencedata(string androidId)
         {
             _preferences.Edit().PutString(Constants.PrefEmail, _control.UserNameEditText.Text.Trim()).Apply();
-            _preferences.Edit().PutString(Constants.PrefPassword, PasswordCipher.Encrypt((_control.PasswordEditText.Text.Trim()).ToString())).Apply();
+            _preferences.Edit().PutString(Constants.PrefPassword, PasswordCipher.Encrypt(_control.PasswordEditText.Text.Trim())).Apply();
             _preferences.Edit().PutString(Constants.PrefDeviceID, androidId).Apply();
         }
         private void SetAnaliticEventForLoginButton()

@@ -144,8 +144,7 @@ namespace FenlaNex.Droid
                 // that case.
                 if (!_isRefresh)
                     _progress.Show();
-                NotificationsModel _model = new NotificationsModel();
-                _viewModelNotifications.GetNotificationListServiceCallAsync(_model);
+                _viewModelNotifications.GetNotificationListServiceCallAsync(new NotificationsModel());
             }
             catch (Exception ex)
             {
@@ -275,9 +274,8 @@ namespace FenlaNex.Droid
         {
             Regex regx = new Regex("((https?|ftp|file)\\://|www.)[A-Za-z0-9\\.\\-]+(/[A-Za-z0-9\\?\\&\\=;\\+!'\\(\\)\\*\\-\\._~%]*)*", RegexOptions.IgnoreCase);
             Match _match = regx.Match(message);
-            string _url = _match.Value;
 
-            return _url;
+            return _match.Value;
         }
 
     }

@@ -201,9 +201,9 @@ namespace FenlaNex.Droid
 		/// </summary>
 		void EditTextAttorneyPhoneNumber_AfterTextChanged(object sender, AfterTextChangedEventArgs e)
 		{
-			string strQuery0 = e.Editable.ToString();
+			string phone = e.Editable.ToString();
 			Regex regex = new Regex("[^\\d]");
-			string orignal0 = regex.Replace(strQuery0, "");
+			string cleanString = regex.Replace(phone, "");
 
 			// Setting Text from this handler raises AfterTextChanged again. _editedFlag1 is set
 			// before that write, so the nested call only clears the flag and doesn't format a
@@ -213,22 +213,22 @@ namespace FenlaNex.Droid
 				// No formatting is done while the user is deleting. Reinserting the separators
 				// would bring back the character just removed, so backspace could never get past a
 				// bracket or a hyphen.
-				if (orignal0.Length >= 6 && !_backspacingFlag1)
+				if (cleanString.Length >= 6 && !_backspacingFlag1)
 				{
 					_editedFlag1 = true;
-					string str0 = "(" + orignal0.Substring(0, 3) + ") " + orignal0.Substring(3, 3)
-						+ "-" + orignal0.Substring(6);
-					_control.EdittextAttorneyPhoneNumber.Text = str0;
+					string formattedFlatString = "(" + cleanString.Substring(0, 3) + ") " + cleanString.Substring(3, 3)
+						+ "-" + cleanString.Substring(6);
+					_control.EdittextAttorneyPhoneNumber.Text = formattedFlatString;
 					// The cursor keeps its distance from the end of the text. Text typed in the
 					// middle of the number stays under the caret after the brackets and hyphen are
 					// inserted.
 					_control.EdittextAttorneyPhoneNumber.SetSelection(_control.EdittextAttorneyPhoneNumber.Text.Length - _cursorComplement1);
 				}
-				else if (orignal0.Length >= 3 && !_backspacingFlag1)
+				else if (cleanString.Length >= 3 && !_backspacingFlag1)
 				{
 					_editedFlag1 = true;
-					string str0 = "(" + orignal0.Substring(0, 3) + ") " + orignal0.Substring(3);
-					_control.EdittextAttorneyPhoneNumber.Text = str0;
+					string formattedFlatString = "(" + cleanString.Substring(0, 3) + ") " + cleanString.Substring(3);
+					_control.EdittextAttorneyPhoneNumber.Text = formattedFlatString;
 					_control.EdittextAttorneyPhoneNumber.SetSelection(_control.EdittextAttorneyPhoneNumber.Text.Length - _cursorComplement1);
 				}
 			}
@@ -257,27 +257,27 @@ namespace FenlaNex.Droid
 		/// </summary>
 		void EditTextSR22InsuranceCompanyPhoneNumber_AfterTextChanged(object sender, AfterTextChangedEventArgs e)
 		{
-			string strQuery0 = e.Editable.ToString();
+			string phone = e.Editable.ToString();
 			Regex regex = new Regex("[^\\d]");
-			string orignal0 = regex.Replace(strQuery0, "");
+			string cleanString = regex.Replace(phone, "");
 
 			// The guard against re-entrant formatting works the same way as _editedFlag1 in the
 			// attorney handler.
 			if (!_editedFlag2)
 			{
-				if (orignal0.Length >= 6 && !_backspacingFlag2)
+				if (cleanString.Length >= 6 && !_backspacingFlag2)
 				{
 					_editedFlag2 = true;
-					string str0 = "(" + orignal0.Substring(0, 3) + ") " + orignal0.Substring(3, 3)
-						+ "-" + orignal0.Substring(6);
-					_control.EdittextSR22InsuranceCompanyPhoneNumber.Text = str0;
+					string formattedFlatString = "(" + cleanString.Substring(0, 3) + ") " + cleanString.Substring(3, 3)
+						+ "-" + cleanString.Substring(6);
+					_control.EdittextSR22InsuranceCompanyPhoneNumber.Text = formattedFlatString;
 					_control.EdittextSR22InsuranceCompanyPhoneNumber.SetSelection(_control.EdittextSR22InsuranceCompanyPhoneNumber.Text.Length - _cursorComplement2);
 				}
-				else if (orignal0.Length >= 3 && !_backspacingFlag2)
+				else if (cleanString.Length >= 3 && !_backspacingFlag2)
 				{
 					_editedFlag2 = true;
-					string str0 = "(" + orignal0.Substring(0, 3) + ") " + orignal0.Substring(3);
-					_control.EdittextSR22InsuranceCompanyPhoneNumber.Text = str0;
+					string formattedFlatString = "(" + cleanString.Substring(0, 3) + ") " + cleanString.Substring(3);
+					_control.EdittextSR22InsuranceCompanyPhoneNumber.Text = formattedFlatString;
 					_control.EdittextSR22InsuranceCompanyPhoneNumber.SetSelection(_control.EdittextSR22InsuranceCompanyPhoneNumber.Text.Length - _cursorComplement2);
 				}
 			}
@@ -301,25 +301,25 @@ namespace FenlaNex.Droid
 		/// </summary>
 		void EditTextDUIAssessmentCenterPhoneNumber_AfterTextChanged(object sender, AfterTextChangedEventArgs e)
 		{
-			string strQuery0 = e.Editable.ToString();
+			string phone = e.Editable.ToString();
 			Regex regex = new Regex("[^\\d]");
-			string orignal0 = regex.Replace(strQuery0, "");
+			string cleanString = regex.Replace(phone, "");
 
 			if (!_editedFlag3)
 			{
-				if (orignal0.Length >= 6 && !_backspacingFlag3)
+				if (cleanString.Length >= 6 && !_backspacingFlag3)
 				{
 					_editedFlag3 = true;
-					string str0 = "(" + orignal0.Substring(0, 3) + ") " + orignal0.Substring(3, 3)
-						+ "-" + orignal0.Substring(6);
-					_control.EdittextDUIAssessmentCenterPhoneNumber.Text = str0;
+					string formattedFlatString = "(" + cleanString.Substring(0, 3) + ") " + cleanString.Substring(3, 3)
+						+ "-" + cleanString.Substring(6);
+					_control.EdittextDUIAssessmentCenterPhoneNumber.Text = formattedFlatString;
 					_control.EdittextDUIAssessmentCenterPhoneNumber.SetSelection(_control.EdittextDUIAssessmentCenterPhoneNumber.Text.Length - _cursorComplement3);
 				}
-				else if (orignal0.Length >= 3 && !_backspacingFlag3)
+				else if (cleanString.Length >= 3 && !_backspacingFlag3)
 				{
 					_editedFlag3 = true;
-					string str0 = "(" + orignal0.Substring(0, 3) + ") " + orignal0.Substring(3);
-					_control.EdittextDUIAssessmentCenterPhoneNumber.Text = str0;
+					string formattedFlatString = "(" + cleanString.Substring(0, 3) + ") " + cleanString.Substring(3);
+					_control.EdittextDUIAssessmentCenterPhoneNumber.Text = formattedFlatString;
 					_control.EdittextDUIAssessmentCenterPhoneNumber.SetSelection(_control.EdittextDUIAssessmentCenterPhoneNumber.Text.Length - _cursorComplement3);
 				}
 			}
@@ -343,25 +343,25 @@ namespace FenlaNex.Droid
 		/// </summary>
 		void EditTextOtherPhoneNumber_AfterTextChanged(object sender, AfterTextChangedEventArgs e)
 		{
-			string strQuery0 = e.Editable.ToString();
+			string phone = e.Editable.ToString();
 			Regex regex = new Regex("[^\\d]");
-			string orignal0 = regex.Replace(strQuery0, "");
+			string cleanString = regex.Replace(phone, "");
 
 			if (!_editedFlag4)
 			{
-				if (orignal0.Length >= 6 && !_backspacingFlag4)
+				if (cleanString.Length >= 6 && !_backspacingFlag4)
 				{
 					_editedFlag4 = true;
-					string str0 = "(" + orignal0.Substring(0, 3) + ") " + orignal0.Substring(3, 3)
-						+ "-" + orignal0.Substring(6);
-					_control.EdittextOtherPhoneNumber.Text = str0;
+					string formattedFlatString = "(" + cleanString.Substring(0, 3) + ") " + cleanString.Substring(3, 3)
+						+ "-" + cleanString.Substring(6);
+					_control.EdittextOtherPhoneNumber.Text = formattedFlatString;
 					_control.EdittextOtherPhoneNumber.SetSelection(_control.EdittextOtherPhoneNumber.Text.Length - _cursorComplement4);
 				}
-				else if (orignal0.Length >= 3 && !_backspacingFlag4)
+				else if (cleanString.Length >= 3 && !_backspacingFlag4)
 				{
 					_editedFlag4 = true;
-					string str0 = "(" + orignal0.Substring(0, 3) + ") " + orignal0.Substring(3);
-					_control.EdittextOtherPhoneNumber.Text = str0;
+					string formattedFlatString = "(" + cleanString.Substring(0, 3) + ") " + cleanString.Substring(3);
+					_control.EdittextOtherPhoneNumber.Text = formattedFlatString;
 					_control.EdittextOtherPhoneNumber.SetSelection(_control.EdittextOtherPhoneNumber.Text.Length - _cursorComplement4);
 				}
 			}

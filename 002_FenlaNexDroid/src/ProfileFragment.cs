@@ -35,21 +35,21 @@ namespace FenlaNex.Droid
 		List<CustomerLease> _customerLeaseslist;
 
 
-		bool _backspacingFlag1 = false;
-		bool _editedFlag1 = false;
-		int _cursorComplement1;
+		bool _attorneyBackspacingFlag = false;
+		bool _attorneyEditedFlag = false;
+		int _attorneyCursorComplement;
 
-		bool _backspacingFlag2 = false;
-		bool _editedFlag2 = false;
-		int _cursorComplement2;
+		bool _sr22BackspacingFlag = false;
+		bool _sr22EditedFlag = false;
+		int _sr22CursorComplement;
 
-		bool _backspacingFlag3 = false;
-		bool _editedFlag3 = false;
-		int _cursorComplement3;
+		bool _duiCenterBackspacingFlag = false;
+		bool _duiCenterEditedFlag = false;
+		int _duiCenterCursorComplement;
 
-		bool _backspacingFlag4 = false;
-		bool _editedFlag4 = false;
-		int _cursorComplement4;
+		bool _otherBackspacingFlag = false;
+		bool _otherEditedFlag = false;
+		int _otherCursorComplement;
 
 		string _policyRenewalDate;
 
@@ -205,36 +205,36 @@ namespace FenlaNex.Droid
 			Regex regex = new Regex("[^\\d]");
 			string cleanString = regex.Replace(phone, "");
 
-			// Setting Text from this handler raises AfterTextChanged again. _editedFlag1 is set
+			// Setting Text from this handler raises AfterTextChanged again. _attorneyEditedFlag is set
 			// before that write, so the nested call only clears the flag and doesn't format a
 			// second time. If the flag is removed or set after the write, the handler recurses.
-			if (!_editedFlag1)
+			if (!_attorneyEditedFlag)
 			{
 				// No formatting is done while the user is deleting. Reinserting the separators
 				// would bring back the character just removed, so backspace could never get past a
 				// bracket or a hyphen.
-				if (cleanString.Length >= 6 && !_backspacingFlag1)
+				if (cleanString.Length >= 6 && !_attorneyBackspacingFlag)
 				{
-					_editedFlag1 = true;
+					_attorneyEditedFlag = true;
 					string formattedFlatString = "(" + cleanString.Substring(0, 3) + ") " + cleanString.Substring(3, 3)
 						+ "-" + cleanString.Substring(6);
 					_control.EdittextAttorneyPhoneNumber.Text = formattedFlatString;
 					// The cursor keeps its distance from the end of the text. Text typed in the
 					// middle of the number stays under the caret after the brackets and hyphen are
 					// inserted.
-					_control.EdittextAttorneyPhoneNumber.SetSelection(_control.EdittextAttorneyPhoneNumber.Text.Length - _cursorComplement1);
+					_control.EdittextAttorneyPhoneNumber.SetSelection(_control.EdittextAttorneyPhoneNumber.Text.Length - _attorneyCursorComplement);
 				}
-				else if (cleanString.Length >= 3 && !_backspacingFlag1)
+				else if (cleanString.Length >= 3 && !_attorneyBackspacingFlag)
 				{
-					_editedFlag1 = true;
+					_attorneyEditedFlag = true;
 					string formattedFlatString = "(" + cleanString.Substring(0, 3) + ") " + cleanString.Substring(3);
 					_control.EdittextAttorneyPhoneNumber.Text = formattedFlatString;
-					_control.EdittextAttorneyPhoneNumber.SetSelection(_control.EdittextAttorneyPhoneNumber.Text.Length - _cursorComplement1);
+					_control.EdittextAttorneyPhoneNumber.SetSelection(_control.EdittextAttorneyPhoneNumber.Text.Length - _attorneyCursorComplement);
 				}
 			}
 			else
 			{
-				_editedFlag1 = false;
+				_attorneyEditedFlag = false;
 			}
 		}
 
@@ -244,15 +244,15 @@ namespace FenlaNex.Droid
 		/// </summary>
 		void EditTextAttorneyPhoneNumber_BeforeTextChanged(object sender, TextChangedEventArgs e)
 		{
-			_cursorComplement1 = e.Text.ToString().Length - _control.EdittextAttorneyPhoneNumber.SelectionStart;
+			_attorneyCursorComplement = e.Text.ToString().Length - _control.EdittextAttorneyPhoneNumber.SelectionStart;
 			if (e.BeforeCount > e.AfterCount)
-				_backspacingFlag1 = true;
+				_attorneyBackspacingFlag = true;
 			else
-				_backspacingFlag1 = false;
+				_attorneyBackspacingFlag = false;
 		}
 
 		/// <summary>
-		/// Same formatter as the attorney field. It has its own flag set (…2) so that re-entrancy
+		/// Same formatter as the attorney field. It has its own flag set (_sr22…) so that re-entrancy
 		/// and backspace state on one field never suppress formatting on another.
 		/// </summary>
 		void EditTextSR22InsuranceCompanyPhoneNumber_AfterTextChanged(object sender, AfterTextChangedEventArgs e)
@@ -261,43 +261,43 @@ namespace FenlaNex.Droid
 			Regex regex = new Regex("[^\\d]");
 			string cleanString = regex.Replace(phone, "");
 
-			// The guard against re-entrant formatting works the same way as _editedFlag1 in the
+			// The guard against re-entrant formatting works the same way as _attorneyEditedFlag in the
 			// attorney handler.
-			if (!_editedFlag2)
+			if (!_sr22EditedFlag)
 			{
-				if (cleanString.Length >= 6 && !_backspacingFlag2)
+				if (cleanString.Length >= 6 && !_sr22BackspacingFlag)
 				{
-					_editedFlag2 = true;
+					_sr22EditedFlag = true;
 					string formattedFlatString = "(" + cleanString.Substring(0, 3) + ") " + cleanString.Substring(3, 3)
 						+ "-" + cleanString.Substring(6);
 					_control.EdittextSR22InsuranceCompanyPhoneNumber.Text = formattedFlatString;
-					_control.EdittextSR22InsuranceCompanyPhoneNumber.SetSelection(_control.EdittextSR22InsuranceCompanyPhoneNumber.Text.Length - _cursorComplement2);
+					_control.EdittextSR22InsuranceCompanyPhoneNumber.SetSelection(_control.EdittextSR22InsuranceCompanyPhoneNumber.Text.Length - _sr22CursorComplement);
 				}
-				else if (cleanString.Length >= 3 && !_backspacingFlag2)
+				else if (cleanString.Length >= 3 && !_sr22BackspacingFlag)
 				{
-					_editedFlag2 = true;
+					_sr22EditedFlag = true;
 					string formattedFlatString = "(" + cleanString.Substring(0, 3) + ") " + cleanString.Substring(3);
 					_control.EdittextSR22InsuranceCompanyPhoneNumber.Text = formattedFlatString;
-					_control.EdittextSR22InsuranceCompanyPhoneNumber.SetSelection(_control.EdittextSR22InsuranceCompanyPhoneNumber.Text.Length - _cursorComplement2);
+					_control.EdittextSR22InsuranceCompanyPhoneNumber.SetSelection(_control.EdittextSR22InsuranceCompanyPhoneNumber.Text.Length - _sr22CursorComplement);
 				}
 			}
 			else
 			{
-				_editedFlag2 = false;
+				_sr22EditedFlag = false;
 			}
 		}
 
 		void EditTextSR22InsuranceCompanyPhoneNumber_BeforeTextChanged(object sender, TextChangedEventArgs e)
 		{
-			_cursorComplement2 = e.Text.ToString().Length - _control.EdittextSR22InsuranceCompanyPhoneNumber.SelectionStart;
+			_sr22CursorComplement = e.Text.ToString().Length - _control.EdittextSR22InsuranceCompanyPhoneNumber.SelectionStart;
 			if (e.BeforeCount > e.AfterCount)
-				_backspacingFlag2 = true;
+				_sr22BackspacingFlag = true;
 			else
-				_backspacingFlag2 = false;
+				_sr22BackspacingFlag = false;
 		}
 
 		/// <summary>
-		/// Same formatter as the attorney field, with its own state (…3).
+		/// Same formatter as the attorney field, with its own state (_duiCenter…).
 		/// </summary>
 		void EditTextDUIAssessmentCenterPhoneNumber_AfterTextChanged(object sender, AfterTextChangedEventArgs e)
 		{
@@ -305,41 +305,41 @@ namespace FenlaNex.Droid
 			Regex regex = new Regex("[^\\d]");
 			string cleanString = regex.Replace(phone, "");
 
-			if (!_editedFlag3)
+			if (!_duiCenterEditedFlag)
 			{
-				if (cleanString.Length >= 6 && !_backspacingFlag3)
+				if (cleanString.Length >= 6 && !_duiCenterBackspacingFlag)
 				{
-					_editedFlag3 = true;
+					_duiCenterEditedFlag = true;
 					string formattedFlatString = "(" + cleanString.Substring(0, 3) + ") " + cleanString.Substring(3, 3)
 						+ "-" + cleanString.Substring(6);
 					_control.EdittextDUIAssessmentCenterPhoneNumber.Text = formattedFlatString;
-					_control.EdittextDUIAssessmentCenterPhoneNumber.SetSelection(_control.EdittextDUIAssessmentCenterPhoneNumber.Text.Length - _cursorComplement3);
+					_control.EdittextDUIAssessmentCenterPhoneNumber.SetSelection(_control.EdittextDUIAssessmentCenterPhoneNumber.Text.Length - _duiCenterCursorComplement);
 				}
-				else if (cleanString.Length >= 3 && !_backspacingFlag3)
+				else if (cleanString.Length >= 3 && !_duiCenterBackspacingFlag)
 				{
-					_editedFlag3 = true;
+					_duiCenterEditedFlag = true;
 					string formattedFlatString = "(" + cleanString.Substring(0, 3) + ") " + cleanString.Substring(3);
 					_control.EdittextDUIAssessmentCenterPhoneNumber.Text = formattedFlatString;
-					_control.EdittextDUIAssessmentCenterPhoneNumber.SetSelection(_control.EdittextDUIAssessmentCenterPhoneNumber.Text.Length - _cursorComplement3);
+					_control.EdittextDUIAssessmentCenterPhoneNumber.SetSelection(_control.EdittextDUIAssessmentCenterPhoneNumber.Text.Length - _duiCenterCursorComplement);
 				}
 			}
 			else
 			{
-				_editedFlag3 = false;
+				_duiCenterEditedFlag = false;
 			}
 		}
 
 		void EditTextDUIAssessmentCenterPhoneNumber_BeforeTextChanged(object sender, TextChangedEventArgs e)
 		{
-			_cursorComplement3 = e.Text.ToString().Length - _control.EdittextDUIAssessmentCenterPhoneNumber.SelectionStart;
+			_duiCenterCursorComplement = e.Text.ToString().Length - _control.EdittextDUIAssessmentCenterPhoneNumber.SelectionStart;
 			if (e.BeforeCount > e.AfterCount)
-				_backspacingFlag3 = true;
+				_duiCenterBackspacingFlag = true;
 			else
-				_backspacingFlag3 = false;
+				_duiCenterBackspacingFlag = false;
 		}
 
 		/// <summary>
-		/// Same formatter as the attorney field, with its own state (…4).
+		/// Same formatter as the attorney field, with its own state (_other…).
 		/// </summary>
 		void EditTextOtherPhoneNumber_AfterTextChanged(object sender, AfterTextChangedEventArgs e)
 		{
@@ -347,37 +347,37 @@ namespace FenlaNex.Droid
 			Regex regex = new Regex("[^\\d]");
 			string cleanString = regex.Replace(phone, "");
 
-			if (!_editedFlag4)
+			if (!_otherEditedFlag)
 			{
-				if (cleanString.Length >= 6 && !_backspacingFlag4)
+				if (cleanString.Length >= 6 && !_otherBackspacingFlag)
 				{
-					_editedFlag4 = true;
+					_otherEditedFlag = true;
 					string formattedFlatString = "(" + cleanString.Substring(0, 3) + ") " + cleanString.Substring(3, 3)
 						+ "-" + cleanString.Substring(6);
 					_control.EdittextOtherPhoneNumber.Text = formattedFlatString;
-					_control.EdittextOtherPhoneNumber.SetSelection(_control.EdittextOtherPhoneNumber.Text.Length - _cursorComplement4);
+					_control.EdittextOtherPhoneNumber.SetSelection(_control.EdittextOtherPhoneNumber.Text.Length - _otherCursorComplement);
 				}
-				else if (cleanString.Length >= 3 && !_backspacingFlag4)
+				else if (cleanString.Length >= 3 && !_otherBackspacingFlag)
 				{
-					_editedFlag4 = true;
+					_otherEditedFlag = true;
 					string formattedFlatString = "(" + cleanString.Substring(0, 3) + ") " + cleanString.Substring(3);
 					_control.EdittextOtherPhoneNumber.Text = formattedFlatString;
-					_control.EdittextOtherPhoneNumber.SetSelection(_control.EdittextOtherPhoneNumber.Text.Length - _cursorComplement4);
+					_control.EdittextOtherPhoneNumber.SetSelection(_control.EdittextOtherPhoneNumber.Text.Length - _otherCursorComplement);
 				}
 			}
 			else
 			{
-				_editedFlag4 = false;
+				_otherEditedFlag = false;
 			}
 		}
 
 		void EditTextOtherPhoneNumber_BeforeTextChanged(object sender, TextChangedEventArgs e)
 		{
-			_cursorComplement4 = e.Text.ToString().Length - _control.EdittextOtherPhoneNumber.SelectionStart;
+			_otherCursorComplement = e.Text.ToString().Length - _control.EdittextOtherPhoneNumber.SelectionStart;
 			if (e.BeforeCount > e.AfterCount)
-				_backspacingFlag4 = true;
+				_otherBackspacingFlag = true;
 			else
-				_backspacingFlag4 = false;
+				_otherBackspacingFlag = false;
 		}
 
 		void ButtonChangepasswordSave_Click(object sender, EventArgs e)

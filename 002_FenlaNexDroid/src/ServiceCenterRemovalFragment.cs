@@ -21,9 +21,9 @@ namespace FenlaNex.Droid
         View _view;
         Progress _waitIndicator;
 
-        bool _backspacingFlag1 = false;
-        bool _editedFlag1 = false;
-        int _cursorComplement1;
+        bool _backspacingFlag = false;
+        bool _editedFlag = false;
+        int _cursorComplement;
 
         AlertDialog.Builder _alert;
 
@@ -148,7 +148,7 @@ namespace FenlaNex.Droid
             textViewSecondTime.Click += TextViewSecondTime_Click;
             buttonSubmit.Click += ButtonSubmit_Click;
             editTextPhone.AfterTextChanged += EditTextPhone_AfterTextChanged;
-            editTextPhone.BeforeTextChanged += EditTextEmail_BeforeTextChanged;
+            editTextPhone.BeforeTextChanged += EditTextPhone_BeforeTextChanged;
         }
         #endregion
 
@@ -181,52 +181,52 @@ namespace FenlaNex.Droid
             // Setting editTextPhone.Text below fires AfterTextChanged again. This flag makes that
             // nested call only reset the flag instead of formatting the already formatted text a
             // second time.
-            if (!_editedFlag1)
+            if (!_editedFlag)
             {
                 // there is no formatting applied 
-                if (cleanString.Length >= 6 && !_backspacingFlag1)
+                if (cleanString.Length >= 6 && !_backspacingFlag)
                 {
                     // here is the core. we substring the raw digits and add the formatting elements
-                    _editedFlag1 = true;
+                    _editedFlag = true;
                     // Digits "5551234567" become "(555) 123-4567". With exactly six digits,
                     // Substring(6) is empty, so "555123" gives "(555) 123-".
                     String formattedFlatString = "(" + cleanString.Substring(0, 3) + ") " + cleanString.Substring(3, 3) + "-" + cleanString.Substring(6);
                     editTextPhone.Text = formattedFlatString;
-                    // With the cursor at the end, _cursorComplement1 is 0 and the cursor stays at
+                    // With the cursor at the end, _cursorComplement is 0 and the cursor stays at
                     // the end of the new text.
-                    editTextPhone.SetSelection(editTextPhone.Text.Length - _cursorComplement1);
+                    editTextPhone.SetSelection(editTextPhone.Text.Length - _cursorComplement);
                 }
-                else if (cleanString.Length >= 3 && !_backspacingFlag1)
+                else if (cleanString.Length >= 3 && !_backspacingFlag)
                 {
-                    _editedFlag1 = true;
+                    _editedFlag = true;
                     // Digits "5551" become "(555) 1". Digits "555" give "(555) ".
                     String formattedFlatString = "(" + cleanString.Substring(0, 3) + ") " + cleanString.Substring(3);
                     editTextPhone.Text = formattedFlatString;
-                    editTextPhone.SetSelection(editTextPhone.Text.Length - _cursorComplement1);
+                    editTextPhone.SetSelection(editTextPhone.Text.Length - _cursorComplement);
                 }
             }
             else
             {
-                _editedFlag1 = false;
+                _editedFlag = false;
             }
         }
 
-        private void EditTextEmail_BeforeTextChanged(object sender, TextChangedEventArgs e)
+        private void EditTextPhone_BeforeTextChanged(object sender, TextChangedEventArgs e)
         {
             // Measured before the edit, as the number of characters after the cursor. The
             // formatter later puts the cursor back at the same distance from the end, so inserted
             // parentheses and dashes do not move it.
-            _cursorComplement1 = e.Text.ToString().Length - editTextPhone.SelectionStart;
+            _cursorComplement = e.Text.ToString().Length - editTextPhone.SelectionStart;
             // A deletion replaces more characters than it inserts. While deleting, formatting is
             // skipped so the user can remove a parenthesis, space or dash without it being put
             // back at once.
             if (e.BeforeCount > e.AfterCount) // we check if the user presses backspace
             {
-                _backspacingFlag1 = true;
+                _backspacingFlag = true;
             }
             else
             {
-                _backspacingFlag1 = false;
+                _backspacingFlag = false;
             }
         }
 

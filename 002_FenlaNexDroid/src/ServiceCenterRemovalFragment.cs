@@ -260,7 +260,7 @@ namespace FenlaNex.Droid
 
         private void ViewModelServiceCenterRemoval_OpeartaionEvent(object sender, DashbordOpeartaionEventArgs e)
         {
-            string str = string.Empty;
+            string errorMessage = string.Empty;
             try
             {
                 // A Result of 0 means success and is routed by service code. Any other Result
@@ -275,12 +275,12 @@ namespace FenlaNex.Droid
                     // On success, the wait indicator is dismissed inside the per-service handlers
                     // instead.
                     _waitIndicator.Dismiss();
-                    str = e.Message;
+                    errorMessage = e.Message;
                 }
-                if (!string.IsNullOrEmpty(str))
+                if (!string.IsNullOrEmpty(errorMessage))
                 {
-                    LogEvent.CE_GenericModelView(AnalyticsConst.ScreenName.DeviceRemoval, str);
-                    AppAlertDialog.ShowAlert((AppCompatActivity)Activity, str);
+                    LogEvent.CE_GenericModelView(AnalyticsConst.ScreenName.DeviceRemoval, errorMessage);
+                    AppAlertDialog.ShowAlert((AppCompatActivity)Activity, errorMessage);
                 }
             }
             catch (System.Exception ex)
@@ -449,12 +449,12 @@ namespace FenlaNex.Droid
                 }
                 // After a first date is picked, StartDateValidation clears the second date if it
                 // now falls before the first.
-                var fragDob = StartDateDatePickerFragment.NewInstance(delegate (DateTime time)
+                var fragFirstDate = StartDateDatePickerFragment.NewInstance(delegate (DateTime time)
                 {
                     textViewFirstDate.Text = time.ToString(AppConstant.DATEFORMAT_MMDDYYYY);
                     StartDateValidation();
                 }, beginCalendar);
-                fragDob.Show(ChildFragmentManager, EndDatePickerFragment.TAG);
+                fragFirstDate.Show(ChildFragmentManager, EndDatePickerFragment.TAG);
             }
             catch (Exception ex)
             {
@@ -490,11 +490,11 @@ namespace FenlaNex.Droid
                     beginCalendar = DateUtil.GetDateFormatInDateTime(textViewFirstDate.Text);
                     endCalendar = DateUtil.GetDateFormatInDateTime(textViewSecondDate.Text);
 
-                    var fragDob = EndDatePickerFragment.NewInstance(delegate (DateTime time)
+                    var fragEndDate = EndDatePickerFragment.NewInstance(delegate (DateTime time)
                     {
                         textViewSecondDate.Text = time.ToString(AppConstant.DATEFORMAT_MMDDYYYY);
                     }, beginCalendar, endCalendar);
-                    fragDob.Show(ChildFragmentManager, EndDatePickerFragment.TAG);
+                    fragEndDate.Show(ChildFragmentManager, EndDatePickerFragment.TAG);
                 }else
                 {
                     ToastWrapper.ShowToast(Activity, "Please select start date.");

@@ -445,7 +445,7 @@ namespace FenlaNex.Droid
                 }
                 else
                 {
-                    beginCalendar = DateTime.Now.AddDays((1));
+                    beginCalendar = DateTime.Now.AddDays(1);
                 }
                 // After a first date is picked, StartDateValidation clears the second date if it
                 // now falls before the first.

@@ -59,7 +59,7 @@ namespace FenlaNex.Droid
         {
             try
             {
-                if ((int)Android.OS.Build.VERSION.SdkInt >= (int)Android.OS.BuildVersionCodes.Lollipop)
+                if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.Lollipop)
                 {
                     Window.ClearFlags(Android.Views.WindowManagerFlags.TranslucentStatus);
                     Window.AddFlags(Android.Views.WindowManagerFlags.DrawsSystemBarBackgrounds);

@@ -69,7 +69,7 @@ namespace FenlaNex.Droid
             Drawable changeIcon;
             // Below API 21 the platform cannot inflate vector XML, so VectorDrawableCompat does
             // it. From API 21 the theme-aware GetDrawable handles vectors itself.
-            if ((int)Build.VERSION.SdkInt < (int)BuildVersionCodes.Lollipop)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.Lollipop)
             {
                 // Returns null if the resource cannot be parsed, and a null icon just leaves that
                 // side empty.

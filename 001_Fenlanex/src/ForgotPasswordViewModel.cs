@@ -61,7 +61,7 @@ namespace FenlaNex
         {
             // Sends the model stored in ForgotPasswordServiceCall, so this has to follow a
             // successful validation.
-            await _forgotPasswordServices.PostForgotPassword(_forgotPasswordModel, 1);
+            await _forgotPasswordServices.PostForgotPassword(_forgotPasswordModel, AppConstant.GETTOKEN);
         }
 
         private void ForgotPasswordServices_serviceEvent(object sender, ServiceEventArgs e)
@@ -71,7 +71,7 @@ namespace FenlaNex
             ForgotPasswordSuccess(e.Result);
 
             // The service result is passed as the third argument, with 1 in the result position.
-            EventInvoke.Instance.SetViewModelEventArg(OpeartaionEvent, e.Message, 1, (int)e.Result);
+            EventInvoke.Instance.SetViewModelEventArg(OpeartaionEvent, e.Message, 1, e.Result);
         }
 
         private void ForgotPasswordSuccess(int Success)

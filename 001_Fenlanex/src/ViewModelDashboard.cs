@@ -229,7 +229,7 @@ namespace FenlaNex
                     {
                         FillNewsData();
                         IsDisplayColdWeatherPopUp = false;
-                        SetViewModelEventArg(string.Empty, 0, 2);
+                        SetViewModelEventArg(string.Empty, 0, (int)APIConstant.INFO_TILES);
                     }
                 }
                 else
@@ -335,7 +335,7 @@ namespace FenlaNex
             _notificationTokenServices = new NotificationTokenServices();
             _notificationTokenServices.ServiceEvent += NotificationTokenServices_ServiceEvent;
             // The value 2 is passed through unchanged to PostNotificationToken.
-            await _notificationTokenServices.PostNotificationToken(notificationToken, 2);
+            await _notificationTokenServices.PostNotificationToken(notificationToken, AppConstant.SERVICE_TYPE);
         }
 
         void ViewModelDashboardServices_OpeartaionEvent(object sender, DashbordServiceOpeartaionEventArgs e)
@@ -346,7 +346,7 @@ namespace FenlaNex
                 // cast throws and is only logged, and then no event is raised.
                 switch (e.ServiceNameCode)
                 {
-                    case 0:
+                    case (int)APIConstant.Login:
                         {
                             signInAPIResponse = (Response<DashboardResponseModel>)e.ServiceResponse;
                             // A sign-in response reloads the stored account before saving the
@@ -356,48 +356,48 @@ namespace FenlaNex
                             SaveAndUpdateColdWeatherDetails();
                             break;
                         }
-                    case 13:
+                    case (int)APIConstant.CUSTOMER_LEASE:
                         {
                             CustomerleaseAPIResponse = (Response<CustomerLeaseResponse>)e.ServiceResponse;
                             break;
                         }
-                    case 2:
+                    case (int)APIConstant.INFO_TILES:
                         {
                             InfoTileAPIResponse = (Response<InfoTileResponseModel>)e.ServiceResponse;
                             BindInfoTile();
                             break;
                         }
-                    case 3:
+                    case (int)APIConstant.RECAL_INFORMATION:
                         {
                             RecalInformationAPIResponse = (Response<RecalInformationResponseModel>)e.ServiceResponse;
                             break;
                         }
-                    case 4:
+                    case (int)APIConstant.RECAL_ORDER:
                         {
                             RecalOrderAPIResponse = (Response<RecalOrderResponseModel>)e.ServiceResponse;
                             break;
                         }
-                    case 6:
+                    case (int)APIConstant.GET_TOKEN_SERTIFI:
                         {
                             SertifiLeaseAPIResponse = (Response<SertifiLeaseResponseModel>)e.ServiceResponse;
                             break;
                         }
-                    case 7:
+                    case (int)APIConstant.CUSTOMER_LOCKOUT:
                         {
                             CustomerLockoutAPIResponse = (Response<CustomerResetLockoutResponseModel>)e.ServiceResponse;
                             break;
                         }
-                    case 9:
+                    case (int)APIConstant.LOCKOUT_FEE:
                         {
                             LockoutFeeAPIResponse = (Response<LockoutFeeResponseModel>)e.ServiceResponse;
                             break;
                         }
-                    case 11:
+                    case (int)APIConstant.RESET_LOCKOUT_WORKORDER:
                         {
                             ResetLockoutWorkorderAPIResponse = (Response<ResetLockoutWorkorderResponseModel>)e.ServiceResponse;
                             break;
                         }
-                    case 14:
+                    case (int)APIConstant.CALIBRATION_MESSAGE:
                         {
                             CalibrationMessageAPIResponse = (Response<CalibrationMessageResponseModel>)e.ServiceResponse;
                             break;
@@ -512,7 +512,7 @@ namespace FenlaNex
         {
             if (account != null)
             {
-                if (account.DeviceType == 812)
+                if (account.DeviceType == (int)AppConstant.DeviceType.Legacy)
                 {
                     return true;
                 }
@@ -571,7 +571,7 @@ namespace FenlaNex
 
                     // DeviceType 812 is the value IsDeviceTypeLegacy also checks. These devices
                     // use the legacy lockout flag instead of ResetLockoutStatus.
-                    if (account.DeviceType == 812)
+                    if (account.DeviceType == (int)AppConstant.DeviceType.Legacy)
                     {
                         if (account.IsLegacyLockoutExists)
                         {
@@ -584,17 +584,17 @@ namespace FenlaNex
                         // produce a reset-lockout, in-progress or failed action.
                         switch (account.ResetLockoutStatus)
                         {
-                            case -1:
+                            case (int)AppConstant.ResetLockoutStatus.CustomerNotInLockout:
                                 break;
-                            case 0:
+                            case (int)AppConstant.ResetLockoutStatus.InLockout:
                                 AddResetLockout();
                                 break;
-                            case 1:
+                            case (int)AppConstant.ResetLockoutStatus.Pending:
                                 AddResetInProgress();
                                 break;
-                            case 4:
+                            case (int)AppConstant.ResetLockoutStatus.ConnectedToDevice:
                                 break;
-                            case 3:
+                            case (int)AppConstant.ResetLockoutStatus.Cancelled:
                                 AddLockoutResetFailed();
                                 break;
                             default:
@@ -654,14 +654,14 @@ namespace FenlaNex
                         if (account.NextCalibrationDate != null
                             && account.NextCalibrationDate.Date != DateTime.MinValue.Date)
                         {
-                            DateTime d1 = DateTime.Now;
-                            DateTime d2 = account.NextCalibrationDate;
-                            if (d1.Date == d2.Date)
+                            DateTime currentDate = DateTime.Now;
+                            DateTime nextCalibrationDate = account.NextCalibrationDate;
+                            if (currentDate.Date == nextCalibrationDate.Date)
                             {
                                 AddCompleteCalibration();
                                 IsGreenStatuswithActionCard = true;
                             }
-                            else if (d1.Date > d2.Date)
+                            else if (currentDate.Date > nextCalibrationDate.Date)
                             {
                                 IsRescheduleCalibration = true;
                                 IsGreenStatuswithActionCard = false;
@@ -770,7 +770,7 @@ namespace FenlaNex
             {
                 DashboardActionModels.Add(new DashboardActionModel()
                 {
-                    Id = 1,
+                    Id = (int)AppConstant.ActionType.PaymentOverDue,
                     ActionName = AppConstant.NeedAction.NEEDACTION_PAYMENT_OVERDUE,
                     Action = AppConstant.NeedActionButtons.PAY
                 });
@@ -781,7 +781,7 @@ namespace FenlaNex
         {
             DashboardActionModels.Add(new DashboardActionModel()
             {
-                Id = 2,
+                Id = (int)AppConstant.ActionType.LeaseNotSigned,
                 ActionName = AppConstant.NeedAction.NEEDACTION_LEASE_NOT_SIGNED,
                 Action = AppConstant.NeedActionButtons.SIGN
             });
@@ -793,7 +793,7 @@ namespace FenlaNex
             {
                 DashboardActionModels.Add(new DashboardActionModel()
                 {
-                    Id = 3,
+                    Id = (int)AppConstant.ActionType.ResetLockout,
                     ActionName = AppConstant.NeedAction.NEEDACTION_RESET_LOCKOUT,
                     Action = AppConstant.NeedActionButtons.RESET
                 });
@@ -806,7 +806,7 @@ namespace FenlaNex
             {
                 DashboardActionModels.Add(new DashboardActionModel()
                 {
-                    Id = 4,
+                    Id = (int)AppConstant.ActionType.OrderCalibration,
                     ActionName = AppConstant.NeedAction.NEEDACTION_ORDER_CALIBERATION,
                     Action = AppConstant.NeedActionButtons.ORDER
                 });
@@ -819,7 +819,7 @@ namespace FenlaNex
             {
                 DashboardActionModels.Add(new DashboardActionModel()
                 {
-                    Id = 5,
+                    Id = (int)AppConstant.ActionType.RescheduleCalibration,
                     ActionName = AppConstant.NeedAction.NEEDACTION_CALIBRATION_PAST_DUE,
                     Action = AppConstant.NeedActionButtons.REVIEW
                 });
@@ -833,7 +833,7 @@ namespace FenlaNex
             {
                 DashboardActionModels.Add(new DashboardActionModel()
                 {
-                    Id = 9,
+                    Id = (int)AppConstant.ActionType.CompleteCalibration,
                     ActionName = AppConstant.NeedAction.NEEDACTION_COMPLETE_CALIBRATION + account.NextCalibrationDate.ToString(AppConstant.DATEFORMAT_MMDDYYYY),
                     Action = AppConstant.NeedActionButtons.CALL
                 });
@@ -848,7 +848,7 @@ namespace FenlaNex
             {
                 DashboardActionModels.Add(new DashboardActionModel()
                 {
-                    Id = 10,
+                    Id = (int)AppConstant.ActionType.CalibrationPastDue,
                     ActionName = AppConstant.NeedAction.NEEDACTION_CALIBRATION_PAST_DUE,
                     Action = action
                 });
@@ -861,7 +861,7 @@ namespace FenlaNex
             {
                 DashboardActionModels.Add(new DashboardActionModel()
                 {
-                    Id = 6,
+                    Id = (int)AppConstant.ActionType.ResetInProgress,
                     ActionName = AppConstant.NeedAction.NEEDACTION_RESET_IN_PROGRESS,
                     Action = AppConstant.NeedActionButtons.REFRESH
                 });
@@ -874,7 +874,7 @@ namespace FenlaNex
             {
                 DashboardActionModels.Add(new DashboardActionModel()
                 {
-                    Id = 12,
+                    Id = (int)AppConstant.ActionType.ResetInProgressForLegacyDevice,
                     ActionName = AppConstant.NeedAction.NEEDACTION_SCHEDULE_YOUR_RESET_LOCKOUT,
                     Action = AppConstant.NeedActionButtons.SCHEDULE
                 });
@@ -889,7 +889,7 @@ namespace FenlaNex
             {
                 DashboardActionModels.Add(new DashboardActionModel()
                 {
-                    Id = 8,
+                    Id = (int)AppConstant.ActionType.LockoutResetFailed,
                     ActionName = AppConstant.NeedAction.NEEDACTION_RESET_FAILED,
                     Action = AppConstant.NeedActionButtons.SUPPORT
                 });
@@ -904,7 +904,7 @@ namespace FenlaNex
             {
                 DashboardActionModels.Add(new DashboardActionModel()
                 {
-                    Id = 11,
+                    Id = (int)AppConstant.ActionType.LeaseExpired,
                     ActionName = AppConstant.NeedAction.NEEDACTION_LEASE_EXPIRED,
                     Action = AppConstant.NeedActionButtons.EXTEND
                 });
@@ -915,7 +915,7 @@ namespace FenlaNex
         {
             DashboardActionModels.Add(new DashboardActionModel()
             {
-                Id = 13,
+                Id = (int)AppConstant.ActionType.ScheduleInstallation,
                 ActionName = AppConstant.NeedAction.NEEDACTION_SCHEDULE_INSTALLATION,
                 Action = AppConstant.NeedActionButtons.SCHEDULE
             });
@@ -926,7 +926,7 @@ namespace FenlaNex
         {
             DashboardActionModels.Add(new DashboardActionModel()
             {
-                Id = 14,
+                Id = (int)AppConstant.ActionType.OverdueEquipment,
                 ActionName = AppConstant.NeedAction.NEEDACTION_OVERDUE_EQUIPMENT,
                 Action = AppConstant.NeedActionButtons.SUPPORT
             });
@@ -940,7 +940,7 @@ namespace FenlaNex
         private void NotificationTokenServices_ServiceEvent(object sender, ServiceEventArgs e)
         {
             // Notification-token results are reported with service code 20.
-            SetViewModelEventArg(e.Message, e.Result, 20);
+            SetViewModelEventArg(e.Message, e.Result, (int)APIConstant.FcmNotificationToken);
         }
         #endregion
 
@@ -1074,10 +1074,10 @@ namespace FenlaNex
                     // signed. This returns false until DateTimeSignLease plus 2 minutes has
                     // passed. An empty value returns true, and so does a value that cannot be
                     // parsed, through the catch.
-                    DateTime resetTime = DateTime.Parse(DateTimeSignLease).AddMinutes(2);
+                    DateTime signLeaseTime = DateTime.Parse(DateTimeSignLease).AddMinutes(2);
 
                     DateTime current = DateTime.Now;
-                    if (resetTime > current)
+                    if (signLeaseTime > current)
                     {
                         return false;
                     }
@@ -1100,11 +1100,11 @@ namespace FenlaNex
             // 1 means a complete or reschedule calibration card (Id 9 or 5) is present. 2 means
             // the legacy schedule-reset card (Id 12) is present. The calibration check comes
             // first, so it wins when both are present.
-            if (DashboardActionModels.Find(x => x.Id == 9 || x.Id == 5) != null)
+            if (DashboardActionModels.Find(x => x.Id == (int)AppConstant.ActionType.CompleteCalibration || x.Id == (int)AppConstant.ActionType.RescheduleCalibration) != null)
             {
                 return 1;
             }
-            else if (DashboardActionModels.Find(x => x.Id == 12) != null)
+            else if (DashboardActionModels.Find(x => x.Id == (int)AppConstant.ActionType.ResetInProgressForLegacyDevice) != null)
             {
                 return 2;
             }

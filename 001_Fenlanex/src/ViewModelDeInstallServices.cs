@@ -86,7 +86,7 @@ namespace Fenlanex
         /// <param name="deInstallModel">De install model.</param>
         async System.Threading.Tasks.Task ServiceCallAsync(DeInstallModel deInstallModel)
 		{
-			await _deInstallServices.PostDeinstall(deInstallModel, 2);
+			await _deInstallServices.PostDeinstall(deInstallModel, AppConstant.SERVICE_TYPE);
 		}
 
         /// <summary>
@@ -98,7 +98,7 @@ namespace Fenlanex
 		{
 			Response<DeInstallResponseModel> _deinstallAPIResponse = _deInstallServices.ApiResponse;
 			// De-install replies use ServiceNameCode 15.
-			SetViewModelEventArg(e.Message, e.Result, 15, _deinstallAPIResponse);
+			SetViewModelEventArg(e.Message, e.Result, (int)APIConstant.DeInstall, _deinstallAPIResponse);
 		}
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace Fenlanex
 		{
 			Response<DashboardResponseModel> signInAPIResponse = _viewModelSignIn.SignInAPIResponse;
 			// Passes the sign-in view model's stored dashboard response along with its result.
-			SetViewModelEventArg(e.Message, e.Result, 0, signInAPIResponse);
+			SetViewModelEventArg(e.Message, e.Result, (int)APIConstant.Login, signInAPIResponse);
 		}
 
         /// <summary>
@@ -164,7 +164,7 @@ namespace Fenlanex
         /// <param name="uploadDocumentsModel">Upload documents model.</param>
         async System.Threading.Tasks.Task ServiceCallUploadDocumentsAsync(UploadDocumentsModel uploadDocumentsModel)
 		{
-			await _uploadDocumentService.PostUploadDocument(uploadDocumentsModel, 2);
+			await _uploadDocumentService.PostUploadDocument(uploadDocumentsModel, AppConstant.SERVICE_TYPE);
 		}
 
         /// <summary>
@@ -176,7 +176,7 @@ namespace Fenlanex
 		{
 			Response<UploadDocumentResponseModel> uploadDocumentAPIResponse = _uploadDocumentService.ApiResponse;
 			// Document upload replies use ServiceNameCode 16.
-			SetViewModelEventArg(e.Message, e.Result, 16, uploadDocumentAPIResponse);
+			SetViewModelEventArg(e.Message, e.Result, (int)APIConstant.DeinstallUploadDocument, uploadDocumentAPIResponse);
 		}
         /// <summary>
         /// Lastshippingis the nfo service call.
@@ -202,7 +202,7 @@ namespace Fenlanex
         /// <param name="lastShippinginfoModel">Last shippinginfo model.</param>
         async System.Threading.Tasks.Task ServiceCallLastShippinginfoServiceAsync(LastShippinginfoModel lastShippinginfoModel)
 		{
-			await _lastShippinginfoService.PostLastShippinginfo(lastShippinginfoModel, 2);
+			await _lastShippinginfoService.PostLastShippinginfo(lastShippinginfoModel, AppConstant.SERVICE_TYPE);
 		}
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace Fenlanex
 		{
 			Response<LastShippinginfoResponseModel> lastShippinginfoAPIResponse = _lastShippinginfoService.ApiResponse;
 			// Last shipping info replies use ServiceNameCode 18.
-			SetViewModelEventArg(e.Message, e.Result, 18, lastShippinginfoAPIResponse);
+			SetViewModelEventArg(e.Message, e.Result, (int)APIConstant.DeInstallLastShippingInfo, lastShippinginfoAPIResponse);
 		}
         /// <summary>
         /// Devices the removal information service call.
@@ -239,7 +239,7 @@ namespace Fenlanex
         /// <param name="deviceRemovalConfirmationModel">Device removal confirmation model.</param>
         async System.Threading.Tasks.Task ServiceCallDeviceRemovalInformationAsync(DeviceRemovalConfirmationModel deviceRemovalConfirmationModel)
 		{
-			await _deviceRemovalInformationService.PostDeviceRemovalconfirmation(deviceRemovalConfirmationModel, 2);
+			await _deviceRemovalInformationService.PostDeviceRemovalconfirmation(deviceRemovalConfirmationModel, AppConstant.SERVICE_TYPE);
 		}
 
         /// <summary>
@@ -251,7 +251,7 @@ namespace Fenlanex
 		{
 			Response<DeviceRemovalConfirmationResponseModel> deviceRemovalconfirmationAPIResponse = _deviceRemovalInformationService.ApiResponse;
 			// Device removal confirmation replies use ServiceNameCode 17.
-			SetViewModelEventArg(e.Message, e.Result, 17, deviceRemovalconfirmationAPIResponse);
+			SetViewModelEventArg(e.Message, e.Result, (int)APIConstant.DeInstallDeviceRemovalConfiration, deviceRemovalconfirmationAPIResponse);
 		}
 
         #region LeaseSign
@@ -287,7 +287,7 @@ namespace Fenlanex
         /// <param name="customerLeaseModel">Customer lease model.</param>
         async void ServiceCallLeaseAsync(CustomerLeaseModel customerLeaseModel)
         {
-            await _customerLeaseService.PostCustomerLease(customerLeaseModel, 2);
+            await _customerLeaseService.PostCustomerLease(customerLeaseModel, AppConstant.SERVICE_TYPE);
         }
 
         /// <summary>
@@ -306,7 +306,7 @@ namespace Fenlanex
             }
             else
             {
-                SetViewModelEventArg(e.Message, e.Result, 6, null);
+                SetViewModelEventArg(e.Message, e.Result, (int)APIConstant.GET_TOKEN_SERTIFI, null);
             }
         }
 
@@ -357,7 +357,7 @@ namespace Fenlanex
         /// <param name="sertifiLeaseModel">Sertifi lease model.</param>
         async System.Threading.Tasks.Task ServiceCallSertifiLeaseAsync(SertifiLeaseModel sertifiLeaseModel)
         {
-            await _sertifiLeaseServices.PostSertifiLease(sertifiLeaseModel, 1);
+            await _sertifiLeaseServices.PostSertifiLease(sertifiLeaseModel, AppConstant.GETTOKEN);
         }
 
         /// <summary>
@@ -370,7 +370,7 @@ namespace Fenlanex
             Response<SertifiLeaseResponseModel> _sertifileaseResponse = _sertifiLeaseServices.ApiResponse;
             // Both lease steps share ServiceNameCode 6, but only this final step carries a
             // response object.
-            SetViewModelEventArg(e.Message, e.Result, 6, _sertifileaseResponse);
+            SetViewModelEventArg(e.Message, e.Result, (int)APIConstant.GET_TOKEN_SERTIFI, _sertifileaseResponse);
         }
         #endregion
 		/// <summary>
@@ -396,7 +396,7 @@ namespace Fenlanex
         /// <param name="paymentModelData">Payment model data.</param>
 		async System.Threading.Tasks.Task PaymentServiceCallAsync(PaymentModel paymentModelData)
 		{
-			await _paymentServices.PostPayment(paymentModelData, 2);
+			await _paymentServices.PostPayment(paymentModelData, AppConstant.SERVICE_TYPE);
 		}
 
         /// <summary>
@@ -409,7 +409,7 @@ namespace Fenlanex
 			Response<PaymentResponseModel> paymentAPIResponse = _paymentServices.ApiResponse;
             // Payment replies use ServiceNameCode 19. The response is passed to the event but not
             // stored in PaymentAPIResponse here.
-            SetViewModelEventArg(e.Message, e.Result, 19, paymentAPIResponse);
+            SetViewModelEventArg(e.Message, e.Result, (int)APIConstant.Payment, paymentAPIResponse);
 		}
         #endregion
 

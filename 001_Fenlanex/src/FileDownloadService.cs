@@ -6,12 +6,12 @@ using System.Threading.Tasks;
 namespace FenlaNex
 {
     /// <summary>
-    /// Downloads a PDF into PdfString and reports through OpeartaionEvent with operation 1; Result
+    /// Downloads a PDF into PdfBytes and reports through OpeartaionEvent with operation 1; Result
     /// is 0 on success and 1 on failure.
     /// </summary>
     public class FileDownloadService
     {
-        public byte[] PdfString { get; set; }
+        public byte[] PdfBytes { get; set; }
         public event EventHandler<OperationEventArgs> OpeartaionEvent;
 
         private async Task DownloadPdfAsync(string pdfUrl)
@@ -28,7 +28,7 @@ namespace FenlaNex
                 {
                     if (httpResponse.StatusCode == HttpStatusCode.OK)
                     {
-                        PdfString = await httpResponse.Content.ReadAsByteArrayAsync();
+                        PdfBytes = await httpResponse.Content.ReadAsByteArrayAsync();
                         SetViewModelEventArg("", 1, 0);
                     }
                     else

@@ -512,8 +512,8 @@ namespace FenlaNex.Droid
             _waitIndicator.Dismiss();
             if (e.Result == (int)OperationResult.success)
             {
-                if (_fileDownload.PdfString.Length > 0)
-                    CreatePDF(_fileDownload.PdfString);
+                if (_fileDownload.PdfBytes.Length > 0)
+                    CreatePDF(_fileDownload.PdfBytes);
             }
         }
         public static string base64string { get; set; }
@@ -534,7 +534,7 @@ namespace FenlaNex.Droid
             }
             else
             {
-                ConverBase64ToPdf(_fileDownload.PdfString);
+                ConverBase64ToPdf(_fileDownload.PdfBytes);
             }
 
 
@@ -751,7 +751,7 @@ namespace FenlaNex.Droid
                 }
                 else if (FileAction.Download == fileAction)
                 {
-                    ConverBase64ToPdf(_fileDownload.PdfString);
+                    ConverBase64ToPdf(_fileDownload.PdfBytes);
                 }
             }
             catch (Exception exception)

@@ -37,7 +37,7 @@ namespace FenlaNex
             public static readonly String TutorialScreen9 = "Tutorial - Step 9";
 
             public static readonly String PayMakePayment = "Pay - Make Payment";
-            public static readonly String PayMakeAccount = "Pay - Account Activity";
+            public static readonly String PayAccountActivity = "Pay - Account Activity";
 
             public static readonly String Home = "Home";
             public static readonly String Profile = "Profile";

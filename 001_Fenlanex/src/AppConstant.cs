@@ -170,7 +170,7 @@ namespace FenlaNex
         /// </summary>
         public static readonly string URL_DOCUMENT = "home.aspx";
 
-        public static readonly string URL_DOCUMENT1 = "login.aspx";
+        public static readonly string URL_LOGIN_DOCUMENT = "login.aspx";
 
         public static readonly string URL_UPDATED = "updated";
 

@@ -11,7 +11,7 @@ namespace FenlaNex.Droid
     /// The lease signing page (Arguments[PrefUrl], the RecipientURL of /SertifiLeaseURL). After
     /// signing the page goes on to an address containing AppConstant.URL_DOCUMENT ("home.aspx");
     /// the screen then stores the signing time, which hides the SIGN card for two minutes. Leaving
-    /// without signing goes to one containing URL_DOCUMENT1 ("login.aspx"). Both return through
+    /// without signing goes to one containing URL_LOGIN_DOCUMENT ("login.aspx"). Both return through
     /// ActivityMain.ViewSignLeaseCallback.
     /// </summary>
     public class FragmentViewSignLease : Android.Support.V4.App.Fragment
@@ -70,7 +70,7 @@ namespace FenlaNex.Droid
                     ToastWrapper.ShowToast(Activity, AppConstant.SUCCESS_SIGN_LEASE);
                     ((ActivityMain)Activity).ViewSignLeaseCallback();
                 }
-                else if (url.Contains(AppConstant.URL_DOCUMENT1))
+                else if (url.Contains(AppConstant.URL_LOGIN_DOCUMENT))
                 {
                     // Left without signing.
                     _isFinished = true;

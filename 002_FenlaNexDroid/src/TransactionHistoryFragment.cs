@@ -51,7 +51,7 @@ namespace FenlaNex.Droid
         public override void OnResume()
         {
             base.OnResume();
-            LogEvent.SetCurrentScreen((Android.Support.V7.App.AppCompatActivity)Activity, AnalyticsConst.ScreenName.PayMakeAccount, null);
+            LogEvent.SetCurrentScreen((Android.Support.V7.App.AppCompatActivity)Activity, AnalyticsConst.ScreenName.PayAccountActivity, null);
         }
 
         void UIReference()

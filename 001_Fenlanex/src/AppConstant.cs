@@ -339,10 +339,7 @@ namespace FenlaNex
         public static readonly string NOTIFICATION_SUBSCRIBE = "/NotificationSubscribe";
         public static readonly string NOTIFICATION_STATUS = "/NotificationStatus";
 
-        /// <summary>
-        /// Name says FREE but the route is the lockout fee.
-        /// </summary>
-        public static readonly string GET_LOCKOUT_FREE = "/LockoutFee";
+        public static readonly string GET_LOCKOUT_FEE = "/LockoutFee";
         public static readonly string CHANGE_PASSWORD = "/ChangePassword";
 
         public static readonly string EXTEND_LEASE = "/ExtendLease";

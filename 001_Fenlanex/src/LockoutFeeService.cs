@@ -15,7 +15,7 @@ namespace FenlaNex
     {
         private ServiceEventArgs _serviceEventArg;
         private readonly ApiHelper _apiHelper;
-        private static readonly string _baseApiURL = string.Concat(Api.BASE_ADDRESS, AppConstant.GET_LOCKOUT_FREE);
+        private static readonly string _baseApiURL = string.Concat(Api.BASE_ADDRESS, AppConstant.GET_LOCKOUT_FEE);
         private int _callTokenType;
         private LockoutFeeModel _lockoutFeeModel;
 

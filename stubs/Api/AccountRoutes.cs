@@ -240,7 +240,7 @@ namespace FenlanexApi
                 return ApiHost.Ok(new CalibrationMessageResponseModel { CalibrationMessage = text.Replace("{date}", date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture)) });
             });
 
-            app.Post<LockoutFeeModel>(store, AppConstant.GET_LOCKOUT_FREE, Caller.Customer, (call, model) =>
+            app.Post<LockoutFeeModel>(store, AppConstant.GET_LOCKOUT_FEE, Caller.Customer, (call, model) =>
                 call.Customer.Account.ResetLockoutStatus != (int)AppConstant.ResetLockoutStatus.InLockout
                     ? ApiHost.Fail("Your account is not in lockout.")
                     : ApiHost.Ok(new LockoutFeeResponseModel { LockoutCost = call.Customer.LockoutCost }));

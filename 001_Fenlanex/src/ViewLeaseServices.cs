@@ -5,8 +5,8 @@ using System.Net.Http;
 
 namespace FenlaNex {
 	/// <summary>
-	/// Posts a lease document request, though the method is named PostProfile, and reports through
-	/// ServiceEvent, retrying after token renewal.
+	/// Posts a lease document request and reports through ServiceEvent, retrying after token
+	/// renewal.
 	/// </summary>
 	public class ViewLeaseServices {
 		ServiceEventArgs _serviceEventArg;
@@ -25,7 +25,7 @@ namespace FenlaNex {
 		CustomerLease _customerLease;
 		private readonly Fenlanex.ServiceStatus _serviceStatus;
 		/*
-		 To get the response. This is property will get value in "PostProfile" Method.
+		 To get the response. This is property will get value in "PostLeaseDocument" Method.
 		 */
 		public Response<LeaseDocumentResponse> ApiResponse { get; set; }
 
@@ -44,7 +44,7 @@ namespace FenlaNex {
 		/*
 		 To Access service to fetch api and response.
 		 */
-		public async Task PostProfile (CustomerLease customerLease, int tokenCallingType) {
+		public async Task PostLeaseDocument (CustomerLease customerLease, int tokenCallingType) {
 			HttpResponseMessage responseMessage = null;
 			try {
 				
@@ -75,7 +75,7 @@ namespace FenlaNex {
 		}
 
 		async Task ReServiceCallAsync (CustomerLease customerLease) {
-			await PostProfile (customerLease, _callTokenType);
+			await PostLeaseDocument (customerLease, _callTokenType);
 		}
 	}
 }

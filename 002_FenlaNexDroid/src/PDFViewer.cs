@@ -49,7 +49,7 @@ namespace FenlaNex.Droid
                     _progress.Show();
                     _viewLeaseServices = new ViewLeaseServices();
                     _viewLeaseServices.ServiceEvent += ViewLeaseServices_ServiceEvent;
-                    await _viewLeaseServices.PostProfile(customerLease, AppConstant.SERVICE_TYPE);
+                    await _viewLeaseServices.PostLeaseDocument(customerLease, AppConstant.SERVICE_TYPE);
                 }
                 else
                 {

@@ -118,7 +118,7 @@ namespace Fenlanex.Tests
             Add(new UploadDocumentService(), s => s.PostUploadDocument(new UploadDocumentsModel(), 2));
             Add(new UserManualServices(), s => s.PostUserManual(new UserManualModel(), 2));
             Add(new VehicleMaintenanceDocumentServices(), s => s.PostReportVehicleMaintenance(new VehicleMaintenanceDocumentModel(), 2));
-            Add(new ViewLeaseServices(), s => s.PostProfile(new CustomerLease(), 2));
+            Add(new ViewLeaseServices(), s => s.PostLeaseDocument(new CustomerLease(), 2));
             List<string> silent = new List<string>();
             ApiFixture.Stop();
             try

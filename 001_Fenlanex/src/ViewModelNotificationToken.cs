@@ -46,9 +46,9 @@ namespace FenlaNex
         }
 
         /// <summary>
-        /// Despite its name, this posts the notification token when a connection is available.
+        /// Posts the notification token when a connection is available.
         /// </summary>
-        public void CreateAccountValidationAsync(NotificationTokenModel notificationTokenModel)
+        public void NotificationTokenServiceCall(NotificationTokenModel notificationTokenModel)
         {
             if (Plugin.Connectivity.CrossConnectivity.Current.IsConnected)
             {

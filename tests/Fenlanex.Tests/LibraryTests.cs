@@ -189,7 +189,7 @@ namespace Fenlanex.Tests
             Plugin.Connectivity.CrossConnectivity.NetworkOn = false;
             try
             {
-                new ViewModelNotificationToken().CreateAccountValidationAsync(new NotificationTokenModel());
+                new ViewModelNotificationToken().NotificationTokenServiceCall(new NotificationTokenModel());
             }
             finally
             {

@@ -609,7 +609,7 @@ namespace FenlaNex.Droid
                     args.PutBoolean(Constants.ARG_IS_REVIEW, IsReview);
                     DialogFragmentServiceDate mDialog = DialogFragmentServiceDate.NewInstance();
                     mDialog.imageViewCloseClick += DialogCalibrationDays_imageViewCloseClick;
-                    mDialog.ButtonCloseClick += DialogCalibrationDays_ButtonCloseClick;
+                    mDialog.ButtonCallServiceCenterClick += DialogCalibrationDays_ButtonCallServiceCenterClick;
                     mDialog.Arguments = args;
                     mDialog.Show(ChildFragmentManager, "");
                 }
@@ -620,7 +620,7 @@ namespace FenlaNex.Droid
             }
         }
 
-        private void DialogCalibrationDays_ButtonCloseClick(object sender, DialogEventArg e)
+        private void DialogCalibrationDays_ButtonCallServiceCenterClick(object sender, DialogEventArg e)
         {
             //fire service center phone call;
             if (_viewModelDashboard.account != null)

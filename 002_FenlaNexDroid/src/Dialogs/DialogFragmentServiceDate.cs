@@ -11,7 +11,7 @@ namespace FenlaNex.Droid
     /// Shows the calibration message passed in ARG_CALIBRATION_DAYS, which is HTML. The caller
     /// sets Arguments after NewInstance, so they are read when the view is made. Only the review
     /// message (ARG_IS_REVIEW) invites a call, so only then is the call button shown; it raises
-    /// ButtonCloseClick. The close image raises imageViewCloseClick. Both close the dialog.
+    /// ButtonCallServiceCenterClick. The close image raises imageViewCloseClick. Both close the dialog.
     /// </summary>
     public class DialogFragmentServiceDate : DialogFragment
     {
@@ -24,7 +24,7 @@ namespace FenlaNex.Droid
 
         //Event
         public event EventHandler<DialogEventArg> imageViewCloseClick;
-        public event EventHandler<DialogEventArg> ButtonCloseClick;
+        public event EventHandler<DialogEventArg> ButtonCallServiceCenterClick;
 
         public static DialogFragmentServiceDate NewInstance()
         {
@@ -50,7 +50,7 @@ namespace FenlaNex.Droid
 
         void ButtonCallServiceCenter_Click(object sender, EventArgs e)
         {
-            ButtonCloseClick?.Invoke(this, new DialogEventArg());
+            ButtonCallServiceCenterClick?.Invoke(this, new DialogEventArg());
             Dismiss();
         }
 

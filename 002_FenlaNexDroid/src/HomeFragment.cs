@@ -1686,7 +1686,7 @@ namespace FenlaNex.Droid
                             String subMessage = "Kindly contact support to resolve this.";
                             Bundle args = new Bundle();
                             args.PutString(Constants.ARG_MESSAGE, message);
-                            args.PutString(Constants.ARG_MESSAGE1, subMessage);
+                            args.PutString(Constants.ARG_SUB_MESSAGE, subMessage);
                             DialogFragmentResetLockoutEligibility mDialog = DialogFragmentResetLockoutEligibility.NewInstance(args);
                             mDialog.ButtonCallServiceCenterClick += DialogResetLockoutEligibility_ButtonCallServiceCenterClick;
                             mDialog.Show(ChildFragmentManager, "");

@@ -43,7 +43,7 @@ namespace FenlaNex.Droid
         public const string PrefUserManual = "PrefUserManual";
         public const string ARG_IS_FROM_MENU = "ARG_IS_FROM_MENU";
         public const string ARG_MESSAGE = "ARG_MESSAGE";
-        public const string ARG_MESSAGE1 = "ARG_MESSAGE1";
+        public const string ARG_SUB_MESSAGE = "ARG_SUB_MESSAGE";
         public const string ARG_REMOVAL_DATE = "ARG_REMOVAL_DATE";
         public const string ARG_CALIBRATION_DAYS = "ARG_CALIBRATION_DAYS";
         public const string ARG_IS_REVIEW = "ARG_IS_REVIEW";

@@ -8,7 +8,7 @@ namespace FenlaNex.Droid
 {
     /// <summary>
     /// Tells the user why the lockout cannot be reset here (ARG_MESSAGE) and what to do
-    /// (ARG_MESSAGE1). The button raises ButtonCallServiceCenterClick and closes the dialog; the
+    /// (ARG_SUB_MESSAGE). The button raises ButtonCallServiceCenterClick and closes the dialog; the
     /// close image only closes it.
     /// </summary>
     public class DialogFragmentResetLockoutEligibility : DialogFragment
@@ -42,7 +42,7 @@ namespace FenlaNex.Droid
 
             _textViewTitle.Text = "Contact Support";
             _textViewMessage.Text = Arguments.GetString(Constants.ARG_MESSAGE);
-            _textViewSubMessage.Text = Arguments.GetString(Constants.ARG_MESSAGE1);
+            _textViewSubMessage.Text = Arguments.GetString(Constants.ARG_SUB_MESSAGE);
             _buttonCallSupport.Click += ButtonCallSupport_Click;
             _imageViewClose.Click += ImageViewClose_Click;
             return _view;

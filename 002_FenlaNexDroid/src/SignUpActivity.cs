@@ -156,7 +156,7 @@ namespace FenlaNex.Droid
             try
             {
                 _progress.Dismiss();
-                if (e.Opeartaion == (int)VoerbTpes.SHOWALERT)
+                if (e.Opeartaion == (int)VerbTypes.SHOWALERT)
                 {
                     strError = e.Message;
                     LogEvent.CE_SignUpFormSubmitError(strError);

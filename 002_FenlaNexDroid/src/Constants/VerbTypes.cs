@@ -4,7 +4,7 @@ namespace FenlaNex.Droid
     /// OperationEventArgs.Opeartaion values the sign-up screen tells apart. SHOWALERT is the
     /// library's Operation.Validation, raised with a message to show.
     /// </summary>
-    public enum VoerbTpes
+    public enum VerbTypes
     {
         SHOWALERT = 0
     }

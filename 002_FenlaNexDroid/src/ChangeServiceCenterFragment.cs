@@ -329,8 +329,8 @@ namespace FenlaNex.Droid
                     _control.RecyclerViewServiceCenter.AddItemDecoration(new DividerItemDecoration(divider));
                     _changeServiceCenterAdapter = new ChangeServiceCenterAdapter(Activity, ServiceCenterList);
                     _control.RecyclerViewServiceCenter.SetAdapter(_changeServiceCenterAdapter);
-                    _changeServiceCenterAdapter.ItemClick += ChangeServiceCenterAdapter_ItemClick; ;
-                    _changeServiceCenterAdapter.DirectionItemClick += ChangeServiceCenterAdapter_DirectionItemClick; ;
+                    _changeServiceCenterAdapter.ItemClick += ChangeServiceCenterAdapter_ItemClick;
+                    _changeServiceCenterAdapter.DirectionItemClick += ChangeServiceCenterAdapter_DirectionItemClick;
                 }
             }
             catch (Exception ex)

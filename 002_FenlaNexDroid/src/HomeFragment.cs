@@ -172,7 +172,7 @@ namespace FenlaNex.Droid
             {
                 // This setup must run before UIReference and LoginServiceCall, which use
                 // _progress, _preferences and _viewModelDashboard.
-                _progress = new Progress(this.Activity); ;
+                _progress = new Progress(this.Activity);
                 _preferences = global::Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(this.Activity);
                 _mainActivity = (ActivityMain)this.Activity;
                 _handler = new Android.OS.Handler();

@@ -111,7 +111,6 @@ namespace Fenlanex
             {
                 return coldWeatherDetailsModels.Where(
                     rc => rc.CustomerID == CustomerID && rc.MessageID == MessageID).FirstOrDefault();
-
             }
 
             return null;
